@@ -1,0 +1,10 @@
+namespace Pelratia.Client.Dialogs.AddGame;
+
+[Authorize]
+public partial class AddGameDialog
+{
+	/// <summary>
+	/// Supplied by MudDialog to the dialog body.
+	/// </summary>
+	[CascadingParameter] MudDialogInstance DialogHandle { get; set; } = default!;
+}

@@ -1,0 +1,45 @@
+using Pelratia.Shared;
+using Pelratia.Shared.GameService;
+using Pelratia.Shared.Interfaces;
+using Pelratia.Shared.Model;
+
+namespace Pelratia.Client.Repo
+{
+    public class RemoteReferenceRepo : IReferenceRepo
+    {
+        private readonly GameServiceClient client;
+
+        public RemoteReferenceRepo(GameServiceClient client)
+        {
+            this.client = client ?? throw new ArgumentNullException(nameof(client));
+        }
+
+        public async Task<GameMeta?> GetGame(IRef<GameMeta> id)
+        {
+            // First throws on an empty reply, so an unknown id surfaces as an exception, not null.
+            return (await GetGames(id)).First();
+        }
+
+        public async Task<IEnumerable<GameMeta>> GetGames(params IRef<GameMeta>[] id)
+        {
+            // Sends every id in one request; the reply order and count are whatever the server
+            // returns.
+            GameGetRequest request = new()
+            {
+                Id = { id.Select(e => e.Identifier) }
+            };
+            var games = (await client.GetAsync(request)).Games;
+            return games;
+        }
+
+        public async Task<IEnumerable<Resource>> GetResources(IRef<GameMeta> id)
+        {
+            var request = new GameGetResourcesRequest
+            {
+                Id = id.Identifier
+            };
+            var resources = (await client.GetResourcesAsync(request)).Resources;
+            return resources;
+        }
+    }
+}
