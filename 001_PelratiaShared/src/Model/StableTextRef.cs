@@ -81,7 +81,7 @@ public static class StableTextRef
 
     public static string StableTextIdentifier(this IRef<Poll> _ref) => MIdEncoder.Encode(_ref.Identifier, POLL_SEED, 5, false);
 
-    public static IRef<Poll> PollFromTextIdentifier(string s) => new AnyRef<Poll>
+    public static IRef<Poll> PollFromTextIdentifier(this string s) => new AnyRef<Poll>
     {
         Identifier = (int)MIdEncoder.Decode(s.ToUpper(), POLL_SEED, wideAlphabet: false)
     };
