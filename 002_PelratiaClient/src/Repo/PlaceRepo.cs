@@ -2,7 +2,7 @@ using Pelratia.Client.Repo;
 using Pelratia.Shared.Interfaces;
 using Pelratia.Shared.Model;
 using Pelratia.Shared;
-using Pelratia.Shared.PlaceService;
+using static Pelratia.Shared.PlaceService;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.WebAssembly.Http;
 using System.Net.Http.Json;

@@ -1,5 +1,5 @@
 using Pelratia.Shared;
-using Pelratia.Shared.GameService;
+using static Pelratia.Shared.GameService;
 using Pelratia.Shared.Interfaces;
 using Pelratia.Shared.Model;
 

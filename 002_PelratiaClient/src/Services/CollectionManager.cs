@@ -4,7 +4,7 @@ using Pelratia.Client.Model;
 using Pelratia.Client.Model.Search;
 using Pelratia.Client.Repo;
 using Pelratia.Shared;
-using Pelratia.Shared.CollectionService;
+using static Pelratia.Shared.CollectionService;
 using Pelratia.Shared.Model;
 using Pelratia.Shared.Utilities;
 using MudBlazor;

@@ -4,6 +4,7 @@ using Pelratia.Client.Model;
 using Pelratia.Client.Repo;
 using Pelratia.Shared.Model;
 using Microsoft.AspNetCore.Components;
+using Pelratia.Client.Dialogs.ParticipantSelectorDialog;
 
 namespace Pelratia.Client.Components.GameEvents;
 

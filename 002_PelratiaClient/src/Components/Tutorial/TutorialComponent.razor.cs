@@ -1,5 +1,7 @@
 using Pelratia.Client.AppState;
 using Pelratia.Client.Services; 
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
 
 namespace Pelratia.Client.Components.Tutorial;
 

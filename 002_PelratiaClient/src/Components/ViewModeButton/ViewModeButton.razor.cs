@@ -1,3 +1,6 @@
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Pelratia.Client.Model;
 namespace Pelratia.Client.Components.ViewModeButton;
 
 [Authorize]

@@ -1,3 +1,6 @@
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using MudBlazor;
 namespace Pelratia.Client.Dialogs.AddGame;
 
 [Authorize]

@@ -1,4 +1,5 @@
 using Pelratia.Client.Shared;
+using MudBlazor;
 
 namespace Pelratia.Client.Dialogs.AddGame;
 

@@ -1,4 +1,9 @@
 using System.Linq;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using MudBlazor;
+using Pelratia.Client.Model.Search;
+using Pelratia.Shared.Model;
 
 namespace Pelratia.Client.Dialogs.GameDetail;
 

@@ -1,3 +1,9 @@
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using MudBlazor;
+using Pelratia.Client.Services;
+using Pelratia.Shared.Interfaces;
+using Pelratia.Shared.Model;
 namespace Pelratia.Client.Dialogs.ParticipantSelectorDialog;
 
 [Authorize]

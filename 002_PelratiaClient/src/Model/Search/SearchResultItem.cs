@@ -1,4 +1,3 @@
-using BoardGamer.BoardGameGeek.Model;
 using Pelratia.Shared.Model;
 
 namespace Pelratia.Client.Model.Search

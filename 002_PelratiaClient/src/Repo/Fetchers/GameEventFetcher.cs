@@ -1,7 +1,7 @@
 using Google.Protobuf.WellKnownTypes;
 using Pelratia.Client.Repo;
 using Pelratia.Shared;
-using Pelratia.Shared.GameEventService;
+using static Pelratia.Shared.GameEventService;
 using Pelratia.Shared.Interfaces;
 using Pelratia.Shared.Model;
 using System;
