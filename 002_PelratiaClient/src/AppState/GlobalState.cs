@@ -27,7 +27,7 @@ public static class GlobalState
                 new DialogOptions
                 { 
                     MaxWidth = MaxWidth.ExtraLarge,
-                    DisableBackdropClick = false,
+                    BackdropClick = true,
                     NoHeader = !IsMobileMode,
                     FullWidth = true,
                     FullScreen = IsMobileMode

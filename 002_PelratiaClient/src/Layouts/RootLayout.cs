@@ -30,7 +30,7 @@ public class RootLayout : LayoutComponentBase
         // clicking the backdrop does not close it.
         __builder.AddAttribute(5, "FullWidth", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Boolean>>(true));
         __builder.AddAttribute(6, "MaxWidth", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<MudBlazor.MaxWidth>>(MaxWidth.Medium));
-        __builder.AddAttribute(7, "DisableBackdropClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Boolean>>(true));
+        __builder.AddAttribute(7, "BackdropClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Boolean>>(false));
         __builder.AddAttribute(8, "NoHeader", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Boolean>>(false));
         __builder.AddAttribute(9, "CloseButton", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Boolean>>(true));
         __builder.AddAttribute(10, "Position", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<MudBlazor.DialogPosition>>(DialogPosition.Center));
@@ -51,10 +51,11 @@ public class RootLayout : LayoutComponentBase
     protected override async Task OnInitializedAsync()
     {
         GlobalState.IsMobileMode = await Shared.Utilities.IsSmallScreen(resizeService);
+        themeSwitcher.Changed += StateHasChanged;
         await themeSwitcher.Initialize();
     }
 
-    [Inject] private IResizeService resizeService { get; set; }
+    [Inject] private IBrowserViewportService resizeService { get; set; }
 
     [Inject] private ThemeSwitcher themeSwitcher { get; set; }
     [Inject] private Services.INotificationService notification { get; set; }

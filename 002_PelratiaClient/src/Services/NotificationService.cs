@@ -12,10 +12,10 @@ namespace Pelratia.Client.Services;
 public class NotificationService : INotificationService
 {
     private ISnackbar? _snackbar;
-    private IResizeService _resizeService;
+    private IBrowserViewportService _resizeService;
     private IWebAssemblyHostEnvironment _environment;
 
-    public NotificationService(ISnackbar snackbar, IResizeService resizeService, IWebAssemblyHostEnvironment environment)
+    public NotificationService(ISnackbar snackbar, IBrowserViewportService resizeService, IWebAssemblyHostEnvironment environment)
     {
         _snackbar = snackbar ?? throw new ArgumentNullException(nameof(snackbar));
         _resizeService = resizeService ?? throw new ArgumentNullException(nameof(resizeService));

@@ -10,16 +10,16 @@ public static class Themes
   /// </summary>
   private static readonly MudTheme IxvovelTheme = new MudTheme()
   {
-    Palette = IxvovelLightPalette(),
-    PaletteDark = ToDarkPalette(IxvovelLightPalette()),
+    PaletteLight = IxvovelLightPalette<PaletteLight>(),
+    PaletteDark = ToDarkPalette(IxvovelLightPalette<PaletteDark>()),
     LayoutProperties=IxvovelLayoutProperties()
   };
 
   public static MudTheme Current => IxvovelTheme;
 
-  static Palette IxvovelLightPalette()
+  static T IxvovelLightPalette<T>() where T : Palette, new()
   {
-    return new Palette()
+    return new T()
     {
       Primary = "#0984e3",
       Secondary = "#d63031",
@@ -35,13 +35,13 @@ public static class Themes
 
       DrawerIcon = "#6c5ce7",
       DrawerBackground = "#F5F5F5",
-      DrawerText = Colors.Grey.Darken3,
+      DrawerText = Colors.Gray.Darken3,
 
       //Backgrounds
       TextPrimary="#212121",
       TextSecondary= "#757575",
       Background = "#FFFFFF",
-      BackgroundGrey = "#F5F5F5",
+      BackgroundGray = "#F5F5F5",
       Surface = "F5F5F5",
 
       //Misc
@@ -53,11 +53,11 @@ public static class Themes
   /// Only the listed colours are overridden. Primary, secondary, status and app bar colours carry
   /// over from the light palette.
   /// </summary>
-  static Palette ToDarkPalette(Palette p)
+  static PaletteDark ToDarkPalette(PaletteDark p)
   {
 
     p.Background = "#262626";
-    p.BackgroundGrey = "#303030";
+    p.BackgroundGray = "#303030";
     p.Surface = "#303030";
     p.DrawerBackground = "#303030";
     p.DrawerText = "#F4F4F4";
