@@ -14,6 +14,15 @@ window.IXVOVEL = {
         await prompt.prompt();
     },
 
+    // Calls back into .NET each time the element scrolls into view (Components/Common/VisibilityTrigger).
+    observeVisibility: function (element, dotNetRef) {
+        const observer = new IntersectionObserver(entries => {
+            if (entries.some(e => e.isIntersecting)) dotNetRef.invokeMethodAsync('Visible');
+        });
+        observer.observe(element);
+        return observer;
+    },
+
     // Hands the secret key to the browser extension with this id.
     authExtension: function (id, key) {
         if (window.chrome && chrome.runtime && chrome.runtime.sendMessage) {
