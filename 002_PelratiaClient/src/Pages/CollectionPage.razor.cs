@@ -101,7 +101,7 @@ namespace Pelratia.Client.Pages
             // The title must be set before the box is shown so its text can name the game. A game
             // without metadata shows "<unknown>".
             gameToDeleteTitle = game.Meta?.Title ?? "<unknown>";
-            bool? result = await confirmDeleteBox.Show();
+            bool? result = await confirmDeleteBox.ShowAsync();
 
             // The result is null when the box is dismissed without a choice. Only an explicit true
             // deletes.

@@ -4,7 +4,6 @@ using Pelratia.Client.Dialogs.AddGame;
 using Pelratia.Client.Model.Search;
 using Pelratia.Client.Services;
 using Pelratia.Client.Shared.Contexts;
-using Pelratia.Shared.Exceptions;
 using Pelratia.Shared.Model;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
@@ -72,7 +71,7 @@ public class LegacyCollectionPage : ComponentBase
             // missing Meta shows "<unknown>".
             gameToDeleteTitle = game.Meta?.Title ?? "<unknown>";
             
-            var dialogResult = await confirmDeleteBox.Show();
+            var dialogResult = await confirmDeleteBox.ShowAsync();
             // Show returns null when the box is dismissed without a choice, and that counts the
             // same as Cancel.
             if (dialogResult != null && dialogResult.Value)

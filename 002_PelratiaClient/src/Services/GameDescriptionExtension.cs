@@ -121,14 +121,14 @@ public static class GameDescriptionExtension
         // SwitchExpressionException.
         var text = meta.Complexity switch
         {
-            Complexity.Kindergarden => "We do not have data on the complixity of rules for this game.",
-            Complexity.VeryEasy => "The rules are very simple and can easily be explained to players of all ages.",
-            Complexity.Easy => "The rules are simple and can be taught to casual players.",
-            Complexity.LittleHarder => "Seasoned boardgamers should be able to understand the rules fairly quickly - " +
+            Complexity.Unknown => "We do not have data on the complixity of rules for this game.",
+            Complexity.Simple => "The rules are very simple and can easily be explained to players of all ages.",
+            Complexity.Low => "The rules are simple and can be taught to casual players.",
+            Complexity.Medium => "Seasoned boardgamers should be able to understand the rules fairly quickly - " +
                                        "but it might be a bit advanced for people unfamiliar with boardgames.",
-            Complexity.Hard =>
+            Complexity.High =>
                 "The rules are complicated and will take some time to explain.",
-            Complexity.VeryHard =>
+            Complexity.Extreme =>
                 "This game and rules are extremely complicated. Expect the first playthrough to take longer " +
                 "than the estimated time even for seasoned boardgamers."
         };

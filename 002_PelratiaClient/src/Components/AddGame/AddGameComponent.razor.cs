@@ -56,7 +56,7 @@ namespace Pelratia.Client.Components.AddGame
         protected override async Task OnParametersSetAsync()
         {
             // Refreshed on every parameter set so rows can show whether a game is already owned.
-            IEnumerable<IGameEntity> current = await collectionManager.Get(fetchDeep: false);
+            IEnumerable<IGameEntity> current = await collectionManager.Get(forceRefresh: false);
             this.existingGames = current.Select(gi => gi.Meta).ToList();
 
             await base.OnParametersSetAsync();

@@ -110,7 +110,7 @@ public class CollectionRenderer: ComponentBase
 
         // Table is fed from SearchResult, not Games. When only Games is set, the table receives
         // null.
-        if (ViewMode == ViewMode.Table)
+        if (ViewMode == ViewMode.SearchResults)
         {
             builder.OpenComponent<GameTable.GameTable>(1);
             builder.AddAttribute(2, "SearchResult", SearchResult);

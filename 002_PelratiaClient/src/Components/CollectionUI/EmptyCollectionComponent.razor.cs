@@ -32,7 +32,7 @@ public class EmptyCollectionComponent: ComponentBase
         builder.OpenComponent<CenteringBox>(0);
         builder.AddAttribute(1, "Class", "ma-10");
         // The style is built from the MudBlazor palette value, e.g. "color:" + value + ";".
-        builder.AddAttribute(2, "Style", "color:" + Colors.Grey.Lighten1 + ";");
+        builder.AddAttribute(2, "Style", "color:" + Colors.Gray.Lighten1 + ";");
         builder.AddAttribute(3, "ChildContent", (RenderFragment)(box =>
         {
             box.OpenComponent<MudText>(4);

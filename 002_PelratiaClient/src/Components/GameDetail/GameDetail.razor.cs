@@ -67,7 +67,7 @@ public partial class GameDetail
     protected void OnViewCollectionClick(IOwner owner)
     {
         var url = owner.Type switch {
-            OwnerType.Player => $"profile/{owner.Slug}",
+            OwnerType.User => $"profile/{owner.Slug}",
             OwnerType.Place => $"place/{owner.Slug}",
             _ => throw new NotImplementedException()
         };

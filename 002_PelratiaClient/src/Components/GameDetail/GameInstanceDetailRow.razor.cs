@@ -102,15 +102,15 @@ namespace Pelratia.Client.Components.GameDetail
         {
             if (OwnedGame.Game != null && OwnedGame.Owner != null)
             {
-                builder.OpenComponent<MudListItem>(0);
+                builder.OpenComponent<MudListItem<Model.Search.IGameEntity>>(0);
                 builder.AddAttribute(1, "ChildContent", (RenderFragment)BuildInstanceContent);
                 builder.CloseComponent();
                 return;
             }
 
             // Placeholder while the instance is incomplete
-            builder.OpenComponent<MudListItem>(2);
-            builder.AddAttribute(3, "Avatar", MissingIcon);
+            builder.OpenComponent<MudListItem<Model.Search.IGameEntity>>(2);
+            builder.AddAttribute(3, "Icon", MissingIcon);
             // Each RenderFragment gets its own builder, so the sequence numbers inside it start
             // again at 0 and don't clash with the outer ones.
             builder.AddAttribute(4, "ChildContent", (RenderFragment)(skeleton =>
@@ -129,7 +129,12 @@ namespace Pelratia.Client.Components.GameDetail
 
             builder.OpenComponent<MudAvatar>(13);
             builder.AddAttribute(14, "Title", OwnedGame.Owner?.Name ?? string.Empty);
-            builder.AddAttribute(15, "Image", OwnedGame.Owner?.ImageSource ?? OwnerImageIcon);
+            builder.AddAttribute(15, "ChildContent", (RenderFragment)(avatar =>
+            {
+                avatar.OpenComponent<MudImage>(0);
+                avatar.AddAttribute(1, "Src", OwnedGame.Owner?.ImageSource ?? OwnerImageIcon);
+                avatar.CloseComponent();
+            }));
             builder.AddAttribute(16, "Size", Size.Large);
             builder.AddAttribute(17, "Class", "mr-4");
             builder.CloseComponent();

@@ -16,7 +16,6 @@ using Blazored.LocalStorage;
 using Pelratia.Shared.Model;
 using Pelratia.Shared.Extensions;
 
-using Pelratia.Client.Extension;
 using Pelratia.Client.Services;
 using Pelratia.Client.Repo;
 using Parameter = Microsoft.AspNetCore.Components.ParameterAttribute;

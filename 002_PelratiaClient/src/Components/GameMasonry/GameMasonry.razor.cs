@@ -179,17 +179,16 @@ public class GameMasonry : ComponentBase
         var config = configProvider.Config;
         builder.OpenComponent<GameCard<IGameEntity>>(16);
         builder.AddAttribute(17, "Item", game);
-        builder.AddAttribute(18, "Meta", game.Meta);
-        builder.AddAttribute(19, "OnClick", EventCallback.Factory.Create(this, GameClicked));
-        builder.AddAttribute(20, "ShowPlayers", config.ShowPlayers.GetValueOrDefault());
-        builder.AddAttribute(21, "ShowPlayersRecommended", config.ShowPlayersRecommended.GetValueOrDefault());
-        builder.AddAttribute(22, "ShowPlaytime", config.ShowPlaytime.GetValueOrDefault());
-        builder.AddAttribute(23, "ShowComplexity", config.ShowComplexity.GetValueOrDefault());
+        builder.AddAttribute(18, "Game", game.Meta);
+        builder.AddAttribute(19, "OnClick", EventCallback.Factory.Create<IGameEntity>(this, GameClicked));
+        builder.AddAttribute(20, "Players", config.ShowPlayers.GetValueOrDefault());
+        builder.AddAttribute(21, "PlayersRecommended", config.ShowPlayersRecommended.GetValueOrDefault());
+        builder.AddAttribute(22, "Playtime", config.ShowPlaytime.GetValueOrDefault());
+        builder.AddAttribute(23, "Complexity", config.ShowComplexity.GetValueOrDefault());
         builder.AddAttribute(24, "Actions", actions);
-        builder.AddAttribute(25, "Clickable", true);
         // The location is taken from the game's Comment field.
         builder.AddAttribute(26, "Location", ShowLocation ? game.Game.Comment : null);
-        builder.AddAttribute(27, "Language", ShowLanguages ? GameExtensions.Emoji(game.Game.Language) : null);
+        builder.AddAttribute(27, "Languages", ShowLanguages ? GameExtensions.Emoji(game.Game.Language).Value : null);
         builder.CloseComponent();
     }
 }

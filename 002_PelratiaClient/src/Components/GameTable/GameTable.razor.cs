@@ -225,14 +225,14 @@ public class GameTable : ComponentBase
             // the subtitle when one exists.
             cell.OpenComponent<MudHidden>(0);
             cell.AddAttribute(1, "Breakpoint", Breakpoint.MdAndUp);
-            cell.AddAttribute(2, "ChildContent", (RenderFragment)(hidden => RenderText(hidden, 0, Typo.body1, item.Game.PrimaryTitle())));
+            cell.AddAttribute(2, "ChildContent", (RenderFragment)(hidden => RenderText(hidden, 0, Typo.body1, item.Game.PrimaryTitle)));
             cell.CloseComponent();
 
             cell.OpenComponent<MudHidden>(3);
             cell.AddAttribute(4, "Breakpoint", Breakpoint.SmAndDown);
             cell.AddAttribute(5, "ChildContent", (RenderFragment)(hidden =>
             {
-                RenderText(hidden, 0, Typo.h6, item.Game.PrimaryTitle());
+                RenderText(hidden, 0, Typo.h6, item.Game.PrimaryTitle);
                 if (item.Game.TrySubTitle(out var subtitle))
                 {
                     // Sequence 3 leaves room for the three frames RenderText used at sequence 0.
@@ -311,7 +311,12 @@ public class GameTable : ComponentBase
                     {
                         group.OpenComponent<MudAvatar>(0);
                         group.AddAttribute(1, "Title", owner.Name);
-                        group.AddAttribute(2, "Image", owner.ImageSource);
+                        group.AddAttribute(2, "ChildContent", (RenderFragment)(avatar =>
+                        {
+                            avatar.OpenComponent<MudImage>(0);
+                            avatar.AddAttribute(1, "Src", owner.ImageSource);
+                            avatar.CloseComponent();
+                        }));
                         group.AddAttribute(3, "Size", Size.Large);
                         group.CloseComponent();
                     }
@@ -345,7 +350,7 @@ public class GameTable : ComponentBase
 
     private static void RenderNoRecords(RenderTreeBuilder builder)
     {
-        var style = $"color:{Colors.Grey.Lighten1};";
+        var style = $"color:{Colors.Gray.Lighten1};";
 
         builder.OpenComponent<MudText>(0);
         builder.AddAttribute(1, "Typo", Typo.h3);

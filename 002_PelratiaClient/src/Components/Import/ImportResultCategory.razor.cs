@@ -60,8 +60,8 @@ public class ImportResultCategoryComponent : ComponentBase
         }
 
         builder.OpenComponent<MudExpansionPanel>(0);
-        builder.AddAttribute(1, "IsInitiallyExpanded", IsInitiallyExpanded);
-        builder.AddAttribute(2, "DisableGutters", true);
+        builder.AddAttribute(1, "Expanded", IsInitiallyExpanded);
+        builder.AddAttribute(2, "Gutters", false);
         builder.AddAttribute(3, "TitleContent", (RenderFragment)(titleBuilder =>
         {
             titleBuilder.OpenElement(4, "div");

@@ -68,7 +68,7 @@ public class ImportTableComponent : ComponentBase
         {
             MudColor tableLinesColor = themeSwitcher.IsDarkMode
                                            ? Pelratia.Client.Shared.Themes.Current.PaletteDark.TableLines
-                                           : Pelratia.Client.Shared.Themes.Current.Palette.TableLines;
+                                           : Pelratia.Client.Shared.Themes.Current.PaletteLight.TableLines;
 
             return $"background: {tableLinesColor.Value};";
         }
@@ -143,7 +143,7 @@ public class ImportTableComponent : ComponentBase
                 switch (context.DiffTypeCase)
                 {
                     case ImportDiff.DiffTypeOneofCase.Removed:
-                        tdBuilder.OpenComponent<MudChip>(37);
+                        tdBuilder.OpenComponent<MudChip<string>>(37);
                         tdBuilder.AddAttribute(38, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 6.41L17.59 5 12 10.59 6.41 5 5 6.41 10.59 12 5 17.59 6.41 19 12 13.41 17.59 19 19 17.59 13.41 12z\"/>");
                         tdBuilder.AddAttribute(39, "Size", Size.Small);
                         tdBuilder.AddAttribute(40, "Color", Color.Error);
@@ -151,7 +151,7 @@ public class ImportTableComponent : ComponentBase
                         tdBuilder.CloseComponent();
                         break;
                     case ImportDiff.DiffTypeOneofCase.Added:
-                        tdBuilder.OpenComponent<MudChip>(43);
+                        tdBuilder.OpenComponent<MudChip<string>>(43);
                         tdBuilder.AddAttribute(44, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 13h-6v6h-2v-6H5v-2h6V5h2v6h6v2z\"/>");
                         tdBuilder.AddAttribute(45, "Size", Size.Small);
                         tdBuilder.AddAttribute(46, "Color", Color.Success);
@@ -159,7 +159,7 @@ public class ImportTableComponent : ComponentBase
                         tdBuilder.CloseComponent();
                         break;
                     default:
-                        tdBuilder.OpenComponent<MudChip>(49);
+                        tdBuilder.OpenComponent<MudChip<string>>(49);
                         tdBuilder.AddAttribute(50, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M9 16.17L4.83 12l-1.42 1.41L9 19 21 7l-1.41-1.41z\"/>");
                         tdBuilder.AddAttribute(51, "Size", Size.Small);
                         tdBuilder.AddAttribute(52, "Color", Color.Default);
@@ -174,7 +174,7 @@ public class ImportTableComponent : ComponentBase
         {
             pagerBuilder.OpenComponent<MudTablePager>(56);
             pagerBuilder.AddAttribute(57, "PageSizeOptions", pageSizes);
-            pagerBuilder.AddAttribute(58, "DisableRowsPerPage", true);
+            pagerBuilder.AddAttribute(58, "HideRowsPerPage", true);
             pagerBuilder.AddAttribute(59, "HorizontalAlignment", HorizontalAlignment.Center);
             pagerBuilder.CloseComponent();
         }));

@@ -1,4 +1,3 @@
-using Pelratia.Client.Components.Extensions;
 using Pelratia.Client.Fragments;
 using Pelratia.Client.Model.Search;
 using Pelratia.Client.Services;
@@ -82,7 +81,7 @@ public class SelectGamesComponent : ComponentBase
         {
             // The theme is read per row on every render, so switching light or dark recolours the
             // chosen rows on the next render without extra state.
-            var selectedColor = themeSwitcher.IsDarkMode ? Shared.Themes.Current.PaletteDark.TableLines : Shared.Themes.Current.Palette.TableLines;
+            var selectedColor = themeSwitcher.IsDarkMode ? Shared.Themes.Current.PaletteDark.TableLines : Shared.Themes.Current.PaletteLight.TableLines;
             return $"background: {selectedColor.Value};";
         }
 
@@ -105,7 +104,7 @@ public class SelectGamesComponent : ComponentBase
                 item.OpenComponent<SearchConfigurator.SearchConfigurator>(7);
                 item.AddAttribute(8, "EnablePickGame", false);
                 item.AddAttribute(9, "PreselectedCollections", Collections);
-                item.AddAttribute(10, "ResetClicked", "OnResetClick");
+                item.AddAttribute(10, "ResetClicked", EventCallback.Factory.Create(this, OnResetClick));
                 // Creating the callback with this as receiver ties it to this component, which
                 // re-renders after each search model change.
                 item.AddAttribute(11, "ModelChanged", EventCallback.Factory.Create<SearchModel>(this, OnSearchChanged));
@@ -234,7 +233,7 @@ public class SelectGamesComponent : ComponentBase
                 {
                     pager.OpenComponent<MudTablePager>(98);
                     pager.AddAttribute(99, "PageSizeOptions", pageSizes);
-                    pager.AddAttribute(100, "DisableRowsPerPage", true);
+                    pager.AddAttribute(100, "HideRowsPerPage", true);
                     pager.CloseComponent();
                 }));
                 item.AddComponentReferenceCapture(101, value => mudTable = (MudTable<IGameEntity>)value);

@@ -94,7 +94,7 @@ public class SelectMultipleGamesComponent : ComponentBase
         {
             // The colour is read on each row render, so switching theme recolours selected rows on
             // the next render.
-            var c = themeSwitcher.IsDarkMode ? Shared.Themes.Current.PaletteDark.TableLines : Shared.Themes.Current.Palette.TableLines;
+            var c = themeSwitcher.IsDarkMode ? Shared.Themes.Current.PaletteDark.TableLines : Shared.Themes.Current.PaletteLight.TableLines;
             return "background: " + c.Value + ";";
         }
         return string.Empty;
@@ -242,7 +242,7 @@ public class SelectMultipleGamesComponent : ComponentBase
                 {
                     pager.OpenComponent<MudTablePager>(115);
                     pager.AddAttribute(116, "PageSizeOptions", pageSizes);
-                    pager.AddAttribute(117, "DisableRowsPerPage", true);
+                    pager.AddAttribute(117, "HideRowsPerPage", true);
                     pager.CloseComponent();
                 }));
                 // The captured reference is used only in SelectedRowStyleFunc; it is null until

@@ -68,7 +68,7 @@ public partial class SelectSingleGameComponent : ComponentBase
         if (mudTable?.SelectedItem != null && mudTable.SelectedItem.Equals(gameRow))
         {
             // Use the table-lines color of the active palette.
-            var c = themeSwitcher.IsDarkMode ? Themes.Current.PaletteDark.TableLines : Themes.Current.Palette.TableLines;
+            var c = themeSwitcher.IsDarkMode ? Themes.Current.PaletteDark.TableLines : Themes.Current.PaletteLight.TableLines;
             return $"background: {c.Value};";
         }
         return string.Empty;

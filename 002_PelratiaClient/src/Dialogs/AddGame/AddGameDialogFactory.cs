@@ -9,9 +9,9 @@ namespace Pelratia.Client.Dialogs.AddGame;
     public class AddGameDialogFactory
     {
         private readonly IDialogService dialogService;
-        private readonly IResizeService resizeService;
+        private readonly IBrowserViewportService resizeService;
 
-        public AddGameDialogFactory(IDialogService dialogService, IResizeService resizeService)
+        public AddGameDialogFactory(IDialogService dialogService, IBrowserViewportService resizeService)
         {
             this.dialogService = dialogService ?? throw new ArgumentNullException(nameof(dialogService));
             this.resizeService = resizeService ?? throw new ArgumentNullException(nameof(resizeService));
@@ -25,7 +25,7 @@ namespace Pelratia.Client.Dialogs.AddGame;
             DialogOptions options = new ()
             {
                 MaxWidth = MaxWidth.Small, 
-                DisableBackdropClick = false,
+                BackdropClick = true,
                 FullWidth = true,
                 FullScreen = await Utilities.IsSmallScreen(resizeService),
             };

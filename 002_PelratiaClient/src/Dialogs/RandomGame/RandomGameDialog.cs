@@ -1,6 +1,5 @@
 using Pelratia.Client.AppState;
 using Pelratia.Client.Components.Common;
-using Pelratia.Client.Components.Results;
 using Pelratia.Client.Components.SelectGame;
 using Pelratia.Client.Model.Voting;
 using Pelratia.Client.Repo;
@@ -43,7 +42,7 @@ namespace Pelratia.Client.Dialogs.RandomGame
 
         protected override void BuildRenderTree(RenderTreeBuilder builder) {
             builder.OpenComponent<MudDialog>(0);
-            builder.AddAttribute(1, "DisableSidePadding", true);
+            builder.AddAttribute(1, "Gutters", false);
             builder.AddAttribute(2, "DialogContent", (RenderFragment)(content => {
                 content.OpenComponent<MudContainer>(3);
                 // Unlike the select dialog, overflow is hidden here, so anything taller than 90vh

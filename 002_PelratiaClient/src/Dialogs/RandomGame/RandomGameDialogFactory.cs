@@ -17,11 +17,11 @@ namespace Pelratia.Client.Dialogs.RandomGame
     public class RandomGameDialogFactory
     {
         private readonly IDialogService dialogService;
-        private readonly IResizeService resizeService;
+        private readonly IBrowserViewportService resizeService;
 
         public RandomGameDialogFactory(
             IDialogService dialogService,
-            IResizeService resizeService)
+            IBrowserViewportService resizeService)
         {
             this.dialogService = dialogService
                 ?? throw new ArgumentNullException(nameof(dialogService));
@@ -43,7 +43,7 @@ namespace Pelratia.Client.Dialogs.RandomGame
             var options = new DialogOptions()
             {
                 MaxWidth = MaxWidth.Medium,
-                DisableBackdropClick = false,
+                BackdropClick = true,
                 FullWidth = true,
                 FullScreen = await Utilities.IsSmallScreen(resizeService)
             };

@@ -1,6 +1,5 @@
 using Pelratia.Client.AppState;
 using Pelratia.Client.Components.Common;
-using Pelratia.Client.Components.Results;
 using Pelratia.Client.Components.SelectGame;
 using Pelratia.Client.Model;
 using Pelratia.Client.Model.Search;
@@ -80,7 +79,7 @@ namespace Pelratia.Client.Dialogs.SelectGame
 
         protected override void BuildRenderTree(RenderTreeBuilder builder) {
             builder.OpenComponent<MudDialog>(0);
-            builder.AddAttribute(1, "DisableSidePadding", true);
+            builder.AddAttribute(1, "Gutters", false);
             builder.AddAttribute(2, "DialogContent", (RenderFragment)(content => {
                 content.OpenComponent<MudContainer>(3);
                 content.AddAttribute(4, "Style", "max-height: 90vh; overflow-y: scroll");

@@ -20,11 +20,11 @@ namespace Pelratia.Client.Dialogs.SelectGame
     public class SelectGameDialogFactory
     {
         private readonly IDialogService dialogService;
-        private readonly IResizeService resizeService;
+        private readonly IBrowserViewportService resizeService;
 
         public SelectGameDialogFactory(
             IDialogService dialogService,
-            IResizeService resizeService,
+            IBrowserViewportService resizeService,
             CachedProxyRepo<GameMeta> gameRepo,
             CachedProxyRepo<Collection> collectionRepo)
         {
@@ -111,7 +111,7 @@ namespace Pelratia.Client.Dialogs.SelectGame
             var dialogOptions = new DialogOptions()
             {
                 MaxWidth = MaxWidth.Small,
-                DisableBackdropClick = false,
+                BackdropClick = true,
                 FullWidth = true,
                 FullScreen = await Utilities.IsSmallScreen(resizeService)
             };
@@ -142,7 +142,7 @@ namespace Pelratia.Client.Dialogs.SelectGame
             DialogResult result = await dialogRef.Result;
 
             // Handle the result of the dialog
-            if(result.Cancelled) { return SelectGameResult.Cancelled(); }
+            if(result.Canceled) { return SelectGameResult.Cancelled(); }
 
             // Data that is not a game sequence turns into null through the as cast, so Success can
             // then carry null Games.

@@ -3,6 +3,7 @@ using Pelratia.Client.Repo;
 using Pelratia.Client.Services;
 using Pelratia.Shared.Interfaces;
 using Pelratia.Shared.Model;
+using Range = Pelratia.Shared.Model.Range;
 
 namespace Pelratia.Client.Model.Search
 {

@@ -119,7 +119,7 @@ public partial class GameCollection : ComponentBase
     /// <summary>
     /// Suggestions are capped at five folder names containing the typed text, ignoring case.
     /// </summary>
-    private Task<IEnumerable<string>> SearchGroup(string searchQuery)
+    private Task<IEnumerable<string>> SearchGroup(string searchQuery, CancellationToken token)
             => Task.FromResult(groups.Where(e => e.Contains(searchQuery, StringComparison.OrdinalIgnoreCase)).Take(5));
 
     

@@ -10,7 +10,7 @@ using Pelratia.Client.Services;
 using Pelratia.Client.Shared.Contexts;
 using Pelratia.Client.Model;
 using Pelratia.Client.Model.Search;
-using Pelratia.Client.Fragments;
+using Pelratia.Client.Components.Common;
 using Pelratia.Client.Components.CollectionUI;
 
 namespace Pelratia.Client.Pages.Game;
@@ -44,7 +44,7 @@ public class GameIndexPage : ComponentBase
         var popularGames = await gameClient.GetListAsync(new GameGetListRequest
         {
             Limit = 100,
-            Type = GameListType.Popular
+            Type = GameListType.Mostowned
         });
 
         var bulkResult = await gameCache.GetBulk(popularGames.Entries.Select(e => AnyRef<GameMeta>.Create(e.Id)));
