@@ -92,6 +92,7 @@ namespace Pelratia.Client
             services.AddScoped<IGamePollService, GamePollService>();
             services.AddScoped<IHaulingListService, HaulingListService>();
             services.AddScoped<ISearchProvider, SearchProvider>();
+            services.AddScoped<IAsyncSearchProvider, GeekSearchProvider>();
             services.AddScoped<SearchModelBuilder>();
             services.AddScoped<IPlaceRepo, PlaceRepo>();
             services.AddScoped<IReferenceRepo, RemoteReferenceRepo>();
