@@ -65,9 +65,11 @@ public sealed partial class HaulingList : IRef<HaulingList>, IRef<GameEvent>
     int IRef<GameEvent>.Identifier => GameEventRef;
 }
 
-public sealed partial class HaulingItem : IRef<HaulingItem>
+public sealed partial class HaulingItem : IRef<HaulingItem>, IRef<HaulingList>, IRef<User>
 {
     int IRef<HaulingItem>.Identifier => Ref;
+    int IRef<HaulingList>.Identifier => ListRef;
+    int IRef<User>.Identifier => UserRef;
 }
 
 public sealed partial class Poll : IRef<Poll>

@@ -152,8 +152,8 @@ public partial class HomePage : ComponentBase
                         Title = $"Upcoming event @{e.Timestamp.ToDateTimeLocal():g}",
                         Text = $"The wait is over - your next event happens soon",
                         LinkText = $"Get to it here",
-                        LinkUrl = $"event/{StableTextRef.EncodeGameEvent(e)}",
-                        Type = AnnouncementType.Primary
+                        LinkUrl = $"event/{StableTextRef.EncodeGameEvent(AnyRef<GameEvent>.Create(e.Ref))}",
+                        Type = AnnouncementType.Info
                     }
                 );
 
@@ -165,8 +165,8 @@ public partial class HomePage : ComponentBase
                         Title = $"New game event invite",
                         Text = $"You've been invited to \"{e.Title}\" ",
                         LinkText = $"View event 🔎",
-                        LinkUrl = $"event/{StableTextRef.EncodeGameEvent(e)}",
-                        Type = AnnouncementType.Secondary
+                        LinkUrl = $"event/{StableTextRef.EncodeGameEvent(AnyRef<GameEvent>.Create(e.Ref))}",
+                        Type = AnnouncementType.Success
                     }
                 );
 

@@ -365,7 +365,12 @@ namespace Pelratia.Client.Pages
             builder.AddAttribute(41, "ChildContent", (RenderFragment)(item =>
             {
                 item.OpenComponent<MudAvatar>(42);
-                item.AddAttribute(43, "Image", profileOwner?.Image);
+                item.AddAttribute(43, "ChildContent", (RenderFragment)(avatar =>
+                {
+                    avatar.OpenComponent<MudImage>(0);
+                    avatar.AddAttribute(1, "Src", profileOwner?.Image);
+                    avatar.CloseComponent();
+                }));
                 item.AddAttribute(44, "Square", false);
                 item.AddAttribute(45, "Class", "my-1 mx-3");
                 item.AddAttribute(46, "Style", "max-width: 100%; height: auto; width:100%;");

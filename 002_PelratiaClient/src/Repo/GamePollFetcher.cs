@@ -21,7 +21,7 @@ namespace Pelratia.Client.Repo
             {
                 PollRef = key.Identifier,
             };
-            PollGetReply reply = await this.client.GetAsync(request);
+            PollReply reply = await this.client.GetAsync(request);
             // A reply without a poll yields null here, which the bulk path skips.
             return reply.Poll;
         }

@@ -106,4 +106,14 @@ public class GamePollService : IGamePollService
             Participating = result.Participated.Select(e => new ClientPoolRef() {_ref = e.Ref, Title = e.Title}).ToArray()
         };
     }
+
+    /// <summary>
+    /// The poll service has no delete call, so a poll can only be dropped on this client: it is
+    /// removed from the local cache, and the result tells whether this client held it. The server
+    /// keeps the poll.
+    /// </summary>
+    public Task<bool> Delete(IRef<Poll> key)
+    {
+        return Task.FromResult(cache.Remove(key));
+    }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Pelratia.Shared.Model;
 using Pelratia.Shared.Interfaces;
-using Pelratia.Client.Model.Datatypes;
 using Pelratia.Client.Model.GameEvents;
 
 namespace Pelratia.Client.Services;

@@ -107,7 +107,12 @@ public class FriendSearchComponent : ComponentBase
                                         button.OpenElement(38, "div");
                                         button.AddAttribute(39, "class", "d-flex flex-row align-center");
                                         button.OpenComponent<MudAvatar>(40);
-                                        button.AddAttribute(41, "Image", user.Image);
+                                        button.AddAttribute(41, "ChildContent", (RenderFragment)(avatar =>
+                                        {
+                                            avatar.OpenComponent<MudImage>(0);
+                                            avatar.AddAttribute(1, "Src", user.Image);
+                                            avatar.CloseComponent();
+                                        }));
                                         button.AddAttribute(42, "Size", Size.Medium);
                                         button.AddAttribute(43, "Class", "mr-3");
                                         button.CloseComponent();

@@ -2,7 +2,6 @@ using Grpc.Core;
 using Pelratia.Client.Components.GamePoll;
 using Pelratia.Client.Model.Voting;
 using Pelratia.Client.Shared.Contexts;
-using Pelratia.Shared.Helpers;
 using Pelratia.Shared.Interfaces;
 using Pelratia.Shared.Model;
 using Pelratia.Shared.Primitives;
@@ -110,7 +109,7 @@ namespace Pelratia.Client.Components.GameEvents
             var gameEvent = form.ToGameEvent();
             // The owner comes from the incoming event, because ToGameEvent does not copy it.
             gameEvent.OwnerRef = GameEvent.OwnerRef;
-            // Every guest is added with status Going, whatever status they had before.
+            // Every guest is added with status Attending, whatever status they had before.
             gameEvent.Participants.Add(ToParticipants(participants));
 
             await Saved.InvokeAsync(gameEvent);
@@ -177,7 +176,7 @@ namespace Pelratia.Client.Components.GameEvents
             return users.Select(p => new Participant
             {
                 UserRef = p.Identifier,
-                Status = ParticipationStatus.Going
+                Status = ParticipationStatus.Attending
             });
         }
 

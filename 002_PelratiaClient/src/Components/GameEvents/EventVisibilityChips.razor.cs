@@ -28,7 +28,7 @@ public class EventVisibilityChips : ComponentBase
     /// </summary>
     private ICollection<object> SelectedVisibility => new List<object> { Visibility };
 
-    private void OnVisibilityChanged(ICollection<object> selectedValues)
+    private void OnVisibilityChanged(IReadOnlyCollection<object> selectedValues)
     {
         // Mandatory should keep one chip selected, but an empty or null set is ignored so
         // Visibility is never left unset.
@@ -52,7 +52,7 @@ public class EventVisibilityChips : ComponentBase
     private string Explain(GameEventVisibility visibility) => visibility switch
     {
         GameEventVisibility.Public => "Anyone can see this event",
-        GameEventVisibility.FriendsOnly => "Invited and friends with the link can see this event",
+        GameEventVisibility.Friends => "Invited and friends with the link can see this event",
         GameEventVisibility.InviteOnly => "Only friends explicitly invited can see this event",
         _ => ""
     };
@@ -66,11 +66,11 @@ public class EventVisibilityChips : ComponentBase
         builder.OpenElement(0, "div");
         builder.AddAttribute(1, "class", "d-flex flex-column");
 
-        builder.OpenComponent<MudChipSet>(2);
+        builder.OpenComponent<MudChipSet<object>>(2);
         builder.AddAttribute(3, "SelectedValues", (object)SelectedVisibility);
-        builder.AddAttribute(4, "Filter", true);
-        builder.AddAttribute(5, "Mandatory", true);
-        builder.AddAttribute(6, "SelectedValuesChanged", EventCallback.Factory.Create<ICollection<object>>(this, OnVisibilityChanged));
+        builder.AddAttribute(4, "CheckMark", true);
+        builder.AddAttribute(5, "SelectionMode", SelectionMode.SingleSelection);
+        builder.AddAttribute(6, "SelectedValuesChanged", EventCallback.Factory.Create<IReadOnlyCollection<object>>(this, OnVisibilityChanged));
         builder.AddAttribute(7, "ChildContent", (RenderFragment)(chips =>
         {
             // Outside edit mode only the chip for the current visibility is rendered, so the
@@ -81,7 +81,7 @@ public class EventVisibilityChips : ComponentBase
                 chips.AddAttribute(9, "Text", Explain(GameEventVisibility.Public));
                 chips.AddAttribute(10, "ChildContent", (RenderFragment)(tooltip =>
                 {
-                    tooltip.OpenComponent<MudChip>(11);
+                    tooltip.OpenComponent<MudChip<object>>(11);
                     tooltip.AddAttribute(12, "Color", (object)Color.Primary);
                     tooltip.AddAttribute(13, "Value", (object)GameEventVisibility.Public);
                     // Public is the default chip, matching the default of Visibility.
@@ -94,15 +94,15 @@ public class EventVisibilityChips : ComponentBase
                 chips.CloseComponent();
             }
 
-            if(ShowEditMode || Visibility == GameEventVisibility.FriendsOnly)
+            if(ShowEditMode || Visibility == GameEventVisibility.Friends)
             {
                 chips.OpenComponent<MudTooltip>(18);
-                chips.AddAttribute(19, "Text", Explain(GameEventVisibility.FriendsOnly));
+                chips.AddAttribute(19, "Text", Explain(GameEventVisibility.Friends));
                 chips.AddAttribute(20, "ChildContent", (RenderFragment)(tooltip =>
                 {
-                    tooltip.OpenComponent<MudChip>(21);
+                    tooltip.OpenComponent<MudChip<object>>(21);
                     tooltip.AddAttribute(22, "Color", (object)Color.Secondary);
-                    tooltip.AddAttribute(23, "Value", (object)GameEventVisibility.FriendsOnly);
+                    tooltip.AddAttribute(23, "Value", (object)GameEventVisibility.Friends);
                     tooltip.AddAttribute(24, "Disabled", ReadOnly);
                     tooltip.AddAttribute(25, "ChildContent", (RenderFragment)(chip => chip.AddContent(26, "Friends only")));
                     tooltip.CloseComponent();
@@ -116,7 +116,7 @@ public class EventVisibilityChips : ComponentBase
                 chips.AddAttribute(28, "Text", Explain(GameEventVisibility.InviteOnly));
                 chips.AddAttribute(29, "ChildContent", (RenderFragment)(tooltip =>
                 {
-                    tooltip.OpenComponent<MudChip>(30);
+                    tooltip.OpenComponent<MudChip<object>>(30);
                     tooltip.AddAttribute(31, "Color", (object)Color.Tertiary);
                     tooltip.AddAttribute(32, "Value", (object)GameEventVisibility.InviteOnly);
                     tooltip.AddAttribute(33, "Disabled", ReadOnly);

@@ -5,6 +5,7 @@ using Pelratia.Client.Repo;
 using Pelratia.Shared.Model;
 using Microsoft.AspNetCore.Components;
 using Pelratia.Client.Dialogs.ParticipantSelectorDialog;
+using Pelratia.Client.Shared.Contexts;
 
 namespace Pelratia.Client.Components.GameEvents;
 
@@ -18,10 +19,10 @@ public partial class ParticipantOverview {
     private ICollection<CollectionChip> declined = new List<CollectionChip>();
     
     [Inject] private CachedProxyRepo<User> UserRepo { get; set; } = null!;
-    [Inject] private ParticipantSelectorDialog.ParticipantSelectorDialogFactory ParticipantDialogService { get; set; } = null!;
+    [Inject] private ParticipantSelectorDialogFactory ParticipantDialogService { get; set; } = null!;
 
 
-    private bool isPublic => GameEvent.Visibility == GameEventVisibility.PUBLIC;
+    private bool isPublic => GameEvent.Visibility == GameEventVisibility.Public;
     private bool isOwner;
 
     protected override async Task OnParametersSetAsync() {
@@ -53,7 +54,7 @@ public partial class ParticipantOverview {
         User owner = await UserRepo.Get(AnyRef<User>.Create(GameEvent.OwnerRef));
         CollectionChip ownerChip = CollectionChip.FromUser(owner, GameEvent.OwnerRef == GlobalState.CurrentUser?.Ref);
 
-        var participantsFiltered = await this.GetChipsOfStatus(ParticipationStatus.ATTENDING);
+        var participantsFiltered = await this.GetChipsOfStatus(ParticipationStatus.Attending);
 
         // The owner goes first and is always shown as attending, whatever status the event records
         // for them.
@@ -61,13 +62,13 @@ public partial class ParticipantOverview {
         _participants.AddRange(participantsFiltered);
         participants = _participants;
 
-        var invitedUnfiltered = await this.GetChipsOfStatus(ParticipationStatus.NO_DECISION);
-        // Removes the owner's chip in case the owner also appears with NO_DECISION; the owner is
+        var invitedUnfiltered = await this.GetChipsOfStatus(ParticipationStatus.Invited);
+        // Removes the owner's chip in case the owner also appears as Invited; the owner is
         // already first in the attending list. Except compares chips with CollectionChip's own
         // equality, so this only drops it if that equality matches by value.
         invited = invitedUnfiltered.Except(new List<CollectionChip> { ownerChip }).ToList();
         
-        declined = await this.GetChipsOfStatus(ParticipationStatus.DECLINED);
+        declined = await this.GetChipsOfStatus(ParticipationStatus.Notgoing);
     }
 
     private async Task<ICollection<CollectionChip>> GetChipsOfStatus(ParticipationStatus status) {

@@ -108,7 +108,7 @@ public class ParticipantSelector : ComponentBase
 
                 foreach (var chip in selectedChips)
                 {
-                    invitedColumn.OpenComponent<MudChip>(13);
+                    invitedColumn.OpenComponent<MudChip<int>>(13);
                     invitedColumn.AddAttribute(14, "Size", Size.Large);
                     invitedColumn.AddAttribute(15, "Value", (object)chip.Ref);
                     invitedColumn.AddAttribute(16, "Color", Color.Secondary);
@@ -134,7 +134,12 @@ public class ParticipantSelector : ComponentBase
                         }
                         content.OpenComponent<MudAvatar>(23);
                         content.AddAttribute(24, "Class", "mr-n3");
-                        content.AddAttribute(25, "Image", chip.Image);
+                        content.AddAttribute(25, "ChildContent", (RenderFragment)(avatar =>
+                        {
+                            avatar.OpenComponent<MudImage>(0);
+                            avatar.AddAttribute(1, "Src", chip.Image);
+                            avatar.CloseComponent();
+                        }));
                         content.AddAttribute(26, "Size", Size.Medium);
                         content.CloseComponent();
                     }));
@@ -157,7 +162,7 @@ public class ParticipantSelector : ComponentBase
 
                 foreach (var chip in remainingChips)
                 {
-                    friendsColumn.OpenComponent<MudChip>(38);
+                    friendsColumn.OpenComponent<MudChip<int>>(38);
                     friendsColumn.AddAttribute(39, "Size", Size.Large);
                     friendsColumn.AddAttribute(40, "Value", (object)chip.Ref);
                     friendsColumn.AddAttribute(41, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OnChipSelected(chip)));
@@ -167,7 +172,12 @@ public class ParticipantSelector : ComponentBase
                         content.AddContent(44, " \u00A0 ");
                         content.OpenComponent<MudAvatar>(45);
                         content.AddAttribute(46, "Class", "mr-n3");
-                        content.AddAttribute(47, "Image", chip.Image);
+                        content.AddAttribute(47, "ChildContent", (RenderFragment)(avatar =>
+                        {
+                            avatar.OpenComponent<MudImage>(0);
+                            avatar.AddAttribute(1, "Src", chip.Image);
+                            avatar.CloseComponent();
+                        }));
                         content.AddAttribute(48, "Size", Size.Medium);
                         content.CloseComponent();
                     }));

@@ -79,7 +79,12 @@ public class GamePollAttachment : ComponentBase
         // submit it is reassigned from poll for this reason.
         bool wasDeleted = await LoadWrap(Service.Delete(PollRef), false);
         if (wasDeleted)
+        {
             poll = null;
+            // The event no longer carries the poll; saving it with a poll attaches a new one.
+            PollRef = null;
+            await PollRefChanged.InvokeAsync(null);
+        }
     }
 
     /// <summary>
@@ -133,7 +138,7 @@ public class GamePollAttachment : ComponentBase
         if (hasPoll)
         {
             builder.OpenComponent<MudToolBar>(4);
-            builder.AddAttribute(5, "DisableGutters", true);
+            builder.AddAttribute(5, "Gutters", false);
             builder.AddAttribute(6, "ChildContent", (RenderFragment)(toolbar =>
             {
                 toolbar.OpenComponent<MudText>(7);

@@ -2,7 +2,6 @@ using Pelratia.Client.AppState;
 using Pelratia.Client.Components.GameCard;
 using Pelratia.Client.Dialogs;
 using Pelratia.Client.Dialogs.SelectGame;
-using Pelratia.Client.Enums;
 using Pelratia.Client.Model.Search;
 using Pelratia.Client.Model.Voting;
 using Pelratia.Client.Repo;
@@ -312,7 +311,7 @@ public class GamePoll : ComponentBase
         {
             scroll.OpenComponent<MudFab>(2);
             scroll.AddAttribute(3, "Color", Color.Tertiary);
-            scroll.AddAttribute(4, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M7 14l5-5 5 5z\"/>");
+            scroll.AddAttribute(4, "StartIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M7 14l5-5 5 5z\"/>");
             scroll.AddAttribute(5, "Class", "mb-2");
             scroll.CloseComponent();
         }));

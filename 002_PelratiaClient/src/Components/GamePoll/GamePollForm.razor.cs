@@ -25,6 +25,9 @@ public partial class GamePollForm : ComponentBase
 
     [Parameter] 
     public bool EmbedMode { get; set; }
+
+    [Parameter]
+    public EventCallback<IPoll> PollSubmitted { get; set; }
     
 
     private IRef<Poll>? _loadedPollRef;
@@ -43,7 +46,7 @@ public partial class GamePollForm : ComponentBase
         public int MaxVotes { get; set; } = 3;
 
         [Required]
-        public PollVoteStyle VoteStyle { get; set; } = PollVoteStyle.Fibonacci;
+        public PollVoteStyle VoteStyle { get; set; } = PollVoteStyle.Euro;
 
         [Required]
         public string Visibility { get; set; } = "Public";
@@ -109,6 +112,7 @@ public partial class GamePollForm : ComponentBase
         if (result is not null)
         {
             notificationService.Success($"Game Poll '{result.Title}' created");
+            await PollSubmitted.InvokeAsync(result);
         }
     }
 
@@ -130,7 +134,7 @@ public partial class GamePollForm : ComponentBase
     private async Task AddSuggestionsClicked()
     {
         isLoading = true;
-        var games = await SelectGameDialogFactory.ShowForOwnCollection(multiselect: true);
+        var games = await SelectGameDialogFactory.ShowForOwnCollection(multiSelect: true);
 
         // A cancelled dialog gives null, which becomes an empty loop.
         var meta = games?.Games.Select(e => e.Meta);
@@ -192,11 +196,11 @@ public partial class GamePollForm : ComponentBase
     {
         switch (voteStyle)
         {
-            case PollVoteStyle.Equals:
+            case PollVoteStyle.Flat:
                 return "All votes have equal value";
-            case PollVoteStyle.Fibonacci:
+            case PollVoteStyle.Euro:
                 return "Games are given points in order 12,10,8,7,6...";
-            case PollVoteStyle.Descend:
+            case PollVoteStyle.Borda:
                 // The hint counts down from max(MaxVotes - 2, 3) + 2. With MaxVotes 10 the range
                 // is 8,9,10, reversed to "10,9,8"; with MaxVotes 3 or 4 it shows "5,4,3".
                 return $"Games are given point in descending order " +

@@ -77,7 +77,7 @@ public partial class GamePollPreview
 
     private void OnViewPollClick()
     {
-        var encoded = EncodeGameEvent(EventRef);
+        var encoded = StableTextRef.EncodeGameEvent(EventRef);
         NavManager.NavigateTo($"event/{encoded}/vote");
     }
 
@@ -89,7 +89,7 @@ public partial class GamePollPreview
     private async Task CopyCodeToClipboard()
     {
         // The link carries the stable text identifier rather than the numeric one.
-        var slug = StableTextIdentifier(PollRef);
+        var slug = StableTextRef.StableTextIdentifier(PollRef);
         await JS.InvokeVoidAsync("navigator.clipboard.writeText", $"https://app.game-night.example/poll/{slug}");
         notification.Success($"Copied URL for poll#{slug} to clipboard.");
     }

@@ -1,5 +1,6 @@
 using Pelratia.Client.AppState;
 using Pelratia.Client.Services; 
+using Pelratia.Client.Shared.Contexts;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 

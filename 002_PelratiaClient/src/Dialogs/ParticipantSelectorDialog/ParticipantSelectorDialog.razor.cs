@@ -1,3 +1,4 @@
+using Grpc.Core;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;
@@ -57,11 +58,11 @@ public partial class ParticipantSelectorDialog
             
             // Update the GameEvent with new participants
             GameEvent.Participants.Clear();
-            // Every selected guest is saved as Accepted, whatever status they had before.
+            // Every selected guest is saved as Attending, whatever status they had before.
             GameEvent.Participants.Add(participants.Select(p => new Pelratia.Shared.Model.Participant
             {
                 UserRef = p.Identifier,
-                Status = Pelratia.Shared.Model.ParticipationStatus.Accepted
+                Status = Pelratia.Shared.Model.ParticipationStatus.Attending
             }));
             
             await Service.Update(GameEvent);

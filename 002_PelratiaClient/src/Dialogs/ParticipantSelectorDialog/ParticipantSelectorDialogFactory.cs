@@ -9,9 +9,9 @@ namespace Pelratia.Client.Dialogs.ParticipantSelectorDialog;
 public class ParticipantSelectorDialogFactory
 {
     private readonly IDialogService dialogService;
-    private readonly IResizeService resizeService;
+    private readonly IBrowserViewportService resizeService;
     
-    public ParticipantSelectorDialogFactory(IDialogService dialogService, IResizeService resizeService)
+    public ParticipantSelectorDialogFactory(IDialogService dialogService, IBrowserViewportService resizeService)
     {
         this.dialogService = dialogService ?? throw new ArgumentNullException(nameof(dialogService));
         this.resizeService = resizeService ?? throw new ArgumentNullException(nameof(resizeService));
@@ -30,7 +30,7 @@ public class ParticipantSelectorDialogFactory
         DialogResult result = await dialogService.Show<ParticipantSelectorDialog>("Edit Guest List", parameters, options).Result;
         // True whenever the dialog closes with Ok, even though the data it returns is always
         // false.
-        return !result.Cancelled;
+        return !result.Canceled;
     }
     
     /// <summary>
@@ -39,7 +39,7 @@ public class ParticipantSelectorDialogFactory
     private async Task<DialogOptions> CreateDialogOptions() => new()
     {
         MaxWidth = MaxWidth.Small,
-        DisableBackdropClick = false,
+        BackdropClick = true,
         FullWidth = true,
         FullScreen = await Utilities.IsSmallScreen(resizeService)
     };

@@ -1,7 +1,6 @@
 using Blazored.LocalStorage;
 using Pelratia.Client.AppState;
 using Pelratia.Client.Components.Common;
-using Pelratia.Client.Components.Results;
 using Pelratia.Client.Model;
 using Pelratia.Client.Model.Voting;
 using Pelratia.Client.Repo;
@@ -106,21 +105,21 @@ namespace Pelratia.Client.Dialogs.PollVotes
                     row.CloseComponent();
                 }));
                 content.AddAttribute(36, "NoRecordsContent", (RenderFragment)(empty => {
-                    // This is written as a raw HTML element named CenteringBox, not the
-                    // CenteringBox component.
-                    empty.OpenElement(37, "CenteringBox");
+                    empty.OpenComponent<CenteringBox>(37);
                     empty.AddAttribute(38, "Class", "my-2");
-                    empty.AddAttribute(39, "Style", "color:" + Colors.Grey.Lighten1 + ";");
-                    empty.OpenComponent<MudText>(40);
-                    empty.AddAttribute(41, "Typo", Typo.h5);
-                    empty.AddAttribute(42, "Class", "pb-1");
-                    empty.AddAttribute(43, "ChildContent", (RenderFragment)(face => face.AddContent(44, "•ᴗ•")));
+                    empty.AddAttribute(39, "Style", "color:" + Colors.Gray.Lighten1 + ";");
+                    empty.AddAttribute(49, "ChildContent", (RenderFragment)(box => {
+                        box.OpenComponent<MudText>(40);
+                        box.AddAttribute(41, "Typo", Typo.h5);
+                        box.AddAttribute(42, "Class", "pb-1");
+                        box.AddAttribute(43, "ChildContent", (RenderFragment)(face => face.AddContent(44, "•ᴗ•")));
+                        box.CloseComponent();
+                        box.OpenComponent<MudText>(45);
+                        box.AddAttribute(46, "Typo", Typo.body1);
+                        box.AddAttribute(47, "ChildContent", (RenderFragment)(message => message.AddContent(48, "Nobody wants to play this")));
+                        box.CloseComponent();
+                    }));
                     empty.CloseComponent();
-                    empty.OpenComponent<MudText>(45);
-                    empty.AddAttribute(46, "Typo", Typo.body1);
-                    empty.AddAttribute(47, "ChildContent", (RenderFragment)(message => message.AddContent(48, "Nobody wants to play this")));
-                    empty.CloseComponent();
-                    empty.CloseElement();
                 }));
                 content.CloseComponent();
             }));

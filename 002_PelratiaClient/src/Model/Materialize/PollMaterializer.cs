@@ -1,7 +1,5 @@
-using System.Runtime.CompilerServices;
 using Pelratia.Client.Model.Voting;
 using Pelratia.Client.Repo;
-using Pelratia.Shared.Format;
 using Pelratia.Shared.Model;
 
 namespace Pelratia.Client.Model.Materialize;
@@ -16,7 +14,7 @@ public class PollMaterializer: Materializer, IPollMaterializer
 
     public async Task<IPoll> Materialize(Poll poll)
     {
-        var results = poll.Results.Select(e => new AnyRef<GameMeta> { Identifier = e.MetaRef });
+        var results = poll.Results.Select(e => AnyRef<GameMeta>.Create(e.MetaRef));
         var metas = (await gameRepo.GetBulk(results)).ToDictionary(e => e.Ref);
         // pick the vote weight system of the poll
         var voteWeights = poll.Settings.VotingStyle switch

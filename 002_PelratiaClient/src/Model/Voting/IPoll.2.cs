@@ -4,13 +4,12 @@ using Pelratia.Shared.Model;
 namespace Pelratia.Client.Model.Voting;
 
 /// <summary>
-/// Title and Settings are redeclared with setters, hiding the read-only members of
-/// IRef&lt;Poll&gt;.
+/// Its Identifier is the poll's id; Title and Settings can be set as well as read.
 /// </summary>
-public interface IPoll : IRef<Poll>
+public partial interface IPoll : IRef<Poll>
 {
-    public new string Title { get; set; }
-    public new PollSettings Settings { get; set; }
+    public string Title { get; set; }
+    public PollSettings Settings { get; set; }
     
     IEnumerable<GameMeta> Games { get; }
     IEnumerable<IPollResult> Results { get; }

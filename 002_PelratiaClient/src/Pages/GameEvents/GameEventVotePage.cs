@@ -81,7 +81,7 @@ public class GameEventVotePage : ComponentBase
         }
 
         builder.OpenComponent<Components.GamePoll.GamePoll>(8);
-        builder.AddAttribute(9, "PollRef", gameEvent);
+        builder.AddAttribute(9, "PollRef", AnyRef<Poll>.Create(gameEvent.PollRef));
         builder.AddAttribute(10, "EventRef", gameEvent);
         builder.CloseComponent();
     }

@@ -102,7 +102,7 @@ public class GameEventsOverviewPage : ComponentBase{
         try {
             // The index entry carries only a reference, so it is wrapped into an AnyRef for the
             // participation call.
-            await Service.Participate(new AnyRef<GameEvent>{Identifier = gameEvent.Ref}, ParticipationStatus.Accepted);
+            await Service.Participate(new AnyRef<GameEvent>{Identifier = gameEvent.Ref}, ParticipationStatus.Attending);
             notification.Success("Accept invite for "+gameEvent.Title);
         }catch (RpcException ex) {
             notification.Error("Encountered an error accepting invite for "+gameEvent.Title, ex);
@@ -123,7 +123,7 @@ public class GameEventsOverviewPage : ComponentBase{
         // Show returns a nullable result; only an explicit true counts as confirmation, and a
         // cancelled or dismissed dialog deletes nothing. If the box reference has not been
         // captured yet, the click does nothing.
-        if(confirmDeleteBox is not null && (await confirmDeleteBox.Show())==true) {
+        if(confirmDeleteBox is not null && (await confirmDeleteBox.ShowAsync())==true) {
             isLoading = true;
             try{
                 await Service.Delete(new AnyRef<GameEvent>{Identifier=gameEvent.Ref});
@@ -145,7 +145,7 @@ public class GameEventsOverviewPage : ComponentBase{
         if(gameEventIndex is null){
             return;
         }
-        if(confirmArchiveBox is not null && (await confirmArchiveBox.Show())==true){
+        if(confirmArchiveBox is not null && (await confirmArchiveBox.ShowAsync())==true){
             await UpdateArchivedStatus(gameEventIndex, true);
         }
     }
@@ -198,7 +198,7 @@ public class GameEventsOverviewPage : ComponentBase{
             grid.AddAttribute(13, "ChildContent", (RenderFragment)(item => {
                 item.OpenComponent<MudToolBar>(14);
                 item.AddAttribute(15, "Dense", true);
-                item.AddAttribute(16, "DisableGutters", true);
+                item.AddAttribute(16, "Gutters", false);
                 item.AddAttribute(17, "ChildContent", (RenderFragment)(bar => {
                     RenderSectionTitle(bar, "Own (҂◡_◡)ᕤ");
                     bar.OpenComponent<MudSpacer>(18);
@@ -305,7 +305,7 @@ public class GameEventsOverviewPage : ComponentBase{
         builder.AddAttribute(1, "Class", "ma-10");
         // The colour is inlined as a CSS value, which makes the placeholder grey regardless of the
         // MudText colour.
-        builder.AddAttribute(2, "Style", "color:" + Colors.Grey.Lighten1 + ";");
+        builder.AddAttribute(2, "Style", "color:" + Colors.Gray.Lighten1 + ";");
         builder.AddAttribute(3, "ChildContent", (RenderFragment)(box => {
             box.OpenComponent<MudText>(4);
             box.AddAttribute(5, "Typo", Typo.h3);

@@ -80,7 +80,7 @@ public class GameEventsPage : ComponentBase
         return GameEvent.Visibility switch
         {
             GameEventVisibility.Friends => AccountManager.IsFriendsWith(AnyRef<User>.Create(GameEvent.OwnerRef)) || GameEvent.IsInvited(GlobalState.CurrentUser),
-            GameEventVisibility.Invited => GameEvent.IsInvited(GlobalState.CurrentUser),
+            GameEventVisibility.InviteOnly => GameEvent.IsInvited(GlobalState.CurrentUser),
             _ => false,
         };
     }
@@ -143,7 +143,7 @@ public class GameEventsPage : ComponentBase
         {
             builder.OpenComponent<CenteringBox>(3);
             builder.AddAttribute(4, "Class", "ma-10");
-            builder.AddAttribute(5, "Style", "color:" + Colors.Grey.Lighten1 + ";");
+            builder.AddAttribute(5, "Style", "color:" + Colors.Gray.Lighten1 + ";");
             builder.AddAttribute(6, "ChildContent", (RenderFragment)(box =>
             {
                 box.OpenComponent<MudText>(7);

@@ -23,7 +23,6 @@ using Microsoft.Extensions.Primitives;
 using MudBlazor;
 using System.Collections.Generic;
 using System.Linq;
-using static MudBlazor.CategoryTypes;
 
 namespace Pelratia.Client.Pages.Places;
 
@@ -277,7 +276,12 @@ public class PlacePage : ComponentBase
                 {
                     item.OpenComponent<MudAvatar>(12);
                     // SquareOrFallback supplies a square picture for the avatar's 1:1 box.
-                    item.AddAttribute(13, "Image", Model.Image.SquareOrFallback.Source);
+                    item.AddAttribute(13, "ChildContent", (RenderFragment)(avatar =>
+                    {
+                        avatar.OpenComponent<MudImage>(0);
+                        avatar.AddAttribute(1, "Src", Model.Image.SquareOrFallback.Source);
+                        avatar.CloseComponent();
+                    }));
                     item.AddAttribute(14, "Square", true);
                     item.AddAttribute(15, "Class", "my-1 mx-3 rounded-lg");
                     item.AddAttribute(16, "Style", "width:100%; height:auto; object-fit:cover; aspect-ratio:1/1;");
@@ -363,7 +367,7 @@ public class PlacePage : ComponentBase
                     hidden.OpenComponent<MudButton>(6);
                     hidden.AddAttribute(7, "Variant", Variant.Text);
                     hidden.AddAttribute(8, "StartIcon", ConstantExtensions.Icon(link.Type));
-                    hidden.AddAttribute(9, "Link", link.Source);
+                    hidden.AddAttribute(9, "Href", link.Source);
                     hidden.AddAttribute(10, "Target", "_blank");
                     hidden.AddAttribute(11, "ChildContent", (RenderFragment)(button => button.AddContent(12, ConstantExtensions.Text(link.Type))));
                     hidden.CloseComponent();
@@ -382,7 +386,7 @@ public class PlacePage : ComponentBase
                     hidden.OpenComponent<MudButton>(16);
                     hidden.AddAttribute(17, "Variant", Variant.Text);
                     hidden.AddAttribute(18, "StartIcon", ConstantExtensions.Icon(link.Type));
-                    hidden.AddAttribute(19, "Link", link.Source);
+                    hidden.AddAttribute(19, "Href", link.Source);
                     hidden.AddAttribute(20, "Target", "_blank");
                     hidden.CloseComponent();
                 }
@@ -399,12 +403,12 @@ public class PlacePage : ComponentBase
             toolBar.AddAttribute(26, "ChildContent", (RenderFragment)(menu =>
             {
                 menu.OpenComponent<MudMenuItem>(27);
-                menu.AddAttribute(28, "Link", "https://forms.example/new-place");
+                menu.AddAttribute(28, "Href", "https://forms.example/new-place");
                 menu.AddAttribute(29, "ChildContent", (RenderFragment)(menuItem => menuItem.AddContent(30, "Create a new Place")));
                 menu.CloseComponent();
 
                 menu.OpenComponent<MudMenuItem>(31);
-                menu.AddAttribute(32, "Link", "https://chat.example/invite");
+                menu.AddAttribute(32, "Href", "https://chat.example/invite");
                 menu.AddAttribute(33, "ChildContent", (RenderFragment)(menuItem => menuItem.AddContent(34, "Give Feedback")));
                 menu.CloseComponent();
             }));

@@ -89,7 +89,7 @@ public class GamePollCreationPage : ComponentBase
 
         builder.OpenComponent<GamePollForm>(21);
         builder.AddAttribute(22, "PollRef", pollRef);
-        builder.AddAttribute(23, "PollSubmitted", "OnSubmit");
+        builder.AddAttribute(23, "PollSubmitted", EventCallback.Factory.Create<IPoll>(this, OnSubmit));
         builder.CloseComponent();
     }
 }

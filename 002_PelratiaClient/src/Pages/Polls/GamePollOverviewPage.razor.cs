@@ -216,7 +216,7 @@ public class GamePollOverviewPage : ComponentBase
         builder.OpenComponent<MudText>(86);
         builder.AddAttribute(87, "Typo", Typo.h3);
         builder.AddAttribute(88, "Class", "pt-8");
-        builder.AddAttribute(89, "Style", $"color:{Colors.Grey.Lighten1};");
+        builder.AddAttribute(89, "Style", $"color:{Colors.Gray.Lighten1};");
         builder.AddAttribute(90, "Align", Align.Center);
         builder.AddAttribute(91, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(92, "(⊙_☉)")));
         builder.CloseComponent();
@@ -224,7 +224,7 @@ public class GamePollOverviewPage : ComponentBase
         builder.OpenComponent<MudText>(94);
         builder.AddAttribute(95, "Typo", Typo.h5);
         builder.AddAttribute(96, "Class", "pb-8");
-        builder.AddAttribute(97, "Style", $"color:{Colors.Grey.Lighten1};");
+        builder.AddAttribute(97, "Style", $"color:{Colors.Gray.Lighten1};");
         builder.AddAttribute(98, "Align", Align.Center);
         builder.AddAttribute(99, "ChildContent", (RenderFragment)(text => text.AddContent(100, "You have no active game polls to show...")));
         builder.CloseComponent();

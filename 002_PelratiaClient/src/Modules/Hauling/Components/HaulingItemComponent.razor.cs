@@ -135,18 +135,18 @@ public class HaulingItemComponent : ComponentBase {
     }
     
     private async Task<CollectionChip> LoadUserChip(HaulingItem item) {
-        // With loadIfMissing false only users already in the cache are used. When no chip results,
-        // the avatar is skipped in the header.
-        return CollectionChip.FromUser(await UserRepo.Get(item, loadIfMissing: false), CanEdit);
+        // A user missing from the cache is fetched. When no chip results, the avatar is skipped in
+        // the header.
+        return CollectionChip.FromUser(await UserRepo.Get(item), CanEdit);
     }
 
     private async Task UpdateInfo(HaulingItem item) {
         // Types other than these two keep the current title, text and symbol.
         switch (item.Type) {
-            case HaulingItemType.Game:
+            case HaulingItemType.Gameinstance:
                 await SetGameInfo(item);
                 break;
-            case HaulingItemType.Other:
+            case HaulingItemType.Generic:
                 SetGenericInfo(item);
                 break;
         }
@@ -167,10 +167,10 @@ public class HaulingItemComponent : ComponentBase {
         typeSymbol = "G";
 
         var gameRef = AnyRef<GameMeta>.Create(item.GameInstanceRef.MetaRef);
-        // Like the user lookup, this only reads the cache.
-        var game = await GameRepo.Get(gameRef, loadIfMissing: false);
+        // Like the user lookup, this fetches a game missing from the cache.
+        var game = await GameRepo.Get(gameRef);
 
-        // A game missing from the cache shows as "<unknown>" instead of failing.
+        // A game the repo does not return shows as "<unknown>" instead of failing.
         textContent = game?.Title ?? "<unknown>";
         // This is an empty string when the game or its image is missing; the media block still
         // renders with it.
@@ -303,7 +303,7 @@ public class HaulingItemComponent : ComponentBase {
                     actions.CloseComponent();
                     // Game entries are only removed, never edited as text, because their content
                     // comes from the game record.
-                    if (Item.Type != HaulingItemType.Game) {
+                    if (Item.Type != HaulingItemType.Gameinstance) {
                         actions.OpenComponent<MudTooltip>(80);
                         actions.AddAttribute(81, "Text", "Edit item");
                         actions.AddAttribute(82, "ChildContent", (RenderFragment)(button => {
@@ -324,8 +324,12 @@ public class HaulingItemComponent : ComponentBase {
                     actions.AddAttribute(91, "ChildContent", (RenderFragment)(avatar => {
                         avatar.OpenComponent<MudAvatar>(92);
                         avatar.AddAttribute(93, "Class", "mt-2 mx-2");
-                        avatar.AddAttribute(94, "Image", userChip.Image);
-                        avatar.AddAttribute(95, "Size", Size.Medium);
+                        avatar.AddAttribute(94, "Size", Size.Medium);
+                        avatar.AddAttribute(95, "ChildContent", (RenderFragment)(image => {
+                            image.OpenComponent<MudImage>(0);
+                            image.AddAttribute(1, "Src", userChip.Image);
+                            image.CloseComponent();
+                        }));
                         avatar.CloseComponent();
                     }));
                     actions.CloseComponent();
@@ -334,7 +338,7 @@ public class HaulingItemComponent : ComponentBase {
             }));
             card.CloseComponent();
             // Only games have a header image.
-            if (Item.Type == HaulingItemType.Game) {
+            if (Item.Type == HaulingItemType.Gameinstance) {
                 card.OpenComponent<MudCardMedia>(96);
                 card.AddAttribute(97, "Image", imageSrc);
                 card.AddAttribute(98, "Height", 128);

@@ -38,8 +38,8 @@ namespace Pelratia.Client.Modules.Hauling.Components
         /// Only items of type Game or Other are counted. For items Game, Game, Other this shows 2
         /// games and 1 other item. Items of any other type appear in neither count.
         /// </summary>
-        private int gameCount => list != null ? list.Items.Where(i => i.Type == HaulingItemType.Game).Count() : 0;
-        private int otherCount => list != null ? list.Items.Where(i => i.Type == HaulingItemType.Other).Count() : 0;
+        private int gameCount => list != null ? list.Items.Where(i => i.Type == HaulingItemType.Gameinstance).Count() : 0;
+        private int otherCount => list != null ? list.Items.Where(i => i.Type == HaulingItemType.Generic).Count() : 0;
         /// <summary>
         /// When ListRef is null, the list loaded for an earlier ListRef is kept. This method never
         /// sets isLoading to true; it only clears it.
@@ -193,7 +193,7 @@ namespace Pelratia.Client.Modules.Hauling.Components
                 item.AddAttribute(43, "Class", "mt-6");
                 // The text colour is set inline from MudBlazor's palette rather than from the
                 // theme.
-                item.AddAttribute(44, "Style", "color:" + Colors.Grey.Lighten1 + ";");
+                item.AddAttribute(44, "Style", "color:" + Colors.Gray.Lighten1 + ";");
                 item.AddAttribute(45, "ChildContent", (RenderFragment)(box =>
                 {
                     box.OpenComponent<MudText>(46);

@@ -59,11 +59,11 @@ public class HaulingListComponent : ComponentBase
         Items = List.Items;
         if (!showGames)
         {
-            Items = Items.Where(it => it.Type != HaulingItemType.Game).ToArray();
+            Items = Items.Where(it => it.Type != HaulingItemType.Gameinstance).ToArray();
         }
         if (!showOtherItems)
         {
-            Items = Items.Where(it => it.Type != HaulingItemType.Other).ToArray();
+            Items = Items.Where(it => it.Type != HaulingItemType.Generic).ToArray();
         }
     }
 
@@ -94,7 +94,7 @@ public class HaulingListComponent : ComponentBase
         tempItem = new HaulingItem
         {
             ListRef = List.Ref,
-            Type = HaulingItemType.Other,
+            Type = HaulingItemType.Generic,
             UserRef = GlobalState.CurrentUser!.Ref
         };
         isAdding = true;
@@ -123,7 +123,7 @@ public class HaulingListComponent : ComponentBase
             var item = new HaulingItem
             {
                 ListRef = List.Ref,
-                Type = HaulingItemType.Game,
+                Type = HaulingItemType.Gameinstance,
                 UserRef = GlobalState.CurrentUser!.Ref,
                 GameInstanceRef = new GameInstanceRef
                 {
@@ -299,16 +299,16 @@ public class HaulingListComponent : ComponentBase
         builder.AddMarkupContent(7, "\n                        ");
 
         builder.OpenComponent<MudCheckBox<bool>>(8);
-        builder.AddAttribute(9, "Checked", showGames);
-        builder.AddAttribute(10, "CheckedChanged", EventCallback.Factory.Create<bool>(this, OnShowGamesCheck));
+        builder.AddAttribute(9, "Value", showGames);
+        builder.AddAttribute(10, "ValueChanged", EventCallback.Factory.Create<bool>(this, OnShowGamesCheck));
         builder.AddAttribute(11, "Label", "Games");
         builder.AddAttribute(12, "Class", "mt-n1");
         builder.CloseComponent();
         builder.AddMarkupContent(13, "\n                        ");
 
         builder.OpenComponent<MudCheckBox<bool>>(14);
-        builder.AddAttribute(15, "Checked", showOtherItems);
-        builder.AddAttribute(16, "CheckedChanged", EventCallback.Factory.Create<bool>(this, OnShowOtherCheck));
+        builder.AddAttribute(15, "Value", showOtherItems);
+        builder.AddAttribute(16, "ValueChanged", EventCallback.Factory.Create<bool>(this, OnShowOtherCheck));
         builder.AddAttribute(17, "Label", "Other items");
         builder.AddAttribute(18, "Class", "mt-n1");
         builder.CloseComponent();

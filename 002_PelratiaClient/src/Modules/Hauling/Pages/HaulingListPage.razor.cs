@@ -173,7 +173,7 @@ public class HaulingListPage : ComponentBase
 	{
 		builder.OpenComponent<CenteringBox>(30);
 		builder.AddAttribute(31, "Class", "ma-10");
-		builder.AddAttribute(32, "Style", $"color:{Colors.Grey.Lighten1};");
+		builder.AddAttribute(32, "Style", $"color:{Colors.Gray.Lighten1};");
 		builder.AddAttribute(33, "ChildContent", (RenderFragment)(boxBuilder =>
 		{
 			boxBuilder.OpenComponent<MudText>(34);

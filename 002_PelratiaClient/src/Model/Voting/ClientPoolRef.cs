@@ -1,0 +1,15 @@
+using Pelratia.Shared.Interfaces;
+using Pelratia.Shared.Model;
+
+namespace Pelratia.Client.Model.Voting;
+
+/// <summary>
+/// A poll of the index: its reference and its title.
+/// </summary>
+public class ClientPoolRef : IRef<Poll>
+{
+    public int _ref { get; set; }
+    public string Title { get; set; } = "";
+
+    public int Identifier => _ref;
+}
