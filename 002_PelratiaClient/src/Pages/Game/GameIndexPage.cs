@@ -11,6 +11,7 @@ using Pelratia.Client.Shared.Contexts;
 using Pelratia.Client.Model;
 using Pelratia.Client.Model.Search;
 using Pelratia.Client.Components.Common;
+using Pelratia.Client.Fragments;
 using Pelratia.Client.Components.CollectionUI;
 
 namespace Pelratia.Client.Pages.Game;

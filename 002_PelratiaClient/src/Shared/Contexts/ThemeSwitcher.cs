@@ -12,9 +12,7 @@ namespace Pelratia.Client.Shared.Contexts;
 /// </summary>
 public class ThemeSwitcher : ComponentBase, IDisposable
 {
-    private readonly IConfigProvider<ThemeConfig>? config;
-
-    public ThemeSwitcher() { }
+    private readonly IConfigProvider<ThemeConfig> config;
 
     public ThemeSwitcher(IConfigProvider<ThemeConfig> config)
     {
@@ -25,17 +23,17 @@ public class ThemeSwitcher : ComponentBase, IDisposable
 
     public event Action? Changed;
 
-    public bool IsDarkMode => config is null ? Service.IsDarkMode : config.Config.DarkTheme ?? ThemeConfig.Default.DarkTheme!.Value;
+    public bool IsDarkMode => config.Config.DarkTheme ?? ThemeConfig.Default.DarkTheme!.Value;
 
     public async Task Initialize()
     {
-        await config!.AwaitConfig();
+        await config.AwaitConfig();
         Changed?.Invoke();
     }
 
     public void Toggle()
     {
-        config!.Config = new ThemeConfig { DarkTheme = !IsDarkMode };
+        config.Config = new ThemeConfig { DarkTheme = !IsDarkMode };
         Changed?.Invoke();
     }
 
@@ -52,7 +50,7 @@ public class ThemeSwitcher : ComponentBase, IDisposable
         builder.AddAttribute(1, "Icon", IsDarkMode ? Icons.Material.Filled.LightMode : Icons.Material.Filled.DarkMode);
         builder.AddAttribute(2, "Color", Color.Inherit);
         builder.AddAttribute(3, "title", IsDarkMode ? "Light theme" : "Dark theme");
-        builder.AddAttribute(4, "OnClick", EventCallback.Factory.Create(this, Service.Toggle));
+        builder.AddAttribute(4, "OnClick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Service.Toggle));
         builder.CloseComponent();
     }
 }
