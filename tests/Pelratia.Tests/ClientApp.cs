@@ -1,0 +1,74 @@
+using Bunit;
+using Grpc.Core;
+using Grpc.Net.Client;
+using Grpc.Net.Client.Web;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
+using Pelratia.Client;
+using Pelratia.Client.AppState;
+using Pelratia.Client.Security;
+using Pelratia.Tests.Backend;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Pelratia.Tests;
+
+/// <summary>
+/// The client as Program.cs joins it (AddPelratiaClient), in a bunit context, talking to the backend
+/// stand-in hosted in memory. Only the transport differs from the browser: the gRPC channel and the
+/// HTTP client go through the test server, with the bearer token of the client's AuthenticationProvider.
+/// The client keeps its signed-in user in static state, so tests run one at a time.
+/// </summary>
+public sealed class ClientApp : BunitContext
+{
+    private ClientApp(BackendHost backend)
+    {
+        Backend = backend;
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddPelratiaClient(backend.Server.BaseAddress.ToString());
+        Services.AddScoped(sp =>
+        {
+            var auth = (AuthenticationProvider)sp.GetRequiredService<AuthenticationStateProvider>();
+            return GrpcChannel.ForAddress(backend.Server.BaseAddress, new GrpcChannelOptions
+            {
+                HttpHandler = new GrpcWebHandler(GrpcWebMode.GrpcWeb, backend.Server.CreateHandler()),
+                Credentials = ChannelCredentials.Create(new SslCredentials(), CallCredentials.FromInterceptor((_, metadata) =>
+                {
+                    if (auth.AuthToken is { } token) metadata.Add("Authorization", $"Bearer {token.Value}");
+                    return Task.CompletedTask;
+                })),
+            });
+        });
+        Services.AddScoped(_ => new HttpClient(backend.Server.CreateHandler()) { BaseAddress = backend.Server.BaseAddress });
+        GlobalState.CurrentUser = null;
+    }
+
+    public BackendHost Backend { get; }
+
+    public static async Task<ClientApp> StartAsync()
+    {
+        var backend = await BackendHost.StartAsync();
+        backend.Server.BaseAddress = new Uri("https://localhost/");
+        return new ClientApp(backend);
+    }
+
+    public T Get<T>() where T : notnull => Services.GetRequiredService<T>();
+
+    /// <summary>Registers the account through the client's SecurityService and signs it in.</summary>
+    public async Task SignUpAsync(string username, string password = "correct horse")
+    {
+        var security = Get<SecurityService>();
+        await security.RegisterAccount(username, password);
+        await security.LoginAsync(username, password);
+    }
+
+    public Task SignInAsync(string username, string password = "correct horse") => Get<SecurityService>().LoginAsync(username, password);
+
+    protected override async ValueTask DisposeAsyncCore()
+    {
+        GlobalState.CurrentUser = null;
+        if (Get<AuthenticationStateProvider>() is AuthenticationProvider auth) auth.AuthToken = null;
+        await base.DisposeAsyncCore();
+        await Backend.DisposeAsync();
+    }
+}
