@@ -77,8 +77,7 @@ public partial class GamePollForm : ComponentBase
             {
                 // Loading is fire-and-forget: the setter returns at once and the form is replaced
                 // only when the load finishes, so fields typed before then are overwritten.
-                // Nothing here triggers a re-render after the swap.
-                _ = InitForm(value).ContinueWith(async f => form = await f);
+                _ = InitForm(value).ContinueWith(async f => { form = await f; await InvokeAsync(StateHasChanged); });
                 return;
             }
 
@@ -201,10 +200,9 @@ public partial class GamePollForm : ComponentBase
             case PollVoteStyle.Euro:
                 return "Games are given points in order 12,10,8,7,6...";
             case PollVoteStyle.Borda:
-                // The hint counts down from max(MaxVotes - 2, 3) + 2. With MaxVotes 10 the range
-                // is 8,9,10, reversed to "10,9,8"; with MaxVotes 3 or 4 it shows "5,4,3".
+                // The hint counts down from MaxVotes, the points of rank 1: "10,9,8" for 10, "3,2,1" for 3.
                 return $"Games are given point in descending order " +
-                       $"{string.Join(",",Enumerable.Range(Math.Max(form.MaxVotes - 2, 3), 3).Reverse())}...";
+                       $"{string.Join(",",Enumerable.Range(Math.Max(form.MaxVotes - 2, 1), 3).Reverse())}...";
             default:
                 return "Determines how votes are weighted";
         }

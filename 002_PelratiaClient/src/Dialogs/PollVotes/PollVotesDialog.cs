@@ -80,8 +80,8 @@ namespace Pelratia.Client.Dialogs.PollVotes
                 content.OpenComponent<MudTable<IPollVote>>(15);
                 content.AddAttribute(16, "Items", Result.Votes);
                 content.AddAttribute(17, "Dense", true);
-                // The table shows as loading until the users have been fetched; rows are looked up
-                // only after users is set.
+                // The table shows as loading until the users have been fetched; until then the
+                // rows show no names.
                 content.AddAttribute(18, "Loading", users == null);
                 content.AddAttribute(19, "Breakpoint", Breakpoint.None);
                 content.AddAttribute(20, "HeaderContent", (RenderFragment)(header => {
@@ -97,7 +97,7 @@ namespace Pelratia.Client.Dialogs.PollVotes
                     row.AddAttribute(29, "DataLabel", "User");
                     // The indexer throws if a voter is missing from the fetched users, so every
                     // vote's user must be among Result.Users.
-                    row.AddAttribute(30, "ChildContent", (RenderFragment)(cell => cell.AddContent(31, users[vote.User.Identifier].Name)));
+                    row.AddAttribute(30, "ChildContent", (RenderFragment)(cell => cell.AddContent(31, users?[vote.User.Identifier].Name)));
                     row.CloseComponent();
                     row.OpenComponent<MudTd>(32);
                     row.AddAttribute(33, "DataLabel", "Rank");
