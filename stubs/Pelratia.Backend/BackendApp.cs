@@ -52,6 +52,7 @@ public static class BackendApp
         app.MapGrpcService<AuthApi>();
         app.MapGrpcService<SecretKeyApi>();
         app.MapGrpcService<UserApi>();
+        app.MapGrpcService<BadgeApi>();
         app.MapGrpcService<FriendApi>();
         app.MapGrpcService<FollowApi>();
         app.MapGrpcService<StatsApi>();

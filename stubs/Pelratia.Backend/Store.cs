@@ -8,7 +8,8 @@ namespace Pelratia.Backend;
 
 /// <summary>
 /// The stand-in's own settings (appsettings.json): where it listens, which user names are admins and
-/// supporters, the catalogue site's address for game links, and the announcements it shows.
+/// supporters, the catalogue site's address for game links, the announcements it shows, and each
+/// place's own account (PlaceAccounts: place slug → user name; that user's collection is the place's).
 /// </summary>
 public sealed class BackendSettings
 {
@@ -18,6 +19,7 @@ public sealed class BackendSettings
     public string CatalogueSite { get; set; } = "";
     public string PlaySite { get; set; } = "";
     public List<AnnouncementSetting> Announcements { get; set; } = [];
+    public Dictionary<string, string> PlaceAccounts { get; set; } = [];
 }
 
 /// <summary>
@@ -43,6 +45,8 @@ public sealed class Account
     public string? DisplayName, Email, BggUsername;
     public DiceAvatar? Avatar;
     public int CollectionRef;
+    /// <summary>The badges an admin gave, one per type.</summary>
+    public readonly List<Badge> Badges = [];
     public readonly HashSet<int> Friends = [], Outgoing = [], Followed = [];
     public readonly List<string> SecretKeys = [];
 
@@ -174,6 +178,19 @@ public sealed class Store
     /// The place's own account (the user whose collection is the place's collection) or an admin.
     /// </summary>
     public bool ManagesPlace(Account caller, Place place) => caller.CollectionRef == place.CollectionRef || IsAdmin(caller);
+
+    /// <summary>
+    /// The user the settings name as the place's own account (PlaceAccounts, by slug), if that user has an account.
+    /// </summary>
+    public Account? PlaceAccount(string slug) =>
+        Settings.PlaceAccounts.Where(e => string.Equals(e.Key, slug, StringComparison.OrdinalIgnoreCase)).Select(e => FindAccount(e.Value)).FirstOrDefault(a => a is not null);
+
+    /// <summary>
+    /// The place whose own account the settings name this user, if that place exists.
+    /// </summary>
+    public Place? PlaceOfAccount(string username) =>
+        Places.Values.FirstOrDefault(p => Settings.PlaceAccounts.Any(e => string.Equals(e.Key, p.Slug, StringComparison.OrdinalIgnoreCase)
+            && string.Equals(e.Value, username, StringComparison.OrdinalIgnoreCase)));
 
     public GameInstance AddInstance(CollectionRecord collection, GameMeta game, Source source)
     {

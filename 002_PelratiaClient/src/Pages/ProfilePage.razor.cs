@@ -121,8 +121,6 @@ namespace Pelratia.Client.Pages
                 {
                     case "grid":
                         viewMode = ViewMode.Grid;
-                        // This case returns from the method, whereas the other cases fall through
-                        // to the tutorial check below.
                         return;
                     case "masonry":
                         viewMode = ViewMode.Masonry;
@@ -132,11 +130,6 @@ namespace Pelratia.Client.Pages
                         break;
                 }
             }
-
-            // mark viewed own profile for tutorial
-            if(GlobalState.CurrentUser != null)
-                if(profileOwner?.Ref == GlobalState.CurrentUser.Ref)
-                    TutorialTracker.TrackProgress(TutorialTracker.TutorialStep.ViewedPublicProfile);
         }
         #endregion LifeCycle
         #region Data Methods
@@ -164,6 +157,11 @@ namespace Pelratia.Client.Pages
             // Friendship is read from the signed-in account's friend list; for anonymous visitors
             // this list decides whether the search button is shown.
             isFriend = accountManager.Friends.Contains(profileOwner);
+
+            // mark viewed own profile for tutorial
+            if(GlobalState.CurrentUser != null)
+                if(profileOwner?.Ref == GlobalState.CurrentUser.Ref)
+                    TutorialTracker.TrackProgress(TutorialTracker.TutorialStep.ViewedPublicProfile);
 
             // The owner is passed as the only preselected collection, so the configurator starts
             // out searching this member's games.

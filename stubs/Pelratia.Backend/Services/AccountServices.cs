@@ -1,11 +1,12 @@
 // Stand-in for the app's backend server, which this project does not hold: accounts, sign-in and
-// tokens, secret keys, users and profiles, friends, follows, supporters and announcements.
+// tokens, secret keys, users and profiles, badges, friends, follows, supporters and announcements.
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Grpc.Core;
 using Pelratia.Shared;
 using Pelratia.Shared.Announcement;
 using Pelratia.Shared.Auth;
+using Pelratia.Shared.Badge;
 using Pelratia.Shared.Model;
 using Pelratia.Shared.Primitives;
 
@@ -30,7 +31,8 @@ public sealed partial class AccountApi(Store store) : AccountService.AccountServ
             Id = store.NextId(store.Accounts), Username = username, Password = CheckPassword(request.Password),
             Email = request.HasEmail ? request.Email : null,
         };
-        account.CollectionRef = store.NewCollection(new OwnerRef { UserRef = account.Id }).Id;
+        // A place's own account (named in the settings) has the place's collection.
+        account.CollectionRef = store.PlaceOfAccount(username)?.CollectionRef ?? store.NewCollection(new OwnerRef { UserRef = account.Id }).Id;
         store.Accounts[account.Id] = account;
         return new AccountCreateReply { Account = account.ToUser() };
     });
@@ -170,10 +172,38 @@ public sealed class UserApi(Store store) : UserService.UserServiceBase
             profile.Badges.Add(new Badge { Type = BadgeType.Friends, Rarity = Rarity(account.Friends.Count, 5, 10, 25, 50), Value = account.Friends.Count.ToString() });
         if (store.Settings.Supporters.Contains(account.Username, StringComparer.OrdinalIgnoreCase))
             profile.Badges.Add(new Badge { Type = BadgeType.Donate, Rarity = RarityType.Rare });
+        profile.Badges.Add(account.Badges.Select(b => b.Clone()));
         return new UserProfileGetReply { Profile = profile };
     });
 
     private static RarityType Rarity(int count, params int[] steps) => (RarityType)(1 + steps.Count(s => count >= s));
+}
+
+/// <summary>Admins give and take badges; a given badge replaces an earlier one of its type.</summary>
+public sealed class BadgeApi(Store store) : BadgeService.BadgeServiceBase
+{
+    public override Task<GiveBadgeReply> GiveBadge(GiveBadgeRequest request, ServerCallContext context) => store.Run(() =>
+    {
+        var account = Target(context, request.User, request.Badge);
+        account.Badges.RemoveAll(b => b.Type == request.Badge.Type);
+        account.Badges.Add(request.Badge.Clone());
+        return new GiveBadgeReply();
+    });
+
+    /// <summary>Takes a given badge of the type; the badges a user has from what they have stay.</summary>
+    public override Task<RemoveBadgeReply> RemoveBadge(RemoveBadgeRequest request, ServerCallContext context) => store.Run(() =>
+    {
+        var account = Target(context, request.User, request.Badge);
+        if (account.Badges.RemoveAll(b => b.Type == request.Badge.Type) == 0) throw Fail.NotFound($"No given badge {request.Badge.Type}");
+        return new RemoveBadgeReply();
+    });
+
+    private Account Target(ServerCallContext context, int user, Badge? badge)
+    {
+        if (!store.IsAdmin(store.Caller(context))) throw Fail.Denied("Only an admin may give or take badges");
+        if (badge is null) throw Fail.Invalid("No badge");
+        return store.Account(user);
+    }
 }
 
 public sealed class FriendApi(Store store) : FriendService.FriendServiceBase

@@ -21,15 +21,19 @@ public sealed class PlaceApi(Store store) : PlaceService.PlaceServiceBase
         return new PlaceUpdateReply { Place = place.Clone() };
     });
 
-    /// <summary>Admins only; the new place gets a collection of its own.</summary>
+    /// <summary>
+    /// Admins only. The new place's collection is that of its own account when the settings name one that
+    /// exists (the collection then belongs to the place), else a collection of its own; a blank image stands in.
+    /// </summary>
     public override Task<PlaceCreateReply> Create(PlaceCreateRequest request, ServerCallContext context) => store.Run(() =>
     {
         var me = store.Caller(context);
         if (!store.IsAdmin(me)) throw Fail.Denied("Only an admin may create places");
-        var place = new Place { Image = new ImageSet() };
+        var place = new Place { Image = new ImageSet { Preferred = new Image { Source = "images/placeholder.svg", Type = ImageType.Square } } };
         Apply(place, request.Details);
         place.Ref = store.NextId(store.Places);
-        place.CollectionRef = store.NewCollection(new OwnerRef { PlaceRef = place.Ref }).Id;
+        place.CollectionRef = store.PlaceAccount(place.Slug)?.CollectionRef ?? store.NewCollection(new OwnerRef()).Id;
+        store.Collections[place.CollectionRef].Owner = new OwnerRef { PlaceRef = place.Ref };
         store.Places[place.Ref] = place;
         return new PlaceCreateReply { Place = place.Clone() };
     });

@@ -125,7 +125,8 @@ public partial class PlaceEditPage : ComponentBase
                 Links = { links! }
             }
         };
-        await placeClient!.UpdateAsync(request);
+        // The reply goes into the shared place cache, so the place page shows the saved details.
+        new ReferenceCache<Place>().Add((await placeClient!.UpdateAsync(request)).Place);
 
         NavigateToPlace();
         loading = false;
