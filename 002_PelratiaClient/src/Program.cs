@@ -69,6 +69,7 @@ namespace Pelratia.Client
             services.AddScoped(sp => new AnnouncementService.AnnouncementServiceClient(sp.GetRequiredService<GrpcChannel>()));
             services.AddScoped(sp => new UserService.UserServiceClient(sp.GetRequiredService<GrpcChannel>()));
             services.AddScoped(sp => new StatsService.StatsServiceClient(sp.GetRequiredService<GrpcChannel>()));
+            services.AddScoped(sp => new Pelratia.Shared.Badge.BadgeService.BadgeServiceClient(sp.GetRequiredService<GrpcChannel>()));
 
             services.AddScoped<IAsyncFetcher<User>, UserFetcher>();
             services.AddScoped<IAsyncFetcher<UserProfile>, UserProfileFetcher>();

@@ -67,6 +67,9 @@ public partial class GameCardGrid
         }
     }
 
+    // The stored display options may still be loading; the view renders again once they are.
+    protected override Task OnInitializedAsync() => configProvider.AwaitConfig();
+
     /// <summary>
     /// Limit is copied once, so later changes to the Limit parameter do not reset how many cards
     /// are shown.

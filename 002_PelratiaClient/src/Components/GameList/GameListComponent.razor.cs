@@ -24,6 +24,9 @@ public class GameListComponent : ComponentBase
     [Parameter] public EventCallback<IGameEntity> GameClicked { get; set; }
     [Parameter] public EventCallback<IGameEntity> DeleteClicked { get; set; }
 
+    // The stored display options may still be loading; the view renders again once they are.
+    protected override Task OnInitializedAsync() => configProvider.AwaitConfig();
+
     /// <summary>
     /// The returned task is not awaited, so any failure in the parent's handler does not come back
     /// here.

@@ -65,6 +65,9 @@ public class GameMasonry : ComponentBase
 
     private List<CardAction<IGameEntity>> actions = new();
 
+    // The stored display options may still be loading; the view renders again once they are.
+    protected override Task OnInitializedAsync() => configProvider.AwaitConfig();
+
     protected override void OnInitialized()
     {
         // The guard keeps the delete action from being added twice if initialization runs again on

@@ -313,6 +313,8 @@ public class GameTable : ComponentBase
                         group.AddAttribute(1, "Title", owner.Name);
                         group.AddAttribute(2, "ChildContent", (RenderFragment)(avatar =>
                         {
+                            // Without an image the avatar stays blank.
+                            if (string.IsNullOrEmpty(owner.ImageSource)) return;
                             avatar.OpenComponent<MudImage>(0);
                             avatar.AddAttribute(1, "Src", owner.ImageSource);
                             avatar.CloseComponent();

@@ -28,13 +28,13 @@ public partial class ViewModeButton
     }
 
     /// <summary>
-    /// Runs on every parameter update and resets the shown mode to the first allowed one; an empty
+    /// Runs on every parameter update and keeps the shown mode at the current index; an empty
     /// list throws.
     /// </summary>
     protected override void OnParametersSet()
     {
-        // Set the initial view mode as the first item of AllowedViewModes
-        CurrentViewMode = AllowedViewModes[0];
+        // The initial view mode is the first item of AllowedViewModes
+        CurrentViewMode = AllowedViewModes[currentModeIndex];
     }
 
 }
