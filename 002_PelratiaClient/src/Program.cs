@@ -23,6 +23,7 @@ using Pelratia.Client.Shared.Contexts;
 using Pelratia.Shared;
 using Pelratia.Shared.Announcement;
 using Pelratia.Shared.Auth;
+using Pelratia.Shared.Badge;
 using Pelratia.Shared.Import;
 using Pelratia.Shared.Model;
 
@@ -32,8 +33,8 @@ builder.RootComponents.Add<HeadOutlet>("head::after");
 builder.Services.AddPelratiaClient(builder.HostEnvironment.BaseAddress);
 
 var host = builder.Build();
-// Created at start: its constructor refreshes the signed-in user's token.
-host.Services.GetRequiredService<SecurityService>();
+// Created at start: its constructor refreshes the signed-in user's token, which the first render awaits.
+await host.Services.GetRequiredService<SecurityService>().Started;
 await host.RunAsync();
 
 namespace Pelratia.Client
@@ -69,6 +70,7 @@ namespace Pelratia.Client
             services.AddScoped(sp => new AnnouncementService.AnnouncementServiceClient(sp.GetRequiredService<GrpcChannel>()));
             services.AddScoped(sp => new UserService.UserServiceClient(sp.GetRequiredService<GrpcChannel>()));
             services.AddScoped(sp => new StatsService.StatsServiceClient(sp.GetRequiredService<GrpcChannel>()));
+            services.AddScoped(sp => new BadgeService.BadgeServiceClient(sp.GetRequiredService<GrpcChannel>()));
 
             services.AddScoped<IAsyncFetcher<User>, UserFetcher>();
             services.AddScoped<IAsyncFetcher<UserProfile>, UserProfileFetcher>();

@@ -55,6 +55,7 @@ public static class BackendApp
         app.MapGrpcService<FriendApi>();
         app.MapGrpcService<FollowApi>();
         app.MapGrpcService<StatsApi>();
+        app.MapGrpcService<BadgeApi>();
         app.MapGrpcService<AnnouncementApi>();
         app.MapGrpcService<GameApi>();
         app.MapGrpcService<CollectionApi>();

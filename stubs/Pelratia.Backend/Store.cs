@@ -45,8 +45,19 @@ public sealed class Account
     public int CollectionRef;
     public readonly HashSet<int> Friends = [], Outgoing = [], Followed = [];
     public readonly List<string> SecretKeys = [];
+    /// <summary>The badges an admin gave; the profile shows them beside the earned ones.</summary>
+    public readonly List<Badge> Badges = [];
 
-    public User ToUser() => new() { Ref = Id, CollectionRef = CollectionRef, Name = DisplayName ?? Username, Image = "" };
+    /// <summary>
+    /// The avatar is the stand-in's placeholder picture (it has no avatar generator); its address names
+    /// the avatar's seed, which is the user's name until they pick one: the client reads a name in the
+    /// address as the default avatar.
+    /// </summary>
+    public User ToUser() => new()
+    {
+        Ref = Id, CollectionRef = CollectionRef, Name = DisplayName ?? Username,
+        Image = "images/placeholder.svg?seed=" + (Avatar is { Seed: not "" } ? Avatar.Seed : DisplayName ?? Username),
+    };
 }
 
 public sealed class CollectionRecord

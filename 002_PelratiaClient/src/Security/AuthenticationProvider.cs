@@ -103,11 +103,11 @@ public class AuthenticationProvider : AuthenticationStateProvider
     /// <summary>
     /// Calling this method updates the authentication state globally and its subscribers. Which means a reload to the page is not necessary.
     /// </summary>
-    internal void Notify()
+    internal async Task Notify()
     {
-        // Subscribers receive the task without it being awaited and read the new state when it
-        // finishes.
-        NotifyAuthenticationStateChanged(GetAuthenticationStateAsync());
+        // Subscribers receive the state already read: a pending one makes AuthorizeRouteView show
+        // its Authorizing view in place of the page, which drops the page and its open dialogs.
+        NotifyAuthenticationStateChanged(Task.FromResult(await GetAuthenticationStateAsync()));
     }
 
     /// <summary>

@@ -50,8 +50,14 @@ public class SecurityService
         this.localStorage = localStorage ?? throw new ArgumentNullException(nameof(localStorage));
 
         // Retrieve when starting up to prevent delays later on.
-        FetchAuthTokenAsync();
+        Started = FetchAuthTokenAsync();
     }
+
+    /// <summary>
+    /// The token refresh started at construction. The app awaits it before its first render, so the
+    /// pages of a user who stays signed in across a reload call the server with a token.
+    /// </summary>
+    public Task<AuthToken?> Started { get; }
 
 
     /// <summary>
@@ -169,12 +175,12 @@ public class SecurityService
         
         // Save to local storage and mark as authenticated.
         await this.localStorage.SetItemAsync("user", user);
-        // The user is written to local storage before Notify, presumably so a state read triggered
-        // by the notification finds the cached user.
-        this.authenticationStateProvider.Notify();
 
         // Notify account manager about login.
         await this.accountManager.Notify();
+        // The user is written to local storage and loaded before Notify, so the pages that render
+        // again with the new state find the cached user and the current user.
+        await this.authenticationStateProvider.Notify();
     }
 
     /// <summary>
@@ -189,7 +195,7 @@ public class SecurityService
         await this.localStorage.RemoveItemAsync("user");
 
         // Log out, removing access.
-        this.authenticationStateProvider.Notify();
+        await this.authenticationStateProvider.Notify();
     }
 
     /// <summary>
@@ -243,13 +249,12 @@ public class SecurityService
 
             // Update active user.
             RefreshTokenReply reply = await this.authServiceClient.RefreshTokenAsync(request);
-            // The account manager is notified before the provider here, the reverse of the order
-            // used in LoginAsync.
+            // The account manager is notified before the provider, as in LoginAsync.
             this.authenticationStateProvider.AuthToken = reply.Token;
 
             // Notify authentication manager.
             await this.accountManager.Notify();
-            this.authenticationStateProvider.Notify();
+            await this.authenticationStateProvider.Notify();
 
             // Return fresh token.
             return this.authenticationStateProvider.AuthToken;

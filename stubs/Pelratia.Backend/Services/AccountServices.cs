@@ -1,11 +1,12 @@
 // Stand-in for the app's backend server, which this project does not hold: accounts, sign-in and
-// tokens, secret keys, users and profiles, friends, follows, supporters and announcements.
+// tokens, secret keys, users and profiles, badges, friends, follows, supporters and announcements.
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Grpc.Core;
 using Pelratia.Shared;
 using Pelratia.Shared.Announcement;
 using Pelratia.Shared.Auth;
+using Pelratia.Shared.Badge;
 using Pelratia.Shared.Model;
 using Pelratia.Shared.Primitives;
 
@@ -170,6 +171,7 @@ public sealed class UserApi(Store store) : UserService.UserServiceBase
             profile.Badges.Add(new Badge { Type = BadgeType.Friends, Rarity = Rarity(account.Friends.Count, 5, 10, 25, 50), Value = account.Friends.Count.ToString() });
         if (store.Settings.Supporters.Contains(account.Username, StringComparer.OrdinalIgnoreCase))
             profile.Badges.Add(new Badge { Type = BadgeType.Donate, Rarity = RarityType.Rare });
+        profile.Badges.Add(account.Badges.Select(b => b.Clone()));
         return new UserProfileGetReply { Profile = profile };
     });
 
@@ -273,6 +275,26 @@ public sealed class StatsApi(Store store) : StatsService.StatsServiceBase
     /// <summary>The users named as supporters in the settings, as far as they have accounts.</summary>
     public override Task<SupporterReply> GetSupporters(SupporterRequest request, ServerCallContext context) => store.Run(() =>
         new SupporterReply { Supporters = { store.Settings.Supporters.Select(store.FindAccount).OfType<Account>().DistinctBy(a => a.Id).Select(a => a.ToUser()) } });
+}
+
+public sealed class BadgeApi(Store store) : BadgeService.BadgeServiceBase
+{
+    public override Task<GiveBadgeReply> GiveBadge(GiveBadgeRequest request, ServerCallContext context) => store.Run(() =>
+    {
+        Recipient(context, request.User).Badges.Add(request.Badge?.Clone() ?? throw Fail.Invalid("No badge"));
+        return new GiveBadgeReply();
+    });
+
+    /// <summary>Takes the given badges of the request's type from the user.</summary>
+    public override Task<RemoveBadgeReply> RemoveBadge(RemoveBadgeRequest request, ServerCallContext context) => store.Run(() =>
+    {
+        Recipient(context, request.User).Badges.RemoveAll(b => b.Type == request.Badge?.Type);
+        return new RemoveBadgeReply();
+    });
+
+    /// <summary>Only admins give and take badges.</summary>
+    private Account Recipient(ServerCallContext context, int user) =>
+        store.IsAdmin(store.Caller(context)) ? store.Account(user) : throw Fail.Denied("Only admins may change badges");
 }
 
 public sealed class AnnouncementApi(Store store) : AnnouncementService.AnnouncementServiceBase

@@ -50,7 +50,7 @@ public class ThemeSwitcher : ComponentBase, IDisposable
         builder.AddAttribute(1, "Icon", IsDarkMode ? Icons.Material.Filled.LightMode : Icons.Material.Filled.DarkMode);
         builder.AddAttribute(2, "Color", Color.Inherit);
         builder.AddAttribute(3, "title", IsDarkMode ? "Light theme" : "Dark theme");
-        builder.AddAttribute(4, "OnClick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Service.Toggle));
+        builder.AddAttribute(4, "OnClick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => Service.Toggle()));
         builder.CloseComponent();
     }
 }
