@@ -1,0 +1,63 @@
+using MudBlazor;
+using Pelratia.Client.AppState;
+using Pelratia.Client.Pages;
+using Pelratia.Client.Services;
+using Pelratia.Client.Shared.Contexts;
+using Pelratia.Shared.Model;
+
+namespace Pelratia.Tests.Home;
+
+/// <summary>The home dashboard and the app shell.</summary>
+public class HomeTests
+{
+    /// <summary>
+    /// A new user (default avatar) gets the tutorial; once they pick an avatar the home shows the tiles,
+    /// today's announcements from the backend and an alert for the event they are invited to.
+    /// </summary>
+    [Fact]
+    public async Task HomeShowsTheTutorialThenTodaysAnnouncementsAndTheEventInvite()
+    {
+        await using var app = await ClientApp.StartAsync();
+        await app.SignUpAsync("ada");
+        var ada = GlobalState.CurrentUser!;
+        await app.SignUpAsync("bob");
+        await app.Get<IGameEventsService>().Update(new GameEvent { Title = "Friday games", Participants = { new Participant { UserRef = ada.Ref } } });
+        await app.SignInAsync("ada");
+        app.Render<MudPopoverProvider>();
+
+        var tutorial = app.Render<HomePage>();
+        tutorial.WaitForAssertion(() => Assert.Contains("get you started", tutorial.Markup));
+
+        var accounts = app.Get<AccountManager>();
+        var settings = accounts.Profile!.Clone();
+        settings.Avatar = new DiceAvatar { Seed = "blue meeple" };
+        await accounts.UpdateSettings(settings);
+        var home = app.Render<HomePage>();
+
+        home.WaitForAssertion(() => Assert.Contains("Welcome to your board-game shelf", home.Markup));
+        Assert.Contains("Public Profile", home.Markup);
+        Assert.Contains("You've been invited to \"Friday games\"", home.Markup.Replace("&quot;", "\""));
+        Assert.DoesNotContain("get you started", home.Markup);
+    }
+
+    [Fact]
+    public async Task TheThemeSwitchFlipsTheThemeAndStoresItThroughItsConfigProvider()
+    {
+        await using var app = await ClientApp.StartAsync();
+        var theme = app.Get<ThemeSwitcher>();
+        await theme.Initialize();
+        var dark = theme.IsDarkMode;
+        var changes = 0;
+        theme.Changed += () => changes++;
+        var button = app.Render<ThemeSwitcher>();
+
+        foreach (var expected in new[] { !dark, dark })
+        {
+            button.Find("button").Click();
+            Assert.Equal(expected, theme.IsDarkMode);
+            var stored = app.JSInterop.Invocations["localStorage.setItem"].Last();
+            Assert.Equal($"{{\"DarkTheme\":{expected.ToString().ToLowerInvariant()}}}", stored.Arguments[1]);
+        }
+        Assert.Equal(2, changes);
+    }
+}
