@@ -6,7 +6,9 @@ using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using Pelratia.Client;
 using Pelratia.Client.AppState;
+using Pelratia.Client.Repo;
 using Pelratia.Client.Security;
+using Pelratia.Shared.Model;
 using Pelratia.Tests.Backend;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,6 +43,16 @@ public sealed class ClientApp : BunitContext
         });
         Services.AddScoped(_ => new HttpClient(backend.Server.CreateHandler()) { BaseAddress = backend.Server.BaseAddress });
         GlobalState.CurrentUser = null;
+        // The client's caches are static too; each test has a backend of its own, so they start empty.
+        new ReferenceCache<User>().Clear();
+        new ReferenceCache<UserProfile>().Clear();
+        new ReferenceCache<GameMeta>().Clear();
+        new ReferenceCache<Collection>().Clear();
+        new ReferenceCache<GameInstance>().Clear();
+        new ReferenceCache<Place>().Clear();
+        new ReferenceCache<Poll>().Clear();
+        new ReferenceCache<GameEvent>().Clear();
+        new ReferenceCache<HaulingList>().Clear();
     }
 
     public BackendHost Backend { get; }
