@@ -9,8 +9,8 @@ namespace Pelratia.Client.Dialogs;
 public static class CommonDialogs
 {
     /// <summary>
-    /// Opens the game search. onSelected runs for each game the user adds; ownedGames holds the refs
-    /// of the games already in the collection. Completes when the dialog is closed.
+    /// Opens the game search. onSelected runs for each game the user adds; ownedGames holds the catalogue
+    /// ids (ExternalId) of the games already in the collection. Completes when the dialog is closed.
     /// </summary>
     public static async Task SearchGameMeta(IDialogService dialogService, Func<GameMeta, Task> onSelected, HashSet<int> ownedGames)
     {

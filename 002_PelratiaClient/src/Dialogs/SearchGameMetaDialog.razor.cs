@@ -40,22 +40,22 @@ public partial class SearchGameMetaDialog : ComponentBase
     protected override void OnInitialized()
     {
         // Results stream in faster than rendering is useful; throttling to one second redraws once
-        // after a burst instead of per game.
+        // after a burst instead of per game. The redraw comes from the throttle's timer, so it goes
+        // through InvokeAsync.
         resultSubject
             .Throttle(TimeSpan.FromSeconds(1))
-            .Subscribe(res => StateHasChanged());
+            .Subscribe(res => InvokeAsync(StateHasChanged));
 
         base.OnInitialized();
     }
 
     private async Task OnAddClick(GameMeta gameMeta)
     {
-        // loading_row is keyed by Ref, so the spinner shows on every row for the same game until
-        // OnSelected finishes.
-        loading_row.Add(gameMeta.Ref);
+        // loading_row is keyed by the catalogue id: found games are not stored yet and all carry Ref -1.
+        loading_row.Add(gameMeta.ExternalId);
         await OnSelected(gameMeta);
         selected_row.Add(gameMeta);
-        loading_row.Remove(gameMeta.Ref);
+        loading_row.Remove(gameMeta.ExternalId);
     }
 
     private async Task Search(string query)

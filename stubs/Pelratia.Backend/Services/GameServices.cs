@@ -116,12 +116,13 @@ public sealed class ImportApi(Store store) : ImportService.ImportServiceBase
     /// <summary>
     /// Compares the catalogue-site user's games with the caller's collection: owned there only is
     /// Added, in both is Exists, imported here (source catalogue site) but gone there is Removed.
+    /// A user name the catalogue site does not know (or none) is NotFound, as the site answers it.
     /// </summary>
     public override Task<FetchDiffReply> FetchDif(FetchDiffRequest request, ServerCallContext context) => store.Run(() =>
     {
         var me = store.Caller(context);
         var reply = new FetchDiffReply();
-        if (!store.Catalogue.Users.TryGetValue(request.Username.Trim(), out var there)) return reply;
+        if (!store.Catalogue.Users.TryGetValue(request.Username.Trim(), out var there)) throw Fail.NotFound($"No user '{request.Username.Trim()}' on the catalogue site");
         var here = store.InstancesOf(me.CollectionRef).ToList();
         foreach (var externalId in there.Distinct())
         {

@@ -124,6 +124,7 @@ public class BackendRulesTests
         Assert.Equal(6, Assert.Single(added.Games).MetaRef);
         Assert.Equal([ImportDiff.DiffTypeOneofCase.Added, ImportDiff.DiffTypeOneofCase.Exists, ImportDiff.DiffTypeOneofCase.Added], diff.Select(d => d.DiffTypeCase));
         Assert.Equal((2, 1), (resolved.Added.Count, resolved.Ignored));
-        Assert.Empty((await import.FetchDifAsync(new FetchDiffRequest { Username = "nobody-there" }, bearer)).Differences);
+        var unknown = await Assert.ThrowsAsync<RpcException>(() => import.FetchDifAsync(new FetchDiffRequest { Username = "nobody-there" }, bearer).ResponseAsync);
+        Assert.Equal(StatusCode.NotFound, unknown.StatusCode);
     }
 }

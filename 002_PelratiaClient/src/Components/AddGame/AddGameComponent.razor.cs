@@ -43,11 +43,12 @@ namespace Pelratia.Client.Components.AddGame
         protected override void OnInitialized()
         {
             // Rows from a search can arrive in quick bursts; throttling to one second re-renders
-            // once the stream pauses instead of once per row.
+            // once the stream pauses instead of once per row. The redraw comes from the throttle's
+            // timer, so it goes through InvokeAsync.
             resultSubject.Throttle(TimeSpan.FromSeconds(1))
                 .Subscribe(res =>
                 {
-                    StateHasChanged();
+                    InvokeAsync(StateHasChanged);
                 });
 
             base.OnInitialized();

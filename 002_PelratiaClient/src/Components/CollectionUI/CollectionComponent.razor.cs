@@ -153,9 +153,8 @@ public class CollectionComponent: ComponentBase
                 toolbarItem.AddAttribute(9, "AllowedViewModes", ViewModes);
                 toolbarItem.AddAttribute(10, "ViewModeChanged", EventCallback.Factory.Create<ViewMode>(this, OnViewChanged));
                 toolbarItem.AddAttribute(11, "SearchChanged", EventCallback.Factory.Create<string>(this, OnSearchChanged));
-                // The toolbar's bool payload is dropped. The parameterless InvokeAsync sends
-                // RefreshRequested the default value, false.
-                toolbarItem.AddAttribute(12, "RefreshClicked", EventCallback.Factory.Create<bool>(this, () => RefreshRequested.InvokeAsync()));
+                // The toolbar's bool (true: a forced reload) is passed on to RefreshRequested.
+                toolbarItem.AddAttribute(12, "RefreshClicked", EventCallback.Factory.Create<bool>(this, forceRefresh => RefreshRequested.InvokeAsync(forceRefresh)));
                 // A view config change only needs a re-render. No filtering or data changes here.
                 toolbarItem.AddAttribute(13, "ViewConfigChanged", EventCallback.Factory.Create(this, StateHasChanged));
                 toolbarItem.AddAttribute(14, "AddNewGameClicked", EventCallback.Factory.Create(this, AddNewGameClicked));

@@ -49,19 +49,19 @@ public partial class GameCollection : ComponentBase
         if (obj is not EntityModifications entity)
             return;
 
-        // Deleted rows are queued for removal on Submit. A new row is queued but kept in Entities.
-        State.Deleted.Add(entity);
+        // Stored rows are queued for removal on Submit. A new row, not stored yet, is only dropped.
         if(!entity.IsNew())
-            State.Entities.Remove(entity);
+            State.Deleted.Add(entity);
+        State.Entities.Remove(entity);
 
         StateHasChanged();
     }
 
     private async Task OnAddClicked()
     {
-        // The set of existing refs is passed so the dialog can tell which games are already in the
-        // collection.
-        await CommonDialogs.SearchGameMeta(DialogService, AddToCollection, State.Entities.Select(e => e.Info.Ref).ToHashSet());
+        // The catalogue ids of the existing games are passed so the dialog can tell which games are
+        // already in the collection.
+        await CommonDialogs.SearchGameMeta(DialogService, AddToCollection, State.Entities.Select(e => e.Info.ExternalId).ToHashSet());
         StateHasChanged();
     }
 
@@ -226,7 +226,8 @@ public partial class GameCollection : ComponentBase
             public EntityModifications(GameMeta meta)
             {
                 Info = meta;
-                Instance = new GameInstance();
+                // Not hidden, as the server stores a new copy.
+                Instance = new GameInstance { Searchable = true };
                 _original = null;
             }
 
@@ -247,8 +248,8 @@ public partial class GameCollection : ComponentBase
                 if (_original == null)
                 {
                     // A new row has no snapshot, so it counts as dirty when its instance no longer
-                    // renders as an empty object.
-                    return Instance.ToString() != "{ }";
+                    // equals a blank, searchable one.
+                    return !Instance.Equals(new GameInstance { Searchable = true });
                 }
                 return !_original.Equals(Instance);
             }

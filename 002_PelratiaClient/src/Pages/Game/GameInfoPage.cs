@@ -40,11 +40,21 @@ public class GameInfoPage : ComponentBase
         // Split always returns at least one element, so First does not throw. An empty slug yields
         // an empty identifier.
         Slug = Slug.Split('-').First();
-        IRef<GameMeta> metaRef =
-            int.TryParse(Slug, out int parsedAsInt) ? AnyRef<GameMeta>.Create(parsedAsInt)
-            : StableTextRef.GameMetaFromTextIdentifier(Slug);
+        try
+        {
+            IRef<GameMeta> metaRef =
+                int.TryParse(Slug, out int parsedAsInt) ? AnyRef<GameMeta>.Create(parsedAsInt)
+                : StableTextRef.GameMetaFromTextIdentifier(Slug);
 
-        Game = await gameCache.Get(metaRef);
+            Game = await gameCache.Get(metaRef);
+        }
+        catch
+        {
+            // An identifier that does not decode, or a game the server does not know, goes to the
+            // not-found page like an unknown place does.
+            navigationManager.NavigateTo("404");
+            return;
+        }
 
         // Rebuilds the slug as identifier, dash, pretty title, and replaces the history entry. The
         // address becomes the canonical form without adding a back-button step.
@@ -81,6 +91,11 @@ public class GameInfoPage : ComponentBase
                 head.OpenElement(11, "meta");
                 head.AddAttribute(12, "name", "description");
                 head.AddAttribute(13, "content", GameDescriptionExtension.GenerateDescription(Game));
+                head.CloseElement();
+
+                head.OpenElement(16, "script");
+                head.AddAttribute(17, "type", "application/ld+json");
+                head.AddContent(18, Game.GetJsonLd());
                 head.CloseElement();
             }));
             builder.CloseComponent();
