@@ -19,7 +19,6 @@ public class CollectionTests
     public async Task GamesFoundOnTheCatalogueSiteAreAddedReadBackAndOneIsRemoved()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         await app.SignUpAsync("ada");
         var manager = app.Get<ICollectionManager>();
 
@@ -39,7 +38,6 @@ public class CollectionTests
     public async Task SubmitAddsNewRowsThenUpdatesTheEditedOnesThenRemovesTheDeletedOnes()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         await app.SignUpAsync("ada");
         var manager = app.Get<ICollectionManager>();
         await manager.Add(new GameMeta { Ref = 2 }, new GameMeta { Ref = 4 });
@@ -58,7 +56,6 @@ public class CollectionTests
         state.Entities.AddRange([plain, hidden]);
 
         Assert.True(await state.Submit(manager));
-        ClientCaches.Clear();
         var after = (await manager.Get()).ToDictionary(e => e.Meta.Title);
 
         Assert.Equal(["Cattle Drive", "Lantern Harbour", "Midnight Ferry"], after.Keys.Order());
@@ -71,7 +68,6 @@ public class CollectionTests
     public async Task DeletingARowInTheEditorQueuesAStoredGameAndDropsANewOne()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         await app.SignUpAsync("ada");
         var manager = app.Get<ICollectionManager>();
         await manager.Add(new GameMeta { Ref = 2 });
@@ -96,7 +92,6 @@ public class CollectionTests
     public async Task KnownCopiesAreJoinedToTheirGamesAndOwnersAndCopiesOfUnknownOwnersAreLeftOut()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         var manager = app.Get<ICollectionManager>();
         var accounts = app.Get<AccountManager>();
         await app.SignUpAsync("mia");
@@ -122,7 +117,6 @@ public class CollectionTests
     public async Task TheGameSearchMarksGamesAlreadyInTheCollectionByTheirCatalogueId()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         await app.SignUpAsync("ada");
         app.Render<MudPopoverProvider>();
         var dialogs = app.Render<MudDialogProvider>();
@@ -144,7 +138,6 @@ public class CollectionTests
     public async Task TheDetailsOfOwnCopiesShowThemAndTheirCommentIsEditedThere()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         await app.SignUpAsync("ada");
         var manager = app.Get<ICollectionManager>();
         await manager.Add(new GameMeta { Ref = 2 });
@@ -160,7 +153,6 @@ public class CollectionTests
         Row().Find("textarea").Change("Lent to Sam");
         await Row().FindAll("button").Single(b => b.TextContent == "Save").ClickAsync(new());
         dialogs.WaitForAssertion(() => Assert.Empty(Row().FindAll("textarea")), TimeSpan.FromSeconds(10));
-        ClientCaches.Clear();
 
         Assert.Contains("<b>You</b> own this!", Row().Markup);
         Assert.Equal("Lent to Sam", (await manager.Get()).Single().Game.Comment);

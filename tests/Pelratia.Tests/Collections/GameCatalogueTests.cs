@@ -11,7 +11,6 @@ public class GameCatalogueTests
     public async Task TheCatalogueListsTheMostOwnedGamesFirstAndAGameOpensWithItsLinks()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         await app.SignUpAsync("ada");
         await app.Get<ICollectionManager>().Add(new GameMeta { Ref = 9 }, new GameMeta { Ref = 5 });
         await app.SignUpAsync("ben");
@@ -33,7 +32,6 @@ public class GameCatalogueTests
     public async Task TheGamePageReadsTextAndNumericIdsAndSendsUnknownOnesToTheNotFoundPage()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         var nav = app.Get<NavigationManager>();
         var text = AnyRef<GameMeta>.Create(9).StableTextIdentifier();
 

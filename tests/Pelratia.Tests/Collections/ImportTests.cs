@@ -11,7 +11,6 @@ public class ImportTests
     public async Task ACatalogueCollectionIsComparedResolvedAndThenHeldByTheCollection()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         await app.SignUpAsync("ada");
         var manager = app.Get<ICollectionManager>();
         var importer = app.Get<IGeekImporter>();
@@ -31,7 +30,6 @@ public class ImportTests
     public async Task MoreThanAHundredActionsAreResolvedInSeveralCalls()
     {
         await using var app = await ClientApp.StartAsync();
-        ClientCaches.Clear();
         await app.SignUpAsync("ada");
         var importer = app.Get<IGeekImporter>();
         var diffs = await importer.ImportFetchAsync("dicey_dan");
