@@ -209,7 +209,7 @@ public sealed class HaulingApi(Store store) : HaulingService.HaulingServiceBase
 
     /// <summary>
     /// Ref 0 adds an item by the caller; otherwise only the item's author or the event's owner may
-    /// change it. A game item points to a stored game instance.
+    /// change it. A game item points to a stored game instance; any other item needs a text.
     /// </summary>
     public override Task<HaulingItemGetReply> UpdateItem(HaulingItemUpdateRequest request, ServerCallContext context) => store.Run(() =>
     {
@@ -258,6 +258,7 @@ public sealed class HaulingApi(Store store) : HaulingService.HaulingServiceBase
         }
         else
         {
+            if (string.IsNullOrWhiteSpace(sent.Text)) throw Fail.Invalid("An item needs a text");
             item.Type = HaulingItemType.Generic;
             item.Text = sent.Text;
         }

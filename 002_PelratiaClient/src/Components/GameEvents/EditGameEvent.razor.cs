@@ -242,6 +242,7 @@ namespace Pelratia.Client.Components.GameEvents
                 ExistingRef = ge.Ref;
                 Title = ge.Title;
                 Description = ge.Decription;
+                Visibility = ge.Visibility;
 
                 PlacementDescription = ge.Location;
                 if (ge.Timestamp is not null)

@@ -23,10 +23,9 @@ public class EventVisibilityChips : ComponentBase
     public EventCallback<GameEventVisibility> VisibilityChanged { get; set; }
 
     /// <summary>
-    /// A new one-element list is built on every read, so the chip set always receives exactly the
-    /// current Visibility as its selection.
+    /// The chip set always receives exactly the current Visibility as its selection.
     /// </summary>
-    private ICollection<object> SelectedVisibility => new List<object> { Visibility };
+    private object SelectedVisibility => Visibility;
 
     private void OnVisibilityChanged(IReadOnlyCollection<object> selectedValues)
     {
@@ -67,10 +66,10 @@ public class EventVisibilityChips : ComponentBase
         builder.AddAttribute(1, "class", "d-flex flex-column");
 
         builder.OpenComponent<MudChipSet<object>>(2);
-        builder.AddAttribute(3, "SelectedValues", (object)SelectedVisibility);
+        builder.AddAttribute(3, "SelectedValue", SelectedVisibility);
         builder.AddAttribute(4, "CheckMark", true);
         builder.AddAttribute(5, "SelectionMode", SelectionMode.SingleSelection);
-        builder.AddAttribute(6, "SelectedValuesChanged", EventCallback.Factory.Create<IReadOnlyCollection<object>>(this, OnVisibilityChanged));
+        builder.AddAttribute(6, "SelectedValueChanged", EventCallback.Factory.Create<object>(this, value => OnVisibilityChanged(value is null ? [] : [value])));
         builder.AddAttribute(7, "ChildContent", (RenderFragment)(chips =>
         {
             // Outside edit mode only the chip for the current visibility is rendered, so the
@@ -84,8 +83,9 @@ public class EventVisibilityChips : ComponentBase
                     tooltip.OpenComponent<MudChip<object>>(11);
                     tooltip.AddAttribute(12, "Color", (object)Color.Primary);
                     tooltip.AddAttribute(13, "Value", (object)GameEventVisibility.Public);
-                    // Public is the default chip, matching the default of Visibility.
-                    tooltip.AddAttribute(14, "Default", (object)(bool?)true);
+                    // Public is the default chip while Visibility is public; otherwise it would
+                    // take the selection from a stored event's visibility.
+                    tooltip.AddAttribute(14, "Default", (object)(bool?)(Visibility == GameEventVisibility.Public));
                     // ReadOnly disables each chip individually; the chip set itself stays enabled.
                     tooltip.AddAttribute(15, "Disabled", ReadOnly);
                     tooltip.AddAttribute(16, "ChildContent", (RenderFragment)(chip => chip.AddContent(17, "Public")));

@@ -43,6 +43,7 @@ public partial class ParticipantOverview {
         bool didChange = await ParticipantDialogService.Show(this.GameEvent);
 
         if (didChange) {
+            await this.BuildCollectionChips();
             StateHasChanged();
         }
         
@@ -56,10 +57,10 @@ public partial class ParticipantOverview {
 
         var participantsFiltered = await this.GetChipsOfStatus(ParticipationStatus.Attending);
 
-        // The owner goes first and is always shown as attending, whatever status the event records
-        // for them.
+        // The owner goes first and is always shown as attending, once, whatever status the event
+        // records for them.
         _participants.Add(ownerChip);
-        _participants.AddRange(participantsFiltered);
+        _participants.AddRange(participantsFiltered.Except(new List<CollectionChip> { ownerChip }));
         participants = _participants;
 
         var invitedUnfiltered = await this.GetChipsOfStatus(ParticipationStatus.Invited);

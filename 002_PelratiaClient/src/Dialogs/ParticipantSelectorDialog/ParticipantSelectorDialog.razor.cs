@@ -58,14 +58,17 @@ public partial class ParticipantSelectorDialog
             
             // Update the GameEvent with new participants
             GameEvent.Participants.Clear();
-            // Every selected guest is saved as Attending, whatever status they had before.
+            // Every selected guest is sent as Attending; the server keeps the answers given and
+            // invites the new guests, and its list replaces the one sent.
             GameEvent.Participants.Add(participants.Select(p => new Pelratia.Shared.Model.Participant
             {
                 UserRef = p.Identifier,
                 Status = Pelratia.Shared.Model.ParticipationStatus.Attending
             }));
             
-            await Service.Update(GameEvent);
+            var saved = await Service.Update(GameEvent);
+            GameEvent.Participants.Clear();
+            GameEvent.Participants.Add(saved.Participants);
             
             notification.Success("Updated guestlist for " + GameEvent.Title);
             isSaved = true;

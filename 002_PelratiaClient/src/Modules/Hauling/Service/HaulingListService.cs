@@ -57,9 +57,10 @@ namespace Pelratia.Client.Modules.Hauling.Service
       if (listCache.Get(item) is not HaulingList list)
         list = await GetList(item);
 
-      // The reply item is appended without checking for an existing entry, so updating an item
-      // already present adds a second copy.
-      list.Items.Add(reply.Item);
+      // The reply item takes the place of an entry with the same Ref, or is appended when new.
+      var existing = list.Items.FirstOrDefault(i => i.Ref == reply.Item.Ref);
+      if (existing is null) list.Items.Add(reply.Item);
+      else list.Items[list.Items.IndexOf(existing)] = reply.Item;
       listCache.Add(list);
       return reply.Item;
     }
