@@ -158,9 +158,10 @@ public class HaulingListPage : ComponentBase
 			gridBuilder.AddAttribute(18, "xs", 12);
 			gridBuilder.AddAttribute(19, "ChildContent", (RenderFragment)(itemBuilder =>
 			{
+				// Null when the fetch failed or no slug was given; then there is no list to show.
+				if (HaulingList is null)
+					return;
 				itemBuilder.OpenComponent<HaulingListComponent>(20);
-				// Can be null when the fetch failed or no slug was given; HaulingListComponent
-				// receives it as is.
 				itemBuilder.AddAttribute(21, "List", HaulingList);
 				itemBuilder.CloseComponent();
 			}));
