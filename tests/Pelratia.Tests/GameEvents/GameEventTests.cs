@@ -54,8 +54,6 @@ public class GameEventTests
     {
         await using var app = await ClientApp.StartAsync();
         app.Render<MudPopoverProvider>();
-        // The client's user cache is static; users of earlier tests share these Refs.
-        new ReferenceCache<User>().Clear();
         var users = await SignUpAsync(app, "hana", "ben");
         var events = app.Get<IGameEventsService>();
 
