@@ -107,6 +107,8 @@ public class AccountTests
         page.WaitForAssertion(() => Assert.StartsWith("sk-", page.Find("input").GetAttribute("value")));
         page.Find("button").Click();
 
+        // The click's handler runs on the renderer; wait for it.
+        page.WaitForAssertion(() => app.JSInterop.VerifyInvoke("IXVOVEL.authExtension"));
         var handOff = app.JSInterop.VerifyInvoke("IXVOVEL.authExtension");
         Assert.Equal("ext-1", handOff.Arguments[0]);
         Assert.Equal(page.Find("input").GetAttribute("value"), ((SecretKey)handOff.Arguments[1]!).Value);
