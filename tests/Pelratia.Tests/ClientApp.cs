@@ -74,6 +74,13 @@ public sealed class ClientApp : BunitContext
         await security.LoginAsync(username, password);
     }
 
+    /// <summary>
+    /// localStorage hands back the signed-in user the client stored there last, as the browser would.
+    /// </summary>
+    public void KeepSignedInUser() =>
+        JSInterop.Setup<string>("localStorage.getItem", "user")
+            .SetResult((string)JSInterop.Invocations["localStorage.setItem"].Last().Arguments[1]!);
+
     public Task SignInAsync(string username, string password = "correct horse") => Get<SecurityService>().LoginAsync(username, password);
 
     protected override async ValueTask DisposeAsyncCore()

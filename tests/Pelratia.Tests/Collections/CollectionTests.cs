@@ -143,7 +143,7 @@ public class CollectionTests
         await manager.Add(new GameMeta { Ref = 2 });
         var copy = (await manager.Get()).Single();
         // The row knows its owner by the signed-in user the browser keeps in local storage.
-        app.JSInterop.Setup<string>("localStorage.getItem", "user").SetResult((string)app.JSInterop.Invocations["localStorage.setItem"].Last().Arguments[1]!);
+        app.KeepSignedInUser();
         await app.Get<AuthenticationStateProvider>().GetAuthenticationStateAsync();
         var dialogs = app.Render<MudDialogProvider>();
 

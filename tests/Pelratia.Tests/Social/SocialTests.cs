@@ -19,18 +19,13 @@ public class SocialTests
 {
     /// <summary>
     /// What the browser gives and bunit stands in for: the real authorization services for AuthorizeView
-    /// (before the first service is asked for) ...
+    /// (before the first service is asked for).
     /// </summary>
     private static void UseAuthorization(ClientApp app)
     {
         app.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
         app.Services.AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
     }
-
-    /// <summary>... and localStorage handing back the signed-in user the client stored there last.</summary>
-    private static void KeepSignedInUser(ClientApp app) =>
-        app.JSInterop.Setup<string>("localStorage.getItem", "user")
-            .SetResult((string)app.JSInterop.Invocations["localStorage.setItem"].Last().Arguments[1]!);
 
     [Fact]
     public async Task ARequestAcceptedOnTheFriendsPageMakesBothFriendsUntilOneRemovesTheOther()
@@ -126,7 +121,7 @@ public class SocialTests
         await app.SignInAsync("prof_bob");
         await accounts.AcceptFriendRequest((await accounts.SearchUsers("prof_alice", 1)).Single());
         await app.SignInAsync("prof_alice");
-        KeepSignedInUser(app);
+        app.KeepSignedInUser();
         app.Render<MudPopoverProvider>();
 
         var page = app.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProfilePage>(c => c.Add(x => x.Slug, bob.Slug())));
@@ -148,11 +143,11 @@ public class SocialTests
         IRenderedComponent<CascadingAuthenticationState> Tools() =>
             app.Render<CascadingAuthenticationState>(p => p.AddChildContent<AdminBadgeComponent>(c => c.Add(x => x.User, bob)));
 
-        KeepSignedInUser(app);
+        app.KeepSignedInUser();
         app.Render<MudPopoverProvider>();
         Assert.DoesNotContain("Give", Tools().Markup);
         await app.SignUpAsync("boss");
-        KeepSignedInUser(app);
+        app.KeepSignedInUser();
         var tools = Tools();
         tools.WaitForAssertion(() => Assert.Contains("Give", tools.Markup));
         await tools.FindAll("button").Single(b => b.TextContent == "Give").ClickAsync(new MouseEventArgs());
