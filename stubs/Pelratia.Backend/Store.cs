@@ -9,7 +9,8 @@ namespace Pelratia.Backend;
 /// <summary>
 /// The stand-in's own settings (appsettings.json): where it listens, which user names are admins and
 /// supporters, the catalogue site's address for game links, the announcements it shows, and each
-/// place's own account (PlaceAccounts: place slug → user name; that user's collection is the place's).
+/// place's own account (PlaceAccounts: place slug → user name; that user's collection is the place's)
+/// and its operating hours (PlaceHours: place slug → time zone and weekly open spans, as TimeSchedule).
 /// </summary>
 public sealed class BackendSettings
 {
@@ -20,6 +21,7 @@ public sealed class BackendSettings
     public string PlaySite { get; set; } = "";
     public List<AnnouncementSetting> Announcements { get; set; } = [];
     public Dictionary<string, string> PlaceAccounts { get; set; } = [];
+    public Dictionary<string, TimeSchedule> PlaceHours { get; set; } = [];
 }
 
 /// <summary>
@@ -193,6 +195,12 @@ public sealed class Store
     /// </summary>
     public Account? PlaceAccount(string slug) =>
         Settings.PlaceAccounts.Where(e => string.Equals(e.Key, slug, StringComparison.OrdinalIgnoreCase)).Select(e => FindAccount(e.Value)).FirstOrDefault(a => a is not null);
+
+    /// <summary>
+    /// The operating hours the settings give the place (PlaceHours, by slug); none when they give none.
+    /// </summary>
+    public TimeSchedule? PlaceHours(string slug) =>
+        Settings.PlaceHours.Where(e => string.Equals(e.Key, slug, StringComparison.OrdinalIgnoreCase)).Select(e => e.Value.Clone()).FirstOrDefault();
 
     /// <summary>
     /// The place whose own account the settings name this user, if that place exists.

@@ -2,6 +2,7 @@ using Bunit;
 using Grpc.Core;
 using Grpc.Net.Client;
 using Grpc.Net.Client.Web;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using Pelratia.Client;
@@ -17,8 +18,8 @@ namespace Pelratia.Tests;
 
 /// <summary>
 /// The client as Program.cs joins it (AddPelratiaClient), in a bunit context, talking to the backend
-/// stand-in hosted in memory. Only the transport differs from the browser: the gRPC channel and the
-/// HTTP client go through the test server, with the bearer token of the client's AuthenticationProvider.
+/// stand-in hosted in memory. The gRPC channel and the HTTP client are replaced with ones that go through
+/// the test server, with the bearer token of the client's AuthenticationProvider; JavaScript is bunit's.
 /// The client keeps its signed-in user in static state, so tests run one at a time.
 /// </summary>
 public sealed class ClientApp : BunitContext
@@ -80,6 +81,16 @@ public sealed class ClientApp : BunitContext
     public void KeepSignedInUser() =>
         JSInterop.Setup<string>("localStorage.getItem", "user")
             .SetResult((string)JSInterop.Invocations["localStorage.setItem"].Last().Arguments[1]!);
+
+    /// <summary>
+    /// What the browser gives and bunit stands in for: the real authorization services for AuthorizeView
+    /// (before the first service is asked for).
+    /// </summary>
+    public void UseAuthorization()
+    {
+        Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        Services.AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
+    }
 
     public Task SignInAsync(string username, string password = "correct horse") => Get<SecurityService>().LoginAsync(username, password);
 

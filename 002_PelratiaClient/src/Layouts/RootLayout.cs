@@ -41,19 +41,23 @@ public class RootLayout : LayoutComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(13, "\n\n");
 
-        __builder.AddContent(14, Body);
+        // The pages come once the screen size is known, so the menu is built for it.
+        if (screenSizeKnown) __builder.AddContent(14, Body);
     }
 
     /// <summary>
-    /// Blazor renders once when this method first awaits, so IsMobileMode and the theme can still
-    /// hold their defaults during that first render.
+    /// Blazor renders once when this method first awaits, so the theme can still hold its default
+    /// during that first render, which holds no page yet.
     /// </summary>
     protected override async Task OnInitializedAsync()
     {
         GlobalState.IsMobileMode = await Shared.Utilities.IsSmallScreen(resizeService);
+        screenSizeKnown = true;
         themeSwitcher.Changed += StateHasChanged;
         await themeSwitcher.Initialize();
     }
+
+    private bool screenSizeKnown;
 
     [Inject] private IBrowserViewportService resizeService { get; set; }
 

@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Components;
 using MudBlazor;
 using MudBlazor.Services;
 using Grpc.Core;
@@ -127,7 +128,7 @@ public class NotificationService : INotificationService
 
     private void AddMessage(string msg, Severity severity)
     {
-        _snackbar?.Add(msg, severity);
+        _snackbar?.Add(new MarkupString(msg), severity);
 
     }
     

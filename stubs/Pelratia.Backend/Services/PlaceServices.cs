@@ -42,7 +42,10 @@ public sealed class PlaceApi(Store store) : PlaceService.PlaceServiceBase
         (id is { } r ? store.Places.GetValueOrDefault(r) : store.Places.Values.FirstOrDefault(p => string.Equals(p.Slug, slug, StringComparison.OrdinalIgnoreCase)))
         ?? throw Fail.NotFound($"No place {(id?.ToString() ?? slug)}");
 
-    /// <summary>Checks the details (a title, and a slug no other place uses) before changing anything.</summary>
+    /// <summary>
+    /// Checks the details (a title, and a slug no other place uses) before changing anything. The hours are
+    /// the settings' for the slug: the details hold none.
+    /// </summary>
     private void Apply(Place place, PlaceSettings? details)
     {
         if (details is null || string.IsNullOrWhiteSpace(details.Title)) throw Fail.Invalid("A place needs a title");
@@ -51,6 +54,7 @@ public sealed class PlaceApi(Store store) : PlaceService.PlaceServiceBase
         if (store.Places.Values.Any(p => p != place && string.Equals(p.Slug, slug, StringComparison.OrdinalIgnoreCase)))
             throw Fail.Exists($"The slug {slug} is taken");
         place.Slug = slug;
+        place.OperatingHours = store.PlaceHours(slug);
         place.Title = details.Title.Trim();
         place.Type = details.Type;
         place.PayModel = details.PayModel;

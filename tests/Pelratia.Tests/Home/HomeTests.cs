@@ -1,6 +1,8 @@
+using Microsoft.AspNetCore.Components.Authorization;
 using MudBlazor;
 using Pelratia.Client.AppState;
 using Pelratia.Client.Pages;
+using Pelratia.Client.Pages.Account;
 using Pelratia.Client.Services;
 using Pelratia.Client.Shared.Contexts;
 using Pelratia.Shared.Model;
@@ -38,6 +40,17 @@ public class HomeTests
         Assert.Contains("Public Profile", home.Markup);
         Assert.Contains("You've been invited to \"Friday games\"", home.Markup.Replace("&quot;", "\""));
         Assert.DoesNotContain("get you started", home.Markup);
+
+        // With the first four missions done, an avatar saved on the account page does the avatar mission.
+        TutorialTracker.GetInstance().MarkTill(TutorialTracker.TutorialStep.PerformedSearch);
+        var account = app.Render<AccountPage>(p => p.AddCascadingValue(app.Get<AuthenticationStateProvider>().GetAuthenticationStateAsync()));
+        account.WaitForAssertion(() => Assert.Contains("Profile of ada", account.Markup));
+        account.FindAll("input")[3].Change("red dice");
+        account.FindAll("button")[0].Click();
+        account.WaitForAssertion(() => Assert.Contains("red dice", GlobalState.CurrentUser!.Image));
+        var done = app.Render<HomePage>();
+        done.WaitForAssertion(() => Assert.Contains("Awesome avatar - you look great ✔", done.Markup));
+        Assert.Contains("Officially licensed to use PelraTia", done.Markup);
     }
 
     [Fact]

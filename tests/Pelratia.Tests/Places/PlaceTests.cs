@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
@@ -18,9 +19,12 @@ public class PlaceTests
     public async Task TheAdminCreatesAPlaceThatItsOwnAccountEditsAndEveryoneSeesBySlug()
     {
         await using var app = await ClientApp.StartAsync();
+        app.UseAuthorization();
         var settings = app.Backend.Server.Services.GetRequiredService<BackendSettings>();
         settings.PlaceAccounts["dice-den"] = "den_owner";
         settings.PlaceAccounts["meeple-hall"] = "hall_owner";
+        // Open all week: the place page shows it open whatever the clock says.
+        settings.PlaceHours["dice-den"] = new TimeSchedule { Open = { new Range { Minimum = 0, Maximum = 7 * 24 * 3600 } } };
         // One account exists before its place, the other comes after.
         await app.SignUpAsync("den_owner");
         await app.SignUpAsync("boss");
@@ -32,13 +36,15 @@ public class PlaceTests
         Assert.Equal(hall.CollectionRef, GlobalState.CurrentUser!.CollectionRef);
 
         await app.SignUpAsync("guest");
-        Assert.Equal("Dice Den", (await app.Get<IPlaceRepo>().Get("dice-den"))!.Title);
+        app.Render<MudPopoverProvider>();
+        var shown = app.Render<CascadingAuthenticationState>(p => p.AddChildContent<PlacePage>(c => c.Add(x => x.Slug, "dice-den")));
+        shown.WaitForAssertion(() => Assert.Contains("Dice Den", shown.Markup));
+        Assert.Contains(shown.FindAll("button"), b => b.TextContent.Trim() == "Open");
         var refused = app.Render<PlaceEditPage>(p => p.Add(x => x.Slug, "dice-den"));
         refused.WaitForAssertion(() => Assert.EndsWith("place/dice-den", app.Get<NavigationManager>().Uri));
         Assert.DoesNotContain("Save", refused.Markup);
 
         await app.SignInAsync("den_owner");
-        app.Render<MudPopoverProvider>();
         var edit = app.Render<PlaceEditPage>(p => p.Add(x => x.Slug, "dice-den"));
         edit.WaitForAssertion(() => Assert.Contains("Save", edit.Markup));
         edit.Find("input").Change("Dice Den Deluxe");

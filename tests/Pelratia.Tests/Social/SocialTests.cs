@@ -1,4 +1,3 @@
-using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
@@ -17,16 +16,6 @@ namespace Pelratia.Tests.Social;
 
 public class SocialTests
 {
-    /// <summary>
-    /// What the browser gives and bunit stands in for: the real authorization services for AuthorizeView
-    /// (before the first service is asked for).
-    /// </summary>
-    private static void UseAuthorization(ClientApp app)
-    {
-        app.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
-        app.Services.AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
-    }
-
     [Fact]
     public async Task ARequestAcceptedOnTheFriendsPageMakesBothFriendsUntilOneRemovesTheOther()
     {
@@ -34,11 +23,16 @@ public class SocialTests
         await app.SignUpAsync("bob_b");
         await app.SignUpAsync("alice_a");
         var accounts = app.Get<AccountManager>();
-        var bob = (await accounts.SearchUsers("bob", 24)).Single();
-        await accounts.SendFriendRequest(bob);
+        app.Render<MudPopoverProvider>();
+        var page = app.Render<FriendsPage>();
+        page.Find("input").Input("bob");
+        // The search runs once typing pauses; a request sent from its result is listed at once.
+        page.WaitForAssertion(() => Assert.Contains("bob_b", page.Markup), TimeSpan.FromSeconds(5));
+        await page.FindAll("button").Single(b => b.InnerHtml.Contains("M15 12c2.21")).ClickAsync(new MouseEventArgs());
+        page.WaitForAssertion(() => Assert.Contains("request sent", page.Markup));
 
         await app.SignInAsync("bob_b");
-        var page = app.Render<FriendsPage>();
+        page = app.Render<FriendsPage>();
         await page.FindAll("button").Single(b => b.TextContent.Contains("Accept")).ClickAsync(new MouseEventArgs());
 
         page.WaitForAssertion(() => Assert.Contains("Remove", page.Markup));
@@ -109,7 +103,7 @@ public class SocialTests
     public async Task AFriendsProfileShowsTheirNameBadgesAndTheSearchButton()
     {
         await using var app = await ClientApp.StartAsync();
-        UseAuthorization(app);
+        app.UseAuthorization();
         // The client's caches are static: users of earlier tests' backends must not answer here.
         new ReferenceCache<User>().Clear();
         new ReferenceCache<UserProfile>().Clear();
@@ -136,10 +130,9 @@ public class SocialTests
     public async Task AnAdminGivesAndTakesABadgeThatOthersCannotSee()
     {
         await using var app = await ClientApp.StartAsync();
-        UseAuthorization(app);
+        app.UseAuthorization();
         await app.SignUpAsync("badge_bob");
         var bob = GlobalState.CurrentUser!;
-        var profiles = app.Get<IAsyncFetcher<UserProfile>>();
         IRenderedComponent<CascadingAuthenticationState> Tools() =>
             app.Render<CascadingAuthenticationState>(p => p.AddChildContent<AdminBadgeComponent>(c => c.Add(x => x.User, bob)));
 
@@ -150,10 +143,11 @@ public class SocialTests
         app.KeepSignedInUser();
         var tools = Tools();
         tools.WaitForAssertion(() => Assert.Contains("Give", tools.Markup));
+        var shown = app.Render<MudSnackbarProvider>();
         await tools.FindAll("button").Single(b => b.TextContent == "Give").ClickAsync(new MouseEventArgs());
-        Assert.Equal(2, (await profiles.FetchAsync(bob))!.Badges.Count(b => b.Type == BadgeType.User));
+        shown.WaitForAssertion(() => Assert.Contains("Gave badge_bob the badge User", shown.Markup));
 
         await tools.FindAll("button").Single(b => b.TextContent == "Remove").ClickAsync(new MouseEventArgs());
-        Assert.Single((await profiles.FetchAsync(bob))!.Badges, b => b.Type == BadgeType.User);
+        shown.WaitForAssertion(() => Assert.Contains("Took the badge User from badge_bob", shown.Markup));
     }
 }

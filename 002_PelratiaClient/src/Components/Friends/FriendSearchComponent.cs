@@ -35,6 +35,9 @@ public class FriendSearchComponent : ComponentBase
     [Inject]
     private NavigationManager navManager { get; set; } = null!;
 
+    [Parameter]
+    public EventCallback<User> FriendStateChanged { get; set; }
+
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<MudGrid>(0);
@@ -165,11 +168,13 @@ public class FriendSearchComponent : ComponentBase
     }
 
     /// <summary>
-    /// The user argument goes unused, because all that is needed is a re-render of the list.
+    /// Re-renders the list, and hands the change on to the parent, whose own lists of friends and
+    /// requests change with it.
     /// </summary>
-    private void OnFriendStateChanged(User user)
+    private Task OnFriendStateChanged(User user)
     {
         StateHasChanged();
+        return FriendStateChanged.InvokeAsync(user);
     }
 
     private async Task HandleIntervalElapsed(string query)
