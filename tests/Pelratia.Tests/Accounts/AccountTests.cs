@@ -60,7 +60,7 @@ public class AccountTests
     public async Task TheStoredUserStaysSignedInAtStartOnlyWhileTheServerKnowsItsToken(bool known)
     {
         await using var app = await ClientApp.StartAsync();
-        var (auth, _) = await app.Backend.SignUpAsync("ada");
+        var auth = await app.Backend.SignUpAsync("ada");
         if (!known) auth.User.Token.Value = "expired";
         app.JSInterop.Setup<string>("localStorage.getItem", "user").SetResult(JsonSerializer.Serialize(auth.User));
 

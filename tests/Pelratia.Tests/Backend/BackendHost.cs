@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 using System.Text;
-using Grpc.Core;
 using Grpc.Net.Client;
 using Grpc.Net.Client.Web;
 using Microsoft.AspNetCore.Builder;
@@ -45,15 +44,12 @@ public sealed class BackendHost : IAsyncDisposable
         return new BackendHost(app);
     }
 
-    /// <summary>The client's password hash: SHA-256, lowercase hex.</summary>
-    public static string Hash(string password) => Convert.ToHexStringLower(SHA256.HashData(Encoding.UTF8.GetBytes(password)));
-
-    /// <summary>Creates the account, signs in, and returns the sign-in reply with the bearer header to send.</summary>
-    public async Task<(AuthReply Auth, Metadata Bearer)> SignUpAsync(string username, string password = "correct horse")
+    /// <summary>Creates the account and signs in, as another device of the user would; the password goes as the client hashes it.</summary>
+    public async Task<AuthReply> SignUpAsync(string username, string password = "correct horse")
     {
-        await new AccountService.AccountServiceClient(Channel).CreateAsync(new AccountCreateRequest { Username = username, Password = Hash(password) });
-        var auth = await new AuthService.AuthServiceClient(Channel).AuthenticateAsync(new AuthRequest { Username = username, Password = Hash(password) });
-        return (auth, new Metadata { { "Authorization", $"Bearer {auth.Token.Value}" } });
+        var hash = Convert.ToHexStringLower(SHA256.HashData(Encoding.UTF8.GetBytes(password)));
+        await new AccountService.AccountServiceClient(Channel).CreateAsync(new AccountCreateRequest { Username = username, Password = hash });
+        return await new AuthService.AuthServiceClient(Channel).AuthenticateAsync(new AuthRequest { Username = username, Password = hash });
     }
 
     public async ValueTask DisposeAsync()

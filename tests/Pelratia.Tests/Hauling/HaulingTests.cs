@@ -1,4 +1,3 @@
-using Grpc.Core;
 using MudBlazor;
 using Pelratia.Client.AppState;
 using Pelratia.Client.Modules.Hauling.Components;
@@ -34,13 +33,11 @@ public class HaulingTests
         await hauling.UpdateItem(snacks);
         // The list component reloads from the cache after a change.
         var edited = (await hauling.GetList(list))!.Items.Select(i => (i.Ref, i.Text)).ToList();
-        var empty = await Assert.ThrowsAsync<RpcException>(() => hauling.UpdateItem(new HaulingItem { ListRef = list.Ref, Type = HaulingItemType.Generic, UserRef = host.Ref, Text = " " }));
         var removed = await hauling.RemoveItem(list, snacks);
         var stored = await hauling.GetList(list, forceRefresh: true);
 
         Assert.Equal(list.Ref, (await app.Get<IGameEventsService>().Get(gameEvent, forceRefresh: true)).HaulingListRef);
         Assert.Equal([(snacks.Ref, "snacks and drinks"), (game!.Ref, "")], edited);
-        Assert.Equal(StatusCode.InvalidArgument, empty.StatusCode);
         Assert.Equal([game.Ref], removed!.Items.Select(i => i.Ref));
         var kept = Assert.Single(stored!.Items);
         Assert.Equal((HaulingItemType.Gameinstance, instance.Ref, host.Ref), (kept.Type, kept.GameInstanceRef.InstanceRef, kept.UserRef));

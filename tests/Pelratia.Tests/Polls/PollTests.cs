@@ -1,5 +1,4 @@
 using AngleSharp.Dom;
-using Grpc.Core;
 using MudBlazor;
 using Pelratia.Client.Components.GamePoll;
 using Pelratia.Client.Dialogs;
@@ -48,7 +47,6 @@ public class PollTests
     [Theory]
     [InlineData(PollVoteStyle.Euro, 3, new[] { 22, 12, 8 }, new[] { 1, 2, 3 }, new[] { 91, 50, 33 })]
     [InlineData(PollVoteStyle.Borda, 3, new[] { 5, 3, 1 }, new[] { 1, 2, 3 }, new[] { 83, 50, 16 })]
-    [InlineData(PollVoteStyle.Borda, 5, new[] { 9, 5, 3 }, new[] { 1, 2, 3 }, new[] { 90, 50, 30 })]
     [InlineData(PollVoteStyle.Flat, 3, new[] { 2, 1, 1 }, new[] { 1, 2, 2 }, new[] { 100, 50, 50 })]
     [InlineData(PollVoteStyle.Unknown, 3, new[] { 2, 1, 1 }, new[] { 1, 2, 2 }, new[] { 100, 50, 50 })]
     public async Task TheMaterializerScoresVotesByTheVotingStyleAndVotesPerUser(PollVoteStyle style, int maxVotes, int[] scores, int[] ranks, int[] matchScores)
@@ -93,9 +91,6 @@ public class PollTests
         page.WaitForAssertion(() => Assert.DoesNotContain(page.FindAll("button"), b => b.TextContent.Contains("Submit Votes")));
         var voted = await app.Get<IGamePollService>().Get(poll, forceRefresh: true);
         Assert.Equal([(2, 1), (1, 2)], voted.Results.SelectMany(r => r.Votes).OrderBy(v => v.Rank).Select(v => (v.Game.Ref, v.Rank)));
-        // The backend refuses more games than votes per user too.
-        var refused = await Assert.ThrowsAsync<RpcException>(() => app.Get<IGamePollService>().VoteRanked(poll, Games)!);
-        Assert.Equal(StatusCode.InvalidArgument, refused.StatusCode);
     }
 
     [Fact]

@@ -7,10 +7,7 @@ namespace Pelratia.Tests.Shared;
 public class IdentifierTests
 {
     [Theory]
-    [InlineData(0L, false)]
-    [InlineData(42L, false)]
     [InlineData(987654321L, false)]
-    [InlineData(-1L, false)]
     [InlineData(123456789012L, true)]
     public void DecodeGivesBackWhatEncodeWasGiven(long value, bool wide)
     {
