@@ -16,8 +16,3 @@ public static class PageIcons
     public const string Blog = Icons.Material.Filled.Article;
     public const string About = Icons.Material.Filled.Info;
 }
-
-public static class Routes
-{
-    public static string ToHome() => "home";
-}
