@@ -20,8 +20,9 @@ public sealed class BackendSettings
     public string CatalogueSite { get; set; } = "";
     public string PlaySite { get; set; } = "";
     public List<AnnouncementSetting> Announcements { get; set; } = [];
-    public Dictionary<string, string> PlaceAccounts { get; set; } = [];
-    public Dictionary<string, TimeSchedule> PlaceHours { get; set; } = [];
+    // Keyed by place slug, which places match whatever its case.
+    public Dictionary<string, string> PlaceAccounts { get; set; } = new(StringComparer.OrdinalIgnoreCase);
+    public Dictionary<string, TimeSchedule> PlaceHours { get; set; } = new(StringComparer.OrdinalIgnoreCase);
 }
 
 /// <summary>
@@ -194,20 +195,20 @@ public sealed class Store
     /// The user the settings name as the place's own account (PlaceAccounts, by slug), if that user has an account.
     /// </summary>
     public Account? PlaceAccount(string slug) =>
-        Settings.PlaceAccounts.Where(e => string.Equals(e.Key, slug, StringComparison.OrdinalIgnoreCase)).Select(e => FindAccount(e.Value)).FirstOrDefault(a => a is not null);
+        Settings.PlaceAccounts.TryGetValue(slug, out var username) ? FindAccount(username) : null;
 
     /// <summary>
     /// The operating hours the settings give the place (PlaceHours, by slug); none when they give none.
     /// </summary>
     public TimeSchedule? PlaceHours(string slug) =>
-        Settings.PlaceHours.Where(e => string.Equals(e.Key, slug, StringComparison.OrdinalIgnoreCase)).Select(e => e.Value.Clone()).FirstOrDefault();
+        Settings.PlaceHours.GetValueOrDefault(slug)?.Clone();
 
     /// <summary>
     /// The place whose own account the settings name this user, if that place exists.
     /// </summary>
     public Place? PlaceOfAccount(string username) =>
-        Places.Values.FirstOrDefault(p => Settings.PlaceAccounts.Any(e => string.Equals(e.Key, p.Slug, StringComparison.OrdinalIgnoreCase)
-            && string.Equals(e.Value, username, StringComparison.OrdinalIgnoreCase)));
+        Places.Values.FirstOrDefault(p => Settings.PlaceAccounts.TryGetValue(p.Slug, out var account)
+            && string.Equals(account, username, StringComparison.OrdinalIgnoreCase));
 
     public GameInstance AddInstance(CollectionRecord collection, GameMeta game, Source source)
     {
