@@ -208,17 +208,12 @@ namespace Pelratia.Client.Components.GameEvents
             {
                 var now = DateTime.Now;
                 var rndHour = now.Hour;
-                // This subtracts a time built from the same hour, minute and second, so rndMin
-                // only holds the leftover sub-second part. Its Minutes is therefore always below
-                // 30, and the half-hour branch is never taken.
-                var rndMin = now.Subtract(new DateTime(now.Year, now.Month, now.Day, rndHour, now.Minute, now.Second));
+                var rndMin = now.Subtract(new DateTime(now.Year, now.Month, now.Day, rndHour, 0, 0));
 
                 // not ideal, but fine for now I suppose
 
                 if (rndMin.Minutes < 30)
                 {
-                    // At 23:xx, rndHour + 1 is 24, and the TimeSpan rolls into a whole day while
-                    // Date stays today. At 14:10 the suggested time is 15:00.
                     Time = new TimeSpan(rndHour + 1, 0, 0);
                 }
                 else
@@ -226,7 +221,9 @@ namespace Pelratia.Client.Components.GameEvents
                     Time = new TimeSpan(rndHour + 1, 30, 0);
                 }
 
-                Date = now;
+                // At 23:xx the span passes midnight, so the suggestion falls on the next day.
+                Date = now.Date.Add(Time.Value);
+                Time = Date.Value.TimeOfDay;
                 Console.WriteLine(Date);
                 Console.WriteLine(Time);
             }
