@@ -27,6 +27,8 @@ public sealed class ClientApp : BunitContext
     private ClientApp(BackendHost backend)
     {
         Backend = backend;
+        // A first, cold run renders slower than bunit's default wait of one second allows.
+        DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddPelratiaClient(backend.Server.BaseAddress.ToString());
         Services.AddScoped(sp =>
