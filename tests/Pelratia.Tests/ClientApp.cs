@@ -27,7 +27,8 @@ public sealed class ClientApp : BunitContext
     private ClientApp(BackendHost backend)
     {
         Backend = backend;
-        // A first, cold run renders slower than bunit's default wait of one second allows.
+        // The backend calls behind a render can be slow on a busy machine or a cold first run, past
+        // bunit's one-second default wait; every wait of every test gets the same ten seconds.
         DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddPelratiaClient(backend.Server.BaseAddress.ToString());

@@ -125,7 +125,7 @@ public class CollectionTests
         await dialogs.InvokeAsync(() => { _ = CommonDialogs.SearchGameMeta(app.Get<IDialogService>(), g => { chosen.Add(g); return Task.CompletedTask; }, [91002]); });
         var search = dialogs.FindComponent<SearchGameMetaDialog>();
         await search.InvokeAsync(() => search.FindComponent<MudTextField<string>>().Instance.OnDebounceIntervalElapsed.InvokeAsync("cat"));
-        search.WaitForAssertion(() => Assert.Equal(6, search.FindAll("tbody tr").Count), TimeSpan.FromSeconds(10));
+        search.WaitForAssertion(() => Assert.Equal(6, search.FindAll("tbody tr").Count));
         var rows = search.FindAll("tbody tr").ToDictionary(r => r.QuerySelector("b")!.TextContent);
         await rows["Copper Catapults"].QuerySelector("button")!.ClickAsync(new());
 
@@ -152,7 +152,7 @@ public class CollectionTests
         await Row().Find("button").ClickAsync(new());
         Row().Find("textarea").Change("Lent to Sam");
         await Row().FindAll("button").Single(b => b.TextContent == "Save").ClickAsync(new());
-        dialogs.WaitForAssertion(() => Assert.Empty(Row().FindAll("textarea")), TimeSpan.FromSeconds(10));
+        dialogs.WaitForAssertion(() => Assert.Empty(Row().FindAll("textarea")));
 
         Assert.Contains("<b>You</b> own this!", Row().Markup);
         Assert.Equal("Lent to Sam", (await manager.Get()).Single().Game.Comment);

@@ -17,11 +17,11 @@ public class GameCatalogueTests
         await app.Get<ICollectionManager>().Add(new GameMeta { Ref = 5 });
 
         var index = app.Render<GameIndexPage>();
-        index.WaitForAssertion(() => Assert.Equal(20, index.FindAll(".mud-card").Count), TimeSpan.FromSeconds(10));
+        index.WaitForAssertion(() => Assert.Equal(20, index.FindAll(".mud-card").Count));
         await index.FindAll(".mud-card-header")[1].ClickAsync(new());
         var slug = app.Get<NavigationManager>().Uri.Split("/game/")[1];
         var game = app.Render<GameInfoPage>(p => p.Add(x => x.Slug, slug));
-        game.WaitForAssertion(() => Assert.Contains("Go to BoardGameGeek.com", game.Markup), TimeSpan.FromSeconds(10));
+        game.WaitForAssertion(() => Assert.Contains("Go to BoardGameGeek.com", game.Markup));
 
         Assert.Equal(["Delicate Cathedrals", "Midnight Ferry", "Catacomb Cartographers"], index.FindAll(".mud-card-header h6").Take(3).Select(h => h.TextContent));
         Assert.Equal(AnyRef<GameMeta>.Create(9).StableTextIdentifier(), slug);
@@ -38,7 +38,7 @@ public class GameCatalogueTests
         string Open(string slug)
         {
             var page = app.Render<GameInfoPage>(p => p.Add(x => x.Slug, slug));
-            page.WaitForAssertion(() => Assert.True(nav.Uri.EndsWith("/404") || page.Markup.Contains("Midnight Ferry")), TimeSpan.FromSeconds(10));
+            page.WaitForAssertion(() => Assert.True(nav.Uri.EndsWith("/404") || page.Markup.Contains("Midnight Ferry")));
             return nav.Uri[nav.BaseUri.Length..];
         }
 

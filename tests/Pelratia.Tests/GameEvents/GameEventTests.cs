@@ -11,9 +11,6 @@ namespace Pelratia.Tests.GameEvents;
 
 public class GameEventTests
 {
-    /// <summary>The backend calls behind a render can be slow on a busy machine.</summary>
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
-
     /// <summary>Signs up the users in order; the first befriends the second. Ends signed in as the first.</summary>
     private static async Task<User[]> SignUpAsync(ClientApp app, params string[] names)
     {
@@ -43,9 +40,9 @@ public class GameEventTests
     private static string Guests(ClientApp app, GameEvent gameEvent)
     {
         var page = app.Render<GameEventsPage>(p => p.Add(x => x.Slug, StableTextRef.EncodeGameEvent(gameEvent)));
-        page.WaitForAssertion(() => Assert.DoesNotContain("Fetching event", page.Markup), Wait);
+        page.WaitForAssertion(() => Assert.DoesNotContain("Fetching event", page.Markup));
         var overview = page.FindComponent<ParticipantOverview>();
-        overview.WaitForAssertion(() => Assert.Contains("Attending", overview.Markup), Wait);
+        overview.WaitForAssertion(() => Assert.Contains("Attending", overview.Markup));
         return string.Join(" ", overview.FindAll(".mud-typography-button, .mud-chip").Select(e => e.TextContent.Trim()));
     }
 
@@ -90,7 +87,7 @@ public class GameEventTests
         {
             if (name is null) await app.Get<SecurityService>().LogoutAsync(); else await app.SignInAsync(name);
             var page = app.Render<GameEventsPage>(p => p.Add(x => x.Slug, StableTextRef.EncodeGameEvent(created)));
-            page.WaitForAssertion(() => Assert.DoesNotContain("Fetching event", page.Markup), Wait);
+            page.WaitForAssertion(() => Assert.DoesNotContain("Fetching event", page.Markup));
             var sees = page.FindComponents<GameEventComponent>().Count == 1;
             Assert.NotEqual(sees, page.FindComponents<PrivateGameEvent>().Count == 1);
             return sees;
@@ -118,7 +115,7 @@ public class GameEventTests
         form.Find("form").Submit();
 
         Assert.Contains("The Title field is required.", refused);
-        form.WaitForAssertion(() => Assert.Single(saved), Wait);
+        form.WaitForAssertion(() => Assert.Single(saved));
         Assert.Equal(("Game night", GameEventVisibility.Friends), (saved[0].Title, saved[0].Visibility));
         Assert.Equal(users.Select(u => u.Ref), saved[0].Participants.Select(p => p.UserRef));
 
@@ -127,7 +124,7 @@ public class GameEventTests
         var edit = app.Render<EditGameEvent>(p => p.Add(x => x.GameEvent, stored).Add(x => x.Saved, e => saved.Add(e)));
         Assert.Contains("Invited and friends with the link can see this event", edit.Markup);
         edit.Find("form").Submit();
-        edit.WaitForAssertion(() => Assert.Equal(2, saved.Count), Wait);
+        edit.WaitForAssertion(() => Assert.Equal(2, saved.Count));
         Assert.Equal((stored.Ref, GameEventVisibility.Friends), (saved[1].Ref, saved[1].Visibility));
         Assert.Equal(users.Select(u => u.Ref), saved[1].Participants.Select(p => p.UserRef));
     }

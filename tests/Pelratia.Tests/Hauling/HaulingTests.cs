@@ -9,9 +9,6 @@ namespace Pelratia.Tests.Hauling;
 
 public class HaulingTests
 {
-    /// <summary>The backend calls behind a render can be slow on a busy machine.</summary>
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
-
     [Fact]
     public async Task TheHostStartsTheEventsListAddsATextAndAGameItemEditsAndDeletes()
     {
@@ -60,7 +57,7 @@ public class HaulingTests
         string[] Actions(HaulingItem item)
         {
             var card = app.Render<HaulingItemComponent>(p => p.Add(x => x.Item, item));
-            card.WaitForAssertion(() => Assert.NotEmpty(card.FindAll(".mud-card")), Wait);
+            card.WaitForAssertion(() => Assert.NotEmpty(card.FindAll(".mud-card")));
             return card.FindAll(".mud-card-header-actions button path:not([fill=none])")
                 .Select(p => p.GetAttribute("d")!.StartsWith("M6 19c0") ? "remove" : p.GetAttribute("d")!.StartsWith("M3 17.25") ? "edit" : "?").ToArray();
         }
