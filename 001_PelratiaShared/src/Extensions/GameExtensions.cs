@@ -19,8 +19,8 @@ public static class GameExtensions
     public static string? SubTitle(this GameMeta game)
     {
         var i = game.Title.IndexOf(':');
-        // Skips the colon and the one character after it, so "Catan: Seafarers" gives "Seafarers".
-        return i != -1 ? game.Title[(i + 2)..] : null;
+        // Skips the colon and the one character after it, if any, so "Catan: Seafarers" gives "Seafarers".
+        return i != -1 ? game.Title[Math.Min(i + 2, game.Title.Length)..] : null;
     }
 
     /// <summary>

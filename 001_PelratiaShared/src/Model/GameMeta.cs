@@ -108,13 +108,13 @@ public sealed class GameMeta : IRef<GameMeta>, IMessage<GameMeta>, IEquatable<Ga
             ["@type"] = "Game",
             ["name"] = Title,
             ["description"] = Description,
-            ["image"] = Image.FullOrFallback.Source,
-            ["numberOfPlayers"] = Players.AsText()
+            ["image"] = Image.FullOrFallback?.Source,
+            ["numberOfPlayers"] = Players?.AsText()
         };
 
         jsonLd["additionalProperty"] = new JArray
         {
-            new JObject { ["@type"] = "PropertyValue", ["name"] = "Playtime", ["value"] = Playtime.AsText() + " minutes" },
+            new JObject { ["@type"] = "PropertyValue", ["name"] = "Playtime", ["value"] = Playtime?.AsText() + " minutes" },
             new JObject { ["@type"] = "PropertyValue", ["name"] = "Categories", ["value"] = string.Join(", ", Categories.Select(e => e.Name)) },
             new JObject { ["@type"] = "PropertyValue", ["name"] = "Mechanics", ["value"] = string.Join(", ", Mechanics.Select(e => e.Name)) }
         };
@@ -219,7 +219,11 @@ public sealed class GameMeta : IRef<GameMeta>, IMessage<GameMeta>, IEquatable<Ga
     public string Title
     {
         get => title_;
-        set => title_ = ProtoPreconditions.CheckNotNull(value, "value");
+        set
+        {
+            title_ = ProtoPreconditions.CheckNotNull(value, "value");
+            primaryTitle = secondaryTitle = orderingTitle = null;
+        }
     }
 
     [DebuggerNonUserCode]

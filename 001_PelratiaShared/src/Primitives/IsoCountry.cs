@@ -10,11 +10,8 @@ namespace Pelratia.Shared.Primitives
         Unset = 0,
         [Google.Protobuf.Reflection.OriginalName("IsoCountry_GLOBAL")]
         Global = 1,
-        /// <summary>
-        /// Numeric value is 74, not the 578 other entries would suggest by their ISO codes.
-        /// </summary>
         [Google.Protobuf.Reflection.OriginalName("IsoCountry_NO")]
-        No = 74,
+        No = 578,
         [Google.Protobuf.Reflection.OriginalName("IsoCountry_DK")]
         Dk = 208,
         [Google.Protobuf.Reflection.OriginalName("IsoCountry_FR")]
