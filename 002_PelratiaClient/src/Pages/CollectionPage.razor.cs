@@ -48,17 +48,25 @@ namespace Pelratia.Client.Pages
         /// </summary>
         private async Task OnSaveClick()
         {
-            if (await moduleState.Submit(collectionManager))
+            _loading = true;
+            try
             {
-                var coll = GlobalState.CurrentUser;
-                // false passes forceRefresh as off, the same flag OnRefreshClick takes.
-                var games = await collectionManager.Get(false);
-                moduleState = new GameCollection.ModuleState(coll, games);
-                notification.Success("Collection was updated •ᴗ•");
+                if (await moduleState.Submit(collectionManager))
+                {
+                    var coll = GlobalState.CurrentUser;
+                    // false passes forceRefresh as off, the same flag OnRefreshClick takes.
+                    var games = await collectionManager.Get(false);
+                    moduleState = new GameCollection.ModuleState(coll, games);
+                    notification.Success("Collection was updated •ᴗ•");
+                }
+                else
+                {
+                    notification.Warning("Collection was not updated");
+                }
             }
-            else
+            finally
             {
-                notification.Warning("Collection was not updated");
+                _loading = false;
             }
         }
 
@@ -68,9 +76,10 @@ namespace Pelratia.Client.Pages
             var games = await collectionManager.Get(false);
 
             moduleState = new GameCollection.ModuleState(coll, games);
+            _loading = false;
         }
 
-        private bool _loading;
+        private bool _loading = true;
         public bool isCollectionLoaded = false;
         /// <summary>
         /// isCollectionLoaded is false only while the load is awaited. The result is always sorted

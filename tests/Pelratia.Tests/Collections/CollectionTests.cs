@@ -6,6 +6,8 @@ using Pelratia.Client.Components.GameDetail;
 using Pelratia.Client.Dialogs;
 using Pelratia.Client.Model;
 using Pelratia.Client.Modules.GameCollection;
+using Pelratia.Client.Pages;
+using Pelratia.Client.Repo;
 using Pelratia.Client.Services;
 using Pelratia.Shared;
 using Pelratia.Shared.Model;
@@ -62,6 +64,28 @@ public class CollectionTests
         Assert.Equal(("Favourites", "Lent to Sam"), (after["Cattle Drive"].Game.Group, after["Cattle Drive"].Game.Comment));
         Assert.False(after["Lantern Harbour"].Game.Hidden);
         Assert.True(after["Midnight Ferry"].Game.Hidden);
+    }
+
+    [Fact]
+    public async Task UpdateIsDisabledUntilTheCollectionHasLoadedAndWhileItSaves()
+    {
+        await using var app = await ClientApp.StartAsync();
+        await app.SignUpAsync("ada");
+        app.Render<MudPopoverProvider>();
+        IRenderedComponent<CollectionPage> page = null;
+        Task Click() => page.Find(".mud-button-filled-primary").ClickAsync(new());
+
+        // On the renderer's own thread the page's calls cannot finish between the clicks.
+        await app.Renderer.Dispatcher.InvokeAsync(() =>
+        {
+            page = app.Render<CollectionPage>();
+            return Click();
+        });
+        page.WaitForAssertion(() => Assert.Equal("Update", page.Find(".mud-button-filled-primary").TextContent));
+        page.FindComponent<GameCollection>().Instance.State.Entities.Add(new EntityModifications(new GameMeta { Ref = 2 }));
+        await app.Renderer.Dispatcher.InvokeAsync(() => Task.WhenAll(Click(), Click()));
+
+        Assert.Single(await app.Get<ICollectionManager>().Get(forceRefresh: true));
     }
 
     [Fact]
