@@ -67,6 +67,23 @@ public class CollectionTests
     }
 
     [Fact]
+    public async Task AResetRowIsSavedWithoutTheGroupGivenBeforeTheReset()
+    {
+        await using var app = await ClientApp.StartAsync();
+        await app.SignUpAsync("ada");
+        var manager = app.Get<ICollectionManager>();
+        await manager.Add(new GameMeta { Ref = 2 });
+        var state = new GameCollection.ModuleState(GlobalState.CurrentUser, await manager.Get());
+
+        var row = state.Entities.Single();
+        row.Group = "Favourites";
+        row.Reset();
+        await state.Submit(manager);
+
+        Assert.Equal("", (await app.Get<CachedProxyRepo<GameInstance>>().Get(row.Instance, forceRefresh: true)).Group);
+    }
+
+    [Fact]
     public async Task UpdateIsDisabledUntilTheCollectionHasLoadedAndWhileItSaves()
     {
         await using var app = await ClientApp.StartAsync();

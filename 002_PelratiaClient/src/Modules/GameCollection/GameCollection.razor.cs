@@ -257,7 +257,10 @@ public partial class GameCollection : ComponentBase
             public void Reset()
             {
                 if(_original != null)
+                {
                     Instance = _original.Clone();
+                    Group = _original.Group;
+                }
             }
         }
     }
