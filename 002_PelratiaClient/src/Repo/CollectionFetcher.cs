@@ -16,9 +16,9 @@ public class CollectionFetcher : IAsyncFetcher<Collection>
 
     public async Task<Collection?> FetchAsync(IRef<Collection> key)
     {
-        // First() throws if the server returns no collection for the key, instead of returning
-        // null.
-        return (await this.FetchBulkAsync(new[] { key })).First();
+        // FirstOrDefault() gives null if the server returns no collection for the key, as the
+        // interface states.
+        return (await this.FetchBulkAsync(new[] { key })).FirstOrDefault();
     }
 
     public async Task<IEnumerable<Collection>> FetchBulkAsync(IEnumerable<IRef<Collection>> keys)

@@ -19,9 +19,9 @@ public class GameFetcher : IAsyncFetcher<Game>
 
     public async Task<Game?> FetchAsync(IRef<Game> key)
     {
-        // First() throws when no game matches the key, so this never returns null for a missing
-        // game.
-        return (await this.FetchBulkAsync(new[] { key })).First();
+        // FirstOrDefault() gives null when no game matches the key, as the interface states for
+        // a missing game.
+        return (await this.FetchBulkAsync(new[] { key })).FirstOrDefault();
     }
 
     public async Task<IEnumerable<Game>> FetchBulkAsync(IEnumerable<IRef<Game>> keys)

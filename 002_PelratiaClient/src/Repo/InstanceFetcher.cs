@@ -19,8 +19,8 @@ public class InstanceFetcher : IAsyncFetcher<Instance>
 
     public async Task<Instance?> FetchAsync(IRef<Instance> key)
     {
-        // First() throws when the reply holds no instance, rather than returning null.
-        return (await this.FetchBulkAsync(new[] { key })).First();
+        // FirstOrDefault() gives null when the reply holds no instance.
+        return (await this.FetchBulkAsync(new[] { key })).FirstOrDefault();
     }
 
     public async Task<IEnumerable<Instance>> FetchBulkAsync(IEnumerable<IRef<Instance>> keys)

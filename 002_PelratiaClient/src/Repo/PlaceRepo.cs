@@ -32,6 +32,8 @@ namespace Pelratia.Client.Repo
 
             var request = new PlaceGetRequest { Ref = place.Identifier };
             var place_ = (await client.GetAsync(request)).Place;
+            if (place_ is null)
+                return null;
             cache.Add(place_);
             // Records the slug so a later lookup by slug can go through the id cache instead of
             // the server.
@@ -53,6 +55,8 @@ namespace Pelratia.Client.Repo
 
             var request = new PlaceGetRequest { Slug = slug };
             var place_ = (await client.GetAsync(request)).Place;
+            if (place_ is null)
+                return null;
             cache.Add(place_);
             slugCache[place_.Slug] = place_.Ref;
             return place_;
