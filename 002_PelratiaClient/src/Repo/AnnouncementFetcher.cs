@@ -43,8 +43,9 @@ public class AnnouncementFetcher : IAnnouncementFetcher
     /// <returns>Announcements for the date.</returns>
     public async Task<List<AnnouncementModel>> GetForDate(DateTime date)
     {
-        // Keys are full DateTime values, so two calls on the same day at different times are
-        // cached separately.
+        // Keys are the UTC day the request names, so two calls on the same day at different times
+        // share one entry.
+        date = date.ToUniversalTime().Date;
         if (!cache!.ContainsKey(date))
         {
             AnnouncementRequest request = new AnnouncementRequest

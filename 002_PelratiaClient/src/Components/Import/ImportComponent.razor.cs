@@ -52,21 +52,26 @@ public partial class ImportComponent : ComponentBase
     private async Task FetchImports()
     {
         fetching = true;
-        collectionDiffs = await importer.ImportFetchAsync(username);
-
-        // The username is saved to the profile and locked only once a fetch returns at least one
-        // diff, so an empty result leaves the field editable for another try.
-        if (lockedUsername == false && collectionDiffs.Count > 0)
+        try
         {
-            // Save user changes, to ensure future synchronzation uses the given username.
-            accountManager.SetBoardGameGeekUsername(username);
-            lockedUsername = true;
-        }
+            collectionDiffs = await importer.ImportFetchAsync(username);
 
-        fetching = false;
-        // Called explicitly because this method also runs from OnInitializedAsync, where fetched
-        // results must be rendered before the page continues.
-        StateHasChanged();
+            // The username is saved to the profile and locked only once a fetch returns at least one
+            // diff, so an empty result leaves the field editable for another try.
+            if (lockedUsername == false && collectionDiffs.Count > 0)
+            {
+                // Save user changes, to ensure future synchronzation uses the given username.
+                accountManager.SetBoardGameGeekUsername(username);
+                lockedUsername = true;
+            }
+        }
+        finally
+        {
+            fetching = false;
+            // Called explicitly because this method also runs from OnInitializedAsync, where fetched
+            // results must be rendered before the page continues.
+            StateHasChanged();
+        }
     }
 
     private async Task SynchronizeSelected()
@@ -79,8 +84,14 @@ public partial class ImportComponent : ComponentBase
         }
 
         loading = true;
-        await importer.ResolveImportAsync(selectedDiffs.ToList());
-        loading = false;
+        try
+        {
+            await importer.ResolveImportAsync(selectedDiffs.ToList());
+        }
+        finally
+        {
+            loading = false;
+        }
 
         navManager.NavigateTo("collection");
         notification.Success("Changes have been applied to your collection!");

@@ -79,9 +79,10 @@ namespace Pelratia.Client.Modules.Hauling.Components
                 };
                 list = await Service.UpdateList(newList);
                 // ListRef must be set before OnViewClick, which returns without navigating when
-                // ListRef is null. This changes only this component's copy of the parameter; the
-                // parent can replace it on its next render.
+                // ListRef is null. ListRefChanged tells a bound parent of the new list; the parent
+                // can replace it on its next render.
                 ListRef = list;
+                await ListRefChanged.InvokeAsync(ListRef);
                 OnViewClick();
             }
             catch (Grpc.Core.RpcException e) 

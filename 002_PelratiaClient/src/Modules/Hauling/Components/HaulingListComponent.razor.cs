@@ -169,7 +169,7 @@ public class HaulingListComponent : ComponentBase
         // Reloads the whole list after a change instead of patching the local copy, so entries
         // edited by others also show up. The parent is then told about the new list.
         List = await ListService.GetList(item, false);
-        ListUpdated.InvokeAsync(List);
+        await ListUpdated.InvokeAsync(List);
     }
 
     /// <summary>
@@ -183,7 +183,7 @@ public class HaulingListComponent : ComponentBase
         try
         {
             List = await ListService.RemoveItem(List, item);
-            ListUpdated.InvokeAsync(List);
+            await ListUpdated.InvokeAsync(List);
         }
         catch (RpcException ex)
         {
