@@ -41,9 +41,9 @@ namespace Pelratia.Client.Repo
             // Request from source and add.
             TValue fetched = await this.fetcher.FetchAsync(key);
 
-            // A null fetch result is passed to Add unchanged; the fetchers may return null for a
-            // missing item.
-            this.cache.Add(fetched);
+            // The fetchers return null for a missing item, which is not cached.
+            if (fetched != null)
+                this.cache.Add(fetched);
             return fetched;
         }
 

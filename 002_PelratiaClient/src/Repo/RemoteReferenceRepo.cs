@@ -16,8 +16,8 @@ namespace Pelratia.Client.Repo
 
         public async Task<GameMeta?> GetGame(IRef<GameMeta> id)
         {
-            // First throws on an empty reply, so an unknown id surfaces as an exception, not null.
-            return (await GetGames(id)).First();
+            // An empty reply gives null for an unknown id.
+            return (await GetGames(id)).FirstOrDefault();
         }
 
         public async Task<IEnumerable<GameMeta>> GetGames(params IRef<GameMeta>[] id)

@@ -21,8 +21,8 @@ namespace Pelratia.Client.Repo
 
         public async Task<User?> FetchAsync(IRef<User> key)
         {
-            // First() throws if no user comes back for the key.
-            return (await this.FetchBulkAsync(new[] { key })).First();
+            // FirstOrDefault() gives null if no user comes back for the key.
+            return (await this.FetchBulkAsync(new[] { key })).FirstOrDefault();
         }
 
         public async Task<IEnumerable<User>> FetchBulkAsync(IEnumerable<IRef<User>> keys)
