@@ -57,7 +57,7 @@ public class SecretKeyPage : ComponentBase
     /// nothing and leaves sentKey false.
     /// </summary>
     async Task TryAuthExtension() {
-        if (Extension != null && key != null) {
+        if (!string.IsNullOrEmpty(Extension) && key != null) {
             await JSInstaller.TryAuthExtension(this.jsRuntime, Extension, key);
             // Set only after the script call returns, so a throw keeps the button enabled for
             // another try. Once true, the next render swaps the button for a disabled
@@ -111,8 +111,8 @@ public class SecretKeyPage : ComponentBase
                     item.CloseComponent();
                 }
 
-                // The extension button appears only when Extension is non-null.
-                if (Extension != null) {
+                // The extension button appears only when the address names an extension.
+                if (!string.IsNullOrEmpty(Extension)) {
                     if (sentKey) {
                         item.OpenComponent<MudButton>(32);
                         item.AddAttribute(33, "Variant", Variant.Filled);

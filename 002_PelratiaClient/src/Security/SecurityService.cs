@@ -190,8 +190,8 @@ public class SecurityService
     {
         // Remove all account specific values.
         AppState.GlobalState.CurrentUser = null;
-        // Only the stored user and global current user are cleared; the provider's AuthToken is
-        // left as it is.
+        // The provider's AuthToken goes too, so the channel sends no bearer token after logout.
+        this.authenticationStateProvider.AuthToken = null;
         await this.localStorage.RemoveItemAsync("user");
 
         // Log out, removing access.

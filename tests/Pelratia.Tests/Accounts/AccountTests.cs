@@ -71,6 +71,18 @@ public class AccountTests
     }
 
     [Fact]
+    public async Task AfterLogoutTheClientsCallsCarryNoTokenAndAreRefused()
+    {
+        await using var app = await ClientApp.StartAsync();
+        await app.SignUpAsync("ada");
+
+        await app.Get<SecurityService>().LogoutAsync();
+
+        var refused = await Assert.ThrowsAsync<RpcException>(async () => await app.Get<AccountService.AccountServiceClient>().MeAsync(new()));
+        Assert.Equal(StatusCode.Unauthenticated, refused.StatusCode);
+    }
+
+    [Fact]
     public async Task TheAccountPageChangesTheNameAndThePasswordAndDeletesTheAccount()
     {
         await using var app = await ClientApp.StartAsync();
@@ -98,10 +110,15 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task TheSecretKeyPageShowsTheKeyAndHandsItToTheExtension()
+    public async Task TheSecretKeyPageShowsTheKeyAndHandsItToTheExtensionItsAddressNames()
     {
         await using var app = await ClientApp.StartAsync();
         await app.SignUpAsync("ada");
+        // Without an extension segment there is no extension to hand the key to.
+        var plain = app.Render<SecretKeyPage>();
+        plain.WaitForAssertion(() => Assert.StartsWith("sk-", plain.Find("input").GetAttribute("value")));
+        Assert.Empty(plain.FindAll("button"));
+
         var page = app.Render<SecretKeyPage>(p => p.Add(x => x.Extension, "ext-1"));
 
         page.WaitForAssertion(() => Assert.StartsWith("sk-", page.Find("input").GetAttribute("value")));
