@@ -1,3 +1,4 @@
+using Grpc.Core;
 using Pelratia.Client.AppState;
 using Pelratia.Client.Components.GameTable;
 using Pelratia.Client.Components.SearchConfigurator;
@@ -36,6 +37,7 @@ public class SearchPage : ComponentBase
     /// SearchResult stays null until then.
     /// </summary>
     private bool loading = true;
+    private int searchRun;
 
     /// <summary>
     /// Handed to the configurator as its initial selection. The current user is passed as a
@@ -57,9 +59,18 @@ public class SearchPage : ComponentBase
             return;
 
         // Set before the await so the re-render at the first yield shows the loading state. It is
-        // cleared once the result is stored.
+        // cleared once the result is stored, and only by the latest search: an older one that
+        // finishes later is dropped.
         this.loading = true;
-        SearchResult = await SearchProvider.Search(sm);
+        var run = ++searchRun;
+        try {
+            var result = await SearchProvider.Search(sm);
+            if (run != searchRun) return;
+            SearchResult = result;
+        } catch (RpcException ex) {
+            if (run != searchRun) return;
+            notification.Error("Failed to search", ex);
+        }
         this.loading = false;
     }
 

@@ -49,6 +49,21 @@ public class SocialTests
     }
 
     [Fact]
+    public async Task AFailedUserSearchIsShownAndStopsLoading()
+    {
+        await using var app = await ClientApp.StartAsync();
+        app.Render<MudPopoverProvider>();
+        var shown = app.Render<MudSnackbarProvider>();
+        // Signed out, the server refuses the search.
+        var search = app.Render<FriendSearchComponent>();
+
+        search.Find("input").Input("bob");
+
+        shown.WaitForAssertion(() => Assert.Contains("Failed to search users", shown.Markup));
+        Assert.Empty(search.FindAll(".mud-progress-linear"));
+    }
+
+    [Fact]
     public async Task TheFriendButtonShowsEditForOneselfThenFriendThenSentRequestElseSendsARequest()
     {
         await using var app = await ClientApp.StartAsync();

@@ -1,3 +1,4 @@
+using Grpc.Core;
 using Pelratia.Client.Services;
 using Pelratia.Client.Shared.Contexts;
 using Pelratia.Shared.Model;
@@ -22,6 +23,7 @@ public class FriendSearchComponent : ComponentBase
     private ICollection<User> matches = new List<User>();
     private string? lastSearch;
     private bool loading = false;
+    private int searchRun;
 
     [Inject]
     private ThemeSwitcher themeSwitcher { get; set; } = null!;
@@ -194,10 +196,23 @@ public class FriendSearchComponent : ComponentBase
         // lastSearch is recorded before the await, so a repeat of this query that arrives while
         // the request is still in flight is also skipped.
         lastSearch = query;
-        // The second argument caps results at 24. The call replaces the whole list, and nothing
-        // here catches a failure, so a throwing search leaves loading set to true and the progress
-        // bar showing.
-        matches = await accountManager.SearchUsers(query, 24);
+        // Only the latest search may store its reply and clear loading; an older one that
+        // finishes later is dropped.
+        var run = ++searchRun;
+        try
+        {
+            // The second argument caps results at 24. The call replaces the whole list.
+            var found = await accountManager.SearchUsers(query, 24);
+            if (run != searchRun) return;
+            matches = found;
+        }
+        catch (RpcException ex)
+        {
+            if (run != searchRun) return;
+            // A failed query may be sent again.
+            lastSearch = null;
+            notification.Error("Failed to search users", ex);
+        }
         loading = false;
     }
 

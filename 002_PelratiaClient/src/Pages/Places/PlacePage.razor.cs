@@ -60,6 +60,7 @@ public class PlacePage : ComponentBase
     public bool isInitialized;
     public bool isCollectionLoaded;
     public bool isFollowed;
+    private int searchRun;
 
 
     protected override async Task OnInitializedAsync()
@@ -96,12 +97,24 @@ public class PlacePage : ComponentBase
 
     /// <summary>
     /// Each change of the search model replaces the whole result; the flag is false while the
-    /// search is running.
+    /// search is running. Only the latest search stores its result and sets the flag; an older one
+    /// that finishes later is dropped.
     /// </summary>
     private async Task OnSearchModelChanged(SearchModel sm)
     {
         this.isCollectionLoaded = false;
-        this.searchResult = await searchProvider.Search(sm);
+        var run = ++searchRun;
+        try
+        {
+            var result = await searchProvider.Search(sm);
+            if (run != searchRun) return;
+            this.searchResult = result;
+        }
+        catch (Grpc.Core.RpcException ex)
+        {
+            if (run != searchRun) return;
+            notification.Error("Failed to search", ex);
+        }
         this.isCollectionLoaded = true;
     }
 
@@ -479,7 +492,7 @@ public class PlacePage : ComponentBase
     private void RenderCollection(RenderTreeBuilder builder)
     {
         builder.OpenComponent<CollectionRenderer>(0);
-        builder.AddAttribute(1, "IsLoaded", isInitialized);
+        builder.AddAttribute(1, "IsLoaded", isCollectionLoaded);
         builder.AddAttribute(2, "ViewMode", viewMode);
         builder.AddAttribute(3, "SearchResult", searchResult);
         builder.AddAttribute(4, "ShowLocation", true);
