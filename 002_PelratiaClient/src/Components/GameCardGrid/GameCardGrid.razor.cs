@@ -100,8 +100,10 @@ public partial class GameCardGrid
 
     public void ShowAll()
     {
-        // Take(int.MaxValue) yields every game and also hides the Show All button.
+        // Take(int.MaxValue) yields every game and also hides the Show All button. The trigger is
+        // disarmed, so a later scroll cannot raise the limit past int.MaxValue.
         currentLimit = int.MaxValue;
+        triggerEnabled = false;
     }
 
     public void OnVisible()

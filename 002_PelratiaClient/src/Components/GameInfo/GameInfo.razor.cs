@@ -90,6 +90,10 @@ public partial class GameInfo : ComponentBase
         {
             instances = await materializer.Materialize(res.Instances);
         }
+        else
+        {
+            instances = new List<IGameEntity>();
+        }
         loadingInstances = false;
     }
 

@@ -34,9 +34,11 @@ public class GameMasonry : ComponentBase
         get => games;
         set
         {
-            // Every new Games value resets paging to Limit, so a fresh collection starts with only
-            // the first Limit cards even after ShowAll or scrolling.
-            currentLimit = Limit;
+            // A new Games collection resets paging to Limit, so a fresh collection starts with only
+            // the first Limit cards even after ShowAll or scrolling; the same one passed again
+            // keeps its paging.
+            if (!ReferenceEquals(value, games))
+                currentLimit = Limit;
             games = value;
         }
     }
@@ -91,8 +93,10 @@ public class GameMasonry : ComponentBase
     public void ShowAll()
     {
         // Int32.MaxValue makes Take return every game. The "show all" button then disappears
-        // because no count can exceed it.
+        // because no count can exceed it. The trigger is disarmed, so a later scroll cannot raise
+        // the limit past Int32.MaxValue.
         currentLimit = Int32.MaxValue;
+        triggerEnabled = false;
     }
 
     /// <summary>
