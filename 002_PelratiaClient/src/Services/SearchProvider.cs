@@ -91,7 +91,8 @@ public class SearchProvider : ISearchProvider
     }
     private double ScoreQuery(GameMeta item, string searchTerm)
     {
-        return item.Title.Length / searchTerm.Length;
+        // The share of the title the query covers, so the closest titles score highest.
+        return (double)searchTerm.Length / item.Title.Length;
     }
 
     private int ScoreRecommended(GameMeta item, int players)

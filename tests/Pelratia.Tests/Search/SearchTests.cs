@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Pelratia.Client.AppState;
 using Pelratia.Client.Components.SearchConfigurator;
+using Pelratia.Client.Components.SelectGame;
 using Pelratia.Client.Components.ViewModeButton;
 using Pelratia.Client.Model;
 using Pelratia.Client.Model.Search;
@@ -68,8 +69,9 @@ public class SearchTests
         // Tags: every chosen category and mechanic.
         Assert.Equal(["Tidepool Tactics"], await Titles(app, Model(mine, categories: [Category("Animals"), Category("Abstract")])));
         Assert.Equal(["Rook and Rampart", "Tidepool Tactics"], await Titles(app, Model(mine, mechanics: [games[5].Mechanics.First(t => t.Name == "Grid Movement")])));
-        // Title: a part of it, in any case.
-        Assert.Equal(["Cattle Drive", "Copper Catapults", "Scatterbrain Safari"], await Titles(app, Model(mine, query: "CAT")));
+        // Title: a part of it, in any case; the titles it covers most come first.
+        Assert.Equal(["Cattle Drive", "Copper Catapults", "Scatterbrain Safari"],
+            (await app.Get<ISearchProvider>().Search(Model(mine, query: "CAT"))).Items.Select(i => i.Game.Title));
     }
 
     [Fact]
@@ -82,12 +84,16 @@ public class SearchTests
         var key = StateContainer.Save(Model([hank], players: 3, playtime: new Range { Minimum = 15, Maximum = 60 }));
         app.Get<NavigationManager>().NavigateTo("search?s=" + key);
 
+        // A window of medium width, where the table shows the larger pictures.
+        app.JSInterop.Setup<MudBlazor.Services.BrowserWindowSize>("mudResizeListener.getBrowserWindowSize").SetResult(new() { Width = 1280, Height = 800 });
         app.Render<MudBlazor.MudPopoverProvider>();
         var page = app.Render<SearchPage>();
 
         page.WaitForAssertion(() => Assert.Contains("Copper Catapults", page.Markup));
         Assert.Contains("Midnight Ferry", page.Markup);
         Assert.DoesNotContain("Iron Meridian", page.Markup);
+        // Each game's picture sits in a cell of its own, under the Image column.
+        Assert.Equal(2, page.FindAll("tbody td > img[alt]").Count);
     }
 
     [Fact]
@@ -127,5 +133,23 @@ public class SearchTests
         button.Find("button").Click();
 
         Assert.Equal([ViewMode.Grid, ViewMode.Masonry], chosen);
+    }
+
+    [Fact]
+    public async Task TheGamePickerKeepsItsTitleFilterWhenItsParentRendersAgain()
+    {
+        await using var app = await ClientApp.StartAsync();
+        var metas = (await app.Get<GameService.GameServiceClient>().GetAsync(new GameGetRequest { Id = { 2, 3, 9 } })).Games;
+        IEnumerable<IGameEntity> games = metas.Select(m => new GameEntity { Meta = m, Game = new GameInstance() }).ToList();
+        app.Render<MudBlazor.MudPopoverProvider>();
+        var picker = app.Render<SelectMultipleGamesComponent>(p => p.Add(x => x.Games, games));
+
+        picker.Find("input").Input("cat");
+        picker.WaitForAssertion(() => Assert.DoesNotContain("Midnight Ferry", picker.Markup));
+        // The parent re-renders after a selection and hands the games on again.
+        picker.Render(p => p.Add(x => x.Games, games));
+
+        Assert.DoesNotContain("Midnight Ferry", picker.Markup);
+        Assert.Contains("Cattle Drive", picker.Markup);
     }
 }

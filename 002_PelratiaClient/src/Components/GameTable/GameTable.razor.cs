@@ -215,7 +215,12 @@ public class GameTable : ComponentBase
         // at any width.
         builder.OpenComponent<MudHidden>(3);
         builder.AddAttribute(4, "Breakpoint", Breakpoint.Xs);
-        builder.AddAttribute(5, "ChildContent", (RenderFragment)(hidden => RenderImage(hidden, 0, item, "width:200px; height:100px; object-fit: cover; margin-bottom:-6px;")));
+        builder.AddAttribute(5, "ChildContent", (RenderFragment)(hidden =>
+        {
+            hidden.OpenElement(0, "td");
+            RenderImage(hidden, 1, item, "width:200px; height:100px; object-fit: cover; margin-bottom:-6px;");
+            hidden.CloseElement();
+        }));
         builder.CloseComponent();
 
         builder.OpenComponent<MudTd>(10);

@@ -34,10 +34,9 @@ public class SelectMultipleGamesComponent : ComponentBase
         set
         {
             _games = value;
-            // Assigning Games re-runs the filter with an empty term, so new data always shows
-            // unfiltered while searchString keeps any text still in the box; StateHasChanged is
-            // called from inside a parameter setter here.
-            OnSearchChanged("");
+            // Assigning Games re-runs the filter with the text still in the box, so the table
+            // and the box agree; StateHasChanged is called from inside a parameter setter here.
+            OnSearchChanged(searchString);
         }
     }
 

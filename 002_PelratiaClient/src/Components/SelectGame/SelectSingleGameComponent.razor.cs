@@ -27,9 +27,8 @@ public partial class SelectSingleGameComponent : ComponentBase
         set
         {
             _games = value;
-            // A new collection always shows every game again; any search text still in the box is
-            // not reapplied.
-            OnSearchChanged("");
+            // A new collection is filtered by any search text still in the box.
+            OnSearchChanged(searchString);
         }
     }
     [Parameter]
