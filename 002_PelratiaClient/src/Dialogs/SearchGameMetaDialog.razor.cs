@@ -53,9 +53,15 @@ public partial class SearchGameMetaDialog : ComponentBase
     {
         // loading_row is keyed by the catalogue id: found games are not stored yet and all carry Ref -1.
         loading_row.Add(gameMeta.ExternalId);
-        await OnSelected(gameMeta);
-        selected_row.Add(gameMeta);
-        loading_row.Remove(gameMeta.ExternalId);
+        try
+        {
+            await OnSelected(gameMeta);
+            selected_row.Add(gameMeta);
+        }
+        finally
+        {
+            loading_row.Remove(gameMeta.ExternalId);
+        }
     }
 
     private async Task Search(string query)

@@ -54,7 +54,7 @@ public class HeaderLayout : LayoutComponentBase, IDisposable
                 // The outer div is 200px with overflow hidden, so the 105% height and negative
                 // margin push the blurred edges out of view. A z-index of -1 keeps the image
                 // behind the page content.
-                __builder3.AddAttribute(12, "style", "position: relative; z-index:-1; filter:blur(2px); height:105%; background-image:url(" + header_src + "); background-position: " + header_pos + "; background-size: fill;");
+                __builder3.AddAttribute(12, "style", "position: relative; z-index:-1; filter:blur(2px); height:105%; background-image:url(" + header_src + "); background-position: " + header_pos + "; background-size: cover;");
                 __builder3.AddAttribute(13, "class", "ma-n1");
                 __builder3.CloseElement();
                 __builder3.CloseElement();
@@ -123,7 +123,7 @@ public class HeaderLayout : LayoutComponentBase, IDisposable
         };
     }
 
-    void LocationChanged(object sender, LocationChangedEventArgs e) => UpdateHeader();
+    void LocationChanged(object sender, LocationChangedEventArgs e) => InvokeAsync(() => { UpdateHeader(); StateHasChanged(); });
 
     /// <summary>
     /// NavigationManager outlives this layout, so the handler must be removed or it keeps this

@@ -82,15 +82,15 @@ namespace Pelratia.Client.Components.AddGame
             loading = true;
             // A fresh list is assigned rather than cleared, so results from a superseded search
             // never mix into this one.
-            this.matches = new();
+            List<GameMeta> found = this.matches = new();
             this.lastSearch = query;
 
-            // Rows arrive one at a time; if a newer search has started, lastSearch no longer
-            // matches and this loop stops, so stale results never join the newer list and loading
-            // is left to that newer search.
+            // Rows arrive one at a time; if a newer search has started, even with the same query,
+            // matches is no longer this search's list and this loop stops, so stale results never
+            // join the newer list and loading is left to that newer search.
             await foreach (GameMeta? current in SearchProvider.Search(query, 10))
             {
-                if (lastSearch != query)
+                if (matches != found)
                     return;
 
                 if (current is not null)
