@@ -71,6 +71,9 @@ public class CollectionRenderer: ComponentBase
         get => _searchResult;
         set
         {
+            // The same result handed on again by a parent's render keeps the games and their paging.
+            if (value == _searchResult)
+                return;
             _searchResult = value;
             if (value is not null)
             {
