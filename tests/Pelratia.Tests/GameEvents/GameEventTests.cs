@@ -1,5 +1,6 @@
 using Pelratia.Client.AppState;
 using Pelratia.Client.Components.GameEvents;
+using Pelratia.Client.Model.Voting;
 using Pelratia.Client.Pages.GameEvents;
 using Pelratia.Client.Repo;
 using Pelratia.Client.Security;
@@ -127,5 +128,51 @@ public class GameEventTests
         edit.WaitForAssertion(() => Assert.Equal(2, saved.Count));
         Assert.Equal((stored.Ref, GameEventVisibility.Friends), (saved[1].Ref, saved[1].Visibility));
         Assert.Equal(users.Select(u => u.Ref), saved[1].Participants.Select(p => p.UserRef));
+    }
+
+    [Fact]
+    public async Task TheEventFormSwitchedToAnotherEventDropsTheGuestsAndThePollOfTheFirst()
+    {
+        await using var app = await ClientApp.StartAsync();
+        app.Render<MudPopoverProvider>();
+        var users = await SignUpAsync(app, "hana", "ben");
+        var events = app.Get<IGameEventsService>();
+        var poll = await app.Get<IGamePollService>().Create(new ClientPollSettings { Title = "What to play", MaxVotes = 3 })!;
+        var first = NewEvent(GameEventVisibility.Friends, users[0], users[1]);
+        first.PollRef = poll.Identifier;
+        first = await events.Update(first);
+        var second = await events.Update(NewEvent(GameEventVisibility.Public));
+        var saved = new List<GameEvent>();
+        var form = app.Render<EditGameEvent>(p => p.Add(x => x.GameEvent, first).Add(x => x.Saved, e => saved.Add(e)));
+
+        // The second event has no poll; the user switches one on, and it is created on saving.
+        form.Render(p => p.Add(x => x.GameEvent, second));
+        form.FindAll("div.d-flex").First(d => d.TextContent.StartsWith("Poll on what games")).QuerySelector("input")!.Change(true);
+        form.WaitForAssertion(() => Assert.Contains("Votes per User", form.Markup));
+        form.Find("form").Submit();
+
+        form.WaitForAssertion(() => Assert.Single(saved));
+        Assert.Empty(saved[0].Participants);
+        Assert.NotEqual(poll.Identifier, saved[0].PollRef);
+    }
+
+    [Fact]
+    public async Task ARefusedPollLeavesTheNewEventFormReadyWithThePickedTime()
+    {
+        await using var app = await ClientApp.StartAsync();
+        app.Render<MudPopoverProvider>();
+        await app.SignUpAsync("hana");
+        var form = app.Render<EditGameEvent>(p => p.Add(x => x.GameEvent, new GameEvent()));
+        var picker = form.FindComponent<MudTimePicker>();
+        await picker.InvokeAsync(() => picker.Instance.TimeChanged.InvokeAsync(new TimeSpan(20, 15, 0)));
+        form.Find("input").Change("Game night");
+        // No votes per user: the server refuses the poll.
+        form.FindComponent<MudNumericField<int>>().Find("input").Change("0");
+
+        form.Find("form").Submit();
+        form.WaitForAssertion(() => Assert.Equal("Save", form.Find("button[type=submit]").TextContent.Trim()));
+        form.Render();
+
+        Assert.Equal(new TimeSpan(20, 15, 0), form.FindComponent<MudTimePicker>().Instance.Time);
     }
 }

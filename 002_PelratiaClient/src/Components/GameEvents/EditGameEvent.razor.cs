@@ -36,6 +36,7 @@ namespace Pelratia.Client.Components.GameEvents
         private GameEventForm form = new();
         private ICollection<IRef<User>> participants = new List<IRef<User>>();
         private bool isLoading = true;
+        private bool hasSuggestedTime;
 
         private bool allowCascadingInvites;
         private GamePollAttachment pollAttachmentRef = default!;
@@ -54,11 +55,12 @@ namespace Pelratia.Client.Components.GameEvents
             {
                 InitForm(GameEvent);
             }
-            else if (IsCreate)
+            else if (IsCreate && !hasSuggestedTime)
             {
                 // Only a new event gets a suggested time, and it replaces the default time of
-                // midnight.
+                // midnight once; a later re-render keeps the date and time the user picked.
                 form?.SuggestTime();
+                hasSuggestedTime = true;
             }
 
             isLoading = false;
@@ -66,11 +68,18 @@ namespace Pelratia.Client.Components.GameEvents
             base.OnParametersSet();
         }
 
-        private void OnValidSubmit(EditContext context)
+        private async Task OnValidSubmit(EditContext context)
         {
-            // This is not awaited, so any exception thrown after the first await is not seen here.
-            // isLoading is cleared on each return path instead.
-            TryCreateEvent();
+            // A refused poll creation is reported and leaves the form ready for another try.
+            try
+            {
+                await TryCreateEvent();
+            }
+            catch (RpcException e)
+            {
+                notification.Error("Failed to save the event", e);
+                isLoading = false;
+            }
         }
 
         private async Task TryCreateEvent()
@@ -126,7 +135,8 @@ namespace Pelratia.Client.Components.GameEvents
         {
             isLoading = true;
             form.Load(ge);
-            // With no stored participants, the current list is kept as it is.
+            // With no stored participants, the guest list starts empty.
+            participants = new List<IRef<User>>();
             if (ge.Participants.Any())
             {
                 participants = FromParticipants(ge.Participants).ToList();
@@ -232,9 +242,10 @@ namespace Pelratia.Client.Components.GameEvents
             {
                 // Both toggles start off, and each is turned back on only when the event carries
                 // the matching data. An event loaded without a timestamp shows 'When & where'
-                // switched off.
+                // switched off, and one without a poll keeps no poll of an event loaded before.
                 HasTimeAndPlace = false;
                 HasPoll = false;
+                PollRef = null;
 
                 ExistingRef = ge.Ref;
                 Title = ge.Title;
