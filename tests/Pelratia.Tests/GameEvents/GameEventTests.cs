@@ -1,5 +1,6 @@
 using Pelratia.Client.AppState;
 using Pelratia.Client.Components.GameEvents;
+using Pelratia.Client.Dialogs.ParticipantSelectorDialog;
 using Pelratia.Client.Model.Voting;
 using Pelratia.Client.Pages.GameEvents;
 using Pelratia.Client.Repo;
@@ -174,5 +175,26 @@ public class GameEventTests
         form.Render();
 
         Assert.Equal(new TimeSpan(20, 15, 0), form.FindComponent<MudTimePicker>().Instance.Time);
+    }
+
+    [Fact]
+    public async Task AGuestListTheServerRefusesLeavesTheGuestsOfTheEventAsTheyWere()
+    {
+        await using var app = await ClientApp.StartAsync();
+        app.Render<MudPopoverProvider>();
+        var dialogs = app.Render<MudDialogProvider>();
+        var users = await SignUpAsync(app, "hana", "ben");
+        var events = app.Get<IGameEventsService>();
+        var created = await events.Update(NewEvent(GameEventVisibility.Friends, users[0], users[1]));
+        var guests = created.Participants.Select(p => (p.UserRef, p.Status)).ToList();
+
+        await dialogs.InvokeAsync(() => { _ = app.Get<ParticipantSelectorDialogFactory>().Show(created); });
+        dialogs.WaitForAssertion(() => dialogs.FindAll(".mud-chip").Single(c => c.TextContent.Contains("ben")).Click());
+        // The event was deleted meanwhile, in another tab.
+        await events.Delete(created);
+        dialogs.FindAll("button").Single(b => b.TextContent.Contains("Save")).Click();
+
+        dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("button"), b => b.TextContent.Contains("Save")));
+        Assert.Equal(guests, created.Participants.Select(p => (p.UserRef, p.Status)));
     }
 }

@@ -56,17 +56,19 @@ public partial class ParticipantSelectorDialog
         {
             isLoading = true;
             
-            // Update the GameEvent with new participants
-            GameEvent.Participants.Clear();
+            // A copy of the GameEvent carries the new participants, so a failed save leaves the
+            // caller's event as it was.
+            var update = GameEvent.Clone();
+            update.Participants.Clear();
             // Every selected guest is sent as Attending; the server keeps the answers given and
             // invites the new guests, and its list replaces the one sent.
-            GameEvent.Participants.Add(participants.Select(p => new Pelratia.Shared.Model.Participant
+            update.Participants.Add(participants.Select(p => new Pelratia.Shared.Model.Participant
             {
                 UserRef = p.Identifier,
                 Status = Pelratia.Shared.Model.ParticipationStatus.Attending
             }));
             
-            var saved = await Service.Update(GameEvent);
+            var saved = await Service.Update(update);
             GameEvent.Participants.Clear();
             GameEvent.Participants.Add(saved.Participants);
             
