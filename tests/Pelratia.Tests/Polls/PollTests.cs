@@ -1,6 +1,7 @@
 using AngleSharp.Dom;
 using MudBlazor;
 using Pelratia.Client.Components.GamePoll;
+using Pelratia.Client.Components.SelectGame;
 using Pelratia.Client.Dialogs;
 using Pelratia.Client.Model;
 using Pelratia.Client.Model.Voting;
@@ -16,10 +17,10 @@ public class PollTests
 {
     private static readonly IRef<GameMeta>[] Games = [AnyRef<GameMeta>.Create(1), AnyRef<GameMeta>.Create(2), AnyRef<GameMeta>.Create(3)];
 
-    private static async Task<IPoll> CreatePollAsync(ClientApp app, int maxVotes)
+    private static async Task<IPoll> CreatePollAsync(ClientApp app, int maxVotes, bool allowSuggestions = false)
     {
         var service = app.Get<IGamePollService>();
-        var poll = await service.Create(new ClientPollSettings { Title = "Friday night", MaxVotes = maxVotes, VotingStyle = PollVoteStyle.Euro })!;
+        var poll = await service.Create(new ClientPollSettings { Title = "Friday night", MaxVotes = maxVotes, VotingStyle = PollVoteStyle.Euro, AllowSuggestions = allowSuggestions })!;
         return await service.Suggest(poll, Games)!;
     }
 
@@ -120,5 +121,30 @@ public class PollTests
         var page = app.Render<GamePollCreationPage>(ps => ps.Add(p => p.Slug, poll.StableTextIdentifier()));
 
         page.WaitForAssertion(() => Assert.Equal(["Friday night", "5"], page.FindAll("input").Take(2).Select(i => i.GetAttribute("value"))));
+    }
+
+    [Fact]
+    public async Task ASuggestedGameJoinsThePicksNotYetSubmitted()
+    {
+        await using var app = await ClientApp.StartAsync();
+        await app.SignUpAsync("ada");
+        await app.Get<ICollectionManager>().Add(new GameMeta { Ref = 4 });
+        var poll = await CreatePollAsync(app, 3, allowSuggestions: true);
+        app.Render<MudPopoverProvider>();
+        var dialogs = app.Render<MudDialogProvider>();
+        var page = app.Render<GamePoll>(ps => ps.Add(p => p.PollRef, AnyRef<Poll>.Create(poll.Identifier)));
+        page.WaitForAssertion(() => Assert.Equal(4, page.FindAll(".mud-card").Count));
+
+        page.FindAll(".mud-card").Single(c => c.TextContent.Contains("Cattle Drive")).QuerySelectorAll("button").First(b => b.InnerHtml.Contains("M12 21.35")).Click();
+        page.FindAll(".mud-card").Last().QuerySelector("button")!.Click();
+        dialogs.WaitForAssertion(() => Assert.Single(dialogs.FindComponent<SelectMultipleGamesComponent>().Instance.Games));
+        var select = dialogs.FindComponent<SelectMultipleGamesComponent>();
+        await select.InvokeAsync(() => select.Instance.GamesSelected.InvokeAsync(select.Instance.Games));
+        page.WaitForAssertion(() => Assert.Equal(5, page.FindAll(".mud-card").Count));
+        page.FindAll("button").Single(b => b.TextContent.Contains("Submit Votes")).Click();
+
+        page.WaitForAssertion(() => Assert.DoesNotContain(page.FindAll("button"), b => b.TextContent.Contains("Submit Votes")));
+        var voted = await app.Get<IGamePollService>().Get(poll, forceRefresh: true);
+        Assert.Equal([(2, 1), (4, 2)], voted.Results.SelectMany(r => r.Votes).OrderBy(v => v.Rank).Select(v => (v.Game.Ref, v.Rank)));
     }
 }

@@ -282,9 +282,8 @@ public class GamePoll : ComponentBase
         if (selectedGames.Any())
         {
             poll = await service.Suggest(poll, selectedGames.ToArray());
-            // This reload resets votes to the server state, which drops any picks that were added
-            // but not submitted.
-            LoadUserVotes();
+            // The picks, submitted or not, are carried over to the reloaded results.
+            votes = votes.Select(v => poll.Results.First(r => r.Game.Ref == v.Game.Ref)).ToList();
         }
 
         // vote for the suggested games
@@ -292,9 +291,9 @@ public class GamePoll : ComponentBase
         {
             // Find the added poll entity in the polllist
             var addedEntity = poll?.Results.FirstOrDefault(e => e.Game.Ref == meta.Ref);
-            // New suggestions are appended after existing picks and marked unsubmitted. The user
-            // still has to press Submit. The MaxVotes cap is not applied here.
-            if (addedEntity != null && !votes.Contains(addedEntity))
+            // New suggestions are appended after existing picks and marked unsubmitted, up to the
+            // MaxVotes cap. The user still has to press Submit.
+            if (addedEntity != null && !votes.Contains(addedEntity) && votes.Count < poll.Settings.MaxVotes)
             {
                 votes.Add(addedEntity);
                 isVotesSubmitted = false;
