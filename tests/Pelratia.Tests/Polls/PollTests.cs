@@ -147,4 +147,20 @@ public class PollTests
         var voted = await app.Get<IGamePollService>().Get(poll, forceRefresh: true);
         Assert.Equal([(2, 1), (4, 2)], voted.Results.SelectMany(r => r.Votes).OrderBy(v => v.Rank).Select(v => (v.Game.Ref, v.Rank)));
     }
+
+    [Fact]
+    public async Task ThePollPageShowsThePollOfEachLinkFollowed()
+    {
+        await using var app = await ClientApp.StartAsync();
+        await app.SignUpAsync("ada");
+        var first = await CreatePollAsync(app, 3);
+        var second = await CreatePollAsync(app, 3);
+        app.Render<MudPopoverProvider>();
+        var page = app.Render<GamePollPage>(ps => ps.Add(p => p.Slug, first.StableTextIdentifier()));
+        page.WaitForAssertion(() => Assert.Contains("#" + first.StableTextIdentifier(), page.Markup));
+
+        page.Render(ps => ps.Add(p => p.Slug, second.StableTextIdentifier()));
+
+        page.WaitForAssertion(() => Assert.Contains("#" + second.StableTextIdentifier(), page.Markup));
+    }
 }

@@ -31,7 +31,7 @@ public class GamePollPage : ComponentBase
     [Inject]
     INotificationService notification { get; set; }
 
-    protected override void OnInitialized()
+    protected override void OnParametersSet()
     {
         // PollRef stays null here, so the render shows the progress bar until navigation happens.
         if (string.IsNullOrWhiteSpace(Slug))
@@ -39,7 +39,7 @@ public class GamePollPage : ComponentBase
             NavManager.NavigateTo("home");
             return;
         }
-        // Parsed only once, on initialization.
+        // Parsed on each parameter set, so a link to another poll shows that poll.
         PollRef = Slug.PollFromTextIdentifier();
     }
 
@@ -62,6 +62,8 @@ public class GamePollPage : ComponentBase
         }
 
         builder.OpenComponent<GamePoll>(8);
+        // Keyed by poll, so another poll gets a poll component of its own that loads it.
+        builder.SetKey(PollRef.Identifier);
         builder.AddAttribute(9, "PollRef", PollRef);
         builder.CloseComponent();
     }
