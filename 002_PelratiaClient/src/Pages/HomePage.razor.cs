@@ -139,13 +139,13 @@ public partial class HomePage : ComponentBase
         }
 
         var events = await GameEventService.GetIndex();
-        // The window is now plus two days, in UTC; an attending event shows as upcoming only if it
-        // starts after now and before this cutoff.
-        var cutoff = DateTime.UtcNow.AddDays(2);
+        // The window is now plus two days, in local time as the event times are; an attending event
+        // shows as upcoming only if it starts after now and before this cutoff.
+        var cutoff = DateTime.Now.AddDays(2);
 
         IEnumerable<Announcement> upcomingEventAnnouncements =
             events.Attending
-                .Where(e => e.Timestamp.ToDateTimeLocal() > DateTime.UtcNow && e.Timestamp.ToDateTimeLocal() < cutoff)
+                .Where(e => e.Timestamp.ToDateTimeLocal() > DateTime.Now && e.Timestamp.ToDateTimeLocal() < cutoff)
                 .Select(
                     e => new Announcement
                     {

@@ -6,25 +6,43 @@ using Pelratia.Client.Pages.Account;
 using Pelratia.Client.Services;
 using Pelratia.Client.Shared.Contexts;
 using Pelratia.Shared.Model;
+using Pelratia.Shared.Primitives;
 
 namespace Pelratia.Tests.Home;
 
-/// <summary>The home dashboard and the app shell.</summary>
-public class HomeTests
+/// <summary>The home dashboard and the app shell, in a time zone behind UTC.</summary>
+public class HomeTests : IDisposable
 {
+    private readonly string? zone = Environment.GetEnvironmentVariable("TZ");
+
+    public HomeTests()
+    {
+        Environment.SetEnvironmentVariable("TZ", "America/New_York");
+        TimeZoneInfo.ClearCachedData();
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("TZ", zone);
+        TimeZoneInfo.ClearCachedData();
+    }
+
     /// <summary>
     /// A new user (default avatar) gets the tutorial; once they pick an avatar the home shows the tiles,
-    /// today's announcements from the backend and an alert for the event they are invited to.
+    /// today's announcements from the backend, an alert for the event they are invited to and one
+    /// for the event they attend within the hour.
     /// </summary>
     [Fact]
-    public async Task HomeShowsTheTutorialThenTodaysAnnouncementsAndTheEventInvite()
+    public async Task HomeShowsTheTutorialThenTodaysAnnouncementsAndTheEventAlerts()
     {
         await using var app = await ClientApp.StartAsync();
         await app.SignUpAsync("ada");
         var ada = GlobalState.CurrentUser!;
         await app.SignUpAsync("bob");
         await app.Get<IGameEventsService>().Update(new GameEvent { Title = "Friday games", Participants = { new Participant { UserRef = ada.Ref } } });
+        var soon = await app.Get<IGameEventsService>().Update(new GameEvent { Title = "Game night", Timestamp = TimestampUtc.FromDateTimeOffset(DateTimeOffset.UtcNow.AddHours(1)), Participants = { new Participant { UserRef = ada.Ref } } });
         await app.SignInAsync("ada");
+        await app.Get<IGameEventsService>().Participate(soon, ParticipationStatus.Attending);
         app.Render<MudPopoverProvider>();
 
         var tutorial = app.Render<HomePage>();
@@ -39,6 +57,7 @@ public class HomeTests
         home.WaitForAssertion(() => Assert.Contains("Welcome to your board-game shelf", home.Markup));
         Assert.Contains("Public Profile", home.Markup);
         Assert.Contains("You've been invited to \"Friday games\"", home.Markup.Replace("&quot;", "\""));
+        Assert.Contains("Upcoming event @", home.Markup);
         Assert.DoesNotContain("get you started", home.Markup);
 
         // With the first four missions done, an avatar saved on the account page does the avatar mission.
