@@ -68,10 +68,12 @@ public class GameEventsOverviewPage : ComponentBase{
         if(GlobalState.CurrentUser==null) 
             return;
         try{
-            // The finally block clears the loading flag even when GetIndex throws; the exception
-            // still propagates, and StateHasChanged is then skipped.
+            // A failed fetch is reported and keeps the last index, also for a reload started from
+            // the throttled subscription, where an exception would escape Blazor's handlers.
             isLoading = true;
             Index = await Service.GetIndex();
+        }catch(RpcException ex){
+            notification.Error("Encountered an error when loading your events", ex);
         }finally{
             isLoading = false;
         }
