@@ -68,10 +68,10 @@ public class GamePollAttachment : ComponentBase
     {}
 
     /// <summary>
-    /// Being async void, the Task overload of EventCallback.Factory.Create does not apply;
-    /// exceptions other than RpcException escape unobserved instead of reaching the renderer.
+    /// Returning a Task, it takes the Task overload of EventCallback.Factory.Create, so the
+    /// component renders again once the deletion is done.
     /// </summary>
-    private async void OnDeleteClick()
+    private async Task OnDeleteClick()
     {
         if (!hasPoll)
             return;

@@ -157,7 +157,7 @@ public partial class GamePollForm : ComponentBase
 
         var loadedCreationForm = new PollCreationForm()
         {
-            Title = EmbedMode ? null : loadedPoll.Title,
+            Title = EmbedMode ? "<NONE>" : loadedPoll.Title,
             MaxVotes = loadedPoll.Settings.MaxVotes,
             VoteStyle = loadedPoll.Settings.VotingStyle,
             AllowUserSuggestions = loadedPoll.Settings.AllowSuggestions,
