@@ -60,7 +60,7 @@ public class SocialTests
         search.Find("input").Input("bob");
 
         shown.WaitForAssertion(() => Assert.Contains("Failed to search users", shown.Markup));
-        Assert.Empty(search.FindAll(".mud-progress-linear"));
+        search.WaitForAssertion(() => Assert.Empty(search.FindAll(".mud-progress-linear")));
     }
 
     [Fact]
