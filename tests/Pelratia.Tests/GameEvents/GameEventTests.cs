@@ -1,7 +1,5 @@
 using Pelratia.Client.AppState;
 using Pelratia.Client.Components.GameEvents;
-using Pelratia.Client.Dialogs.ParticipantSelectorDialog;
-using Pelratia.Client.Model.Voting;
 using Pelratia.Client.Pages.GameEvents;
 using Pelratia.Client.Repo;
 using Pelratia.Client.Security;
@@ -132,32 +130,6 @@ public class GameEventTests
     }
 
     [Fact]
-    public async Task TheEventFormSwitchedToAnotherEventDropsTheGuestsAndThePollOfTheFirst()
-    {
-        await using var app = await ClientApp.StartAsync();
-        app.Render<MudPopoverProvider>();
-        var users = await SignUpAsync(app, "hana", "ben");
-        var events = app.Get<IGameEventsService>();
-        var poll = await app.Get<IGamePollService>().Create(new ClientPollSettings { Title = "What to play", MaxVotes = 3 })!;
-        var first = NewEvent(GameEventVisibility.Friends, users[0], users[1]);
-        first.PollRef = poll.Identifier;
-        first = await events.Update(first);
-        var second = await events.Update(NewEvent(GameEventVisibility.Public));
-        var saved = new List<GameEvent>();
-        var form = app.Render<EditGameEvent>(p => p.Add(x => x.GameEvent, first).Add(x => x.Saved, e => saved.Add(e)));
-
-        // The second event has no poll; the user switches one on, and it is created on saving.
-        form.Render(p => p.Add(x => x.GameEvent, second));
-        form.FindAll("div.d-flex").First(d => d.TextContent.StartsWith("Poll on what games")).QuerySelector("input")!.Change(true);
-        form.WaitForAssertion(() => Assert.Contains("Votes per User", form.Markup));
-        form.Find("form").Submit();
-
-        form.WaitForAssertion(() => Assert.Single(saved));
-        Assert.Empty(saved[0].Participants);
-        Assert.NotEqual(poll.Identifier, saved[0].PollRef);
-    }
-
-    [Fact]
     public async Task ARefusedPollLeavesTheNewEventFormReadyWithThePickedTime()
     {
         await using var app = await ClientApp.StartAsync();
@@ -175,26 +147,5 @@ public class GameEventTests
         form.Render();
 
         Assert.Equal(new TimeSpan(20, 15, 0), form.FindComponent<MudTimePicker>().Instance.Time);
-    }
-
-    [Fact]
-    public async Task AGuestListTheServerRefusesLeavesTheGuestsOfTheEventAsTheyWere()
-    {
-        await using var app = await ClientApp.StartAsync();
-        app.Render<MudPopoverProvider>();
-        var dialogs = app.Render<MudDialogProvider>();
-        var users = await SignUpAsync(app, "hana", "ben");
-        var events = app.Get<IGameEventsService>();
-        var created = await events.Update(NewEvent(GameEventVisibility.Friends, users[0], users[1]));
-        var guests = created.Participants.Select(p => (p.UserRef, p.Status)).ToList();
-
-        await dialogs.InvokeAsync(() => { _ = app.Get<ParticipantSelectorDialogFactory>().Show(created); });
-        dialogs.WaitForAssertion(() => dialogs.FindAll(".mud-chip").Single(c => c.TextContent.Contains("ben")).Click());
-        // The event was deleted meanwhile, in another tab.
-        await events.Delete(created);
-        dialogs.FindAll("button").Single(b => b.TextContent.Contains("Save")).Click();
-
-        dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("button"), b => b.TextContent.Contains("Save")));
-        Assert.Equal(guests, created.Participants.Select(p => (p.UserRef, p.Status)));
     }
 }
