@@ -2,7 +2,7 @@ using Pelratia.Shared.Interfaces;
 
 namespace Pelratia.Shared.Model;
 
-// The generated messages join the first commit's IRef<T> and IOwner shapes here: each reference is
+// The generated messages join the IRef<T> and IOwner shapes here: each reference is
 // the message's own id, or the id it points to.
 
 public sealed partial class User : IOwner, IRef<User>, IRef<UserProfile>
