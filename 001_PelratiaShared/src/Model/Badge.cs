@@ -12,9 +12,9 @@ public sealed partial class Badge
     public string Path() => Path(Type, Rarity);
     public static string Path(BadgeType type, RarityType rarity)
     {
-        string part0 = MIdEncoder.Encode((int)type, "BADGE", 4, false);
+        string typePart = MIdEncoder.Encode((int)type, "BADGE", 4, false);
         // The encoded type is the seed for the rarity, and the path joins both parts.
-        string part1 = MIdEncoder.Encode((int)rarity, part0, 4, false);
-        return part0 + part1;
+        string rarityPart = MIdEncoder.Encode((int)rarity, typePart, 4, false);
+        return typePart + rarityPart;
     }
 }
