@@ -38,7 +38,7 @@ public sealed class GameMeta : IRef<GameMeta>, IMessage<GameMeta>, IEquatable<Ga
     private UnknownFieldSet _unknownFields;
 
     public const int RefFieldNumber = 1;
-    private int Ref_;
+    private int ref_;
     public const int ExternalIdFieldNumber = 2;
     private int externalId_;
     public const int TitleFieldNumber = 3;
@@ -177,7 +177,7 @@ public sealed class GameMeta : IRef<GameMeta>, IMessage<GameMeta>, IEquatable<Ga
     [GeneratedCode("protoc", null)]
     public GameMeta(GameMeta other) : this()
     {
-        Ref_ = other.Ref_;
+        ref_ = other.ref_;
         externalId_ = other.externalId_;
         title_ = other.title_;
         players_ = other.players_ != null ? other.players_.Clone() : null;
@@ -202,8 +202,8 @@ public sealed class GameMeta : IRef<GameMeta>, IMessage<GameMeta>, IEquatable<Ga
     [GeneratedCode("protoc", null)]
     public int Ref
     {
-        get => Ref_;
-        set => Ref_ = value;
+        get => ref_;
+        set => ref_ = value;
     }
 
     [DebuggerNonUserCode]
