@@ -38,7 +38,7 @@ internal static class BggExtensions
             .Where(e => e.NumPlayers.HasValue && IsRecommended(e.Results))
             .Select(e => e.NumPlayers.GetValueOrDefault());
 
-        var suggestedPlayersArray = suggestedPlayers as int[] ?? suggestedPlayers.ToArray();
+        var suggestedPlayersArray = suggestedPlayers.ToArray();
         // Without the poll, or with no recommended counts, the stated player range is used.
         if (!suggestedPlayersArray.Any())
             return (entity.MinPlayers, entity.MaxPlayers);
