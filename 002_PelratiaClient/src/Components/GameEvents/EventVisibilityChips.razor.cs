@@ -81,11 +81,11 @@ public class EventVisibilityChips : ComponentBase
                 chips.AddAttribute(10, "ChildContent", (RenderFragment)(tooltip =>
                 {
                     tooltip.OpenComponent<MudChip<object>>(11);
-                    tooltip.AddAttribute(12, "Color", (object)Color.Primary);
-                    tooltip.AddAttribute(13, "Value", (object)GameEventVisibility.Public);
+                    tooltip.AddAttribute(12, "Color", Color.Primary);
+                    tooltip.AddAttribute(13, "Value", GameEventVisibility.Public);
                     // Public is the default chip while Visibility is public; otherwise it would
                     // take the selection from a stored event's visibility.
-                    tooltip.AddAttribute(14, "Default", (object)(bool?)(Visibility == GameEventVisibility.Public));
+                    tooltip.AddAttribute(14, "Default", (bool?)(Visibility == GameEventVisibility.Public));
                     // ReadOnly disables each chip individually; the chip set itself stays enabled.
                     tooltip.AddAttribute(15, "Disabled", ReadOnly);
                     tooltip.AddAttribute(16, "ChildContent", (RenderFragment)(chip => chip.AddContent(17, "Public")));
@@ -101,8 +101,8 @@ public class EventVisibilityChips : ComponentBase
                 chips.AddAttribute(20, "ChildContent", (RenderFragment)(tooltip =>
                 {
                     tooltip.OpenComponent<MudChip<object>>(21);
-                    tooltip.AddAttribute(22, "Color", (object)Color.Secondary);
-                    tooltip.AddAttribute(23, "Value", (object)GameEventVisibility.Friends);
+                    tooltip.AddAttribute(22, "Color", Color.Secondary);
+                    tooltip.AddAttribute(23, "Value", GameEventVisibility.Friends);
                     tooltip.AddAttribute(24, "Disabled", ReadOnly);
                     tooltip.AddAttribute(25, "ChildContent", (RenderFragment)(chip => chip.AddContent(26, "Friends only")));
                     tooltip.CloseComponent();
@@ -117,8 +117,8 @@ public class EventVisibilityChips : ComponentBase
                 chips.AddAttribute(29, "ChildContent", (RenderFragment)(tooltip =>
                 {
                     tooltip.OpenComponent<MudChip<object>>(30);
-                    tooltip.AddAttribute(31, "Color", (object)Color.Tertiary);
-                    tooltip.AddAttribute(32, "Value", (object)GameEventVisibility.InviteOnly);
+                    tooltip.AddAttribute(31, "Color", Color.Tertiary);
+                    tooltip.AddAttribute(32, "Value", GameEventVisibility.InviteOnly);
                     tooltip.AddAttribute(33, "Disabled", ReadOnly);
                     tooltip.AddAttribute(34, "ChildContent", (RenderFragment)(chip => chip.AddContent(35, "Invite only")));
                     tooltip.CloseComponent();
@@ -133,8 +133,8 @@ public class EventVisibilityChips : ComponentBase
         if(ShowEditMode)
         {
             builder.OpenComponent<MudText>(36);
-            builder.AddAttribute(37, "Color", (object)Color.Dark);
-            builder.AddAttribute(38, "Typo", (object)Typo.body2);
+            builder.AddAttribute(37, "Color", Color.Dark);
+            builder.AddAttribute(38, "Typo", Typo.body2);
             builder.AddAttribute(39, "Class", "mt-2");
             // Explains the committed Visibility, so it follows the parent's value rather than the
             // chip being hovered.
@@ -146,8 +146,8 @@ public class EventVisibilityChips : ComponentBase
             if(ReadOnly)
             {
                 builder.OpenComponent<MudText>(42);
-                builder.AddAttribute(43, "Color", (object)Color.Dark);
-                builder.AddAttribute(44, "Typo", (object)Typo.body2);
+                builder.AddAttribute(43, "Color", Color.Dark);
+                builder.AddAttribute(44, "Typo", Typo.body2);
                 builder.AddAttribute(45, "Class", "mt-2");
                 builder.AddAttribute(46, "ChildContent", (RenderFragment)(text => text.AddContent(47, "Visibility can not be changed after the event has been created.")));
                 builder.CloseComponent();
