@@ -110,7 +110,7 @@ public class ParticipantSelector : ComponentBase
                 {
                     invitedColumn.OpenComponent<MudChip<int>>(13);
                     invitedColumn.AddAttribute(14, "Size", Size.Large);
-                    invitedColumn.AddAttribute(15, "Value", (object)chip.Ref);
+                    invitedColumn.AddAttribute(15, "Value", chip.Ref);
                     invitedColumn.AddAttribute(16, "Color", Color.Secondary);
                     // The foreach variable is fresh per iteration, so each handler acts on its own
                     // chip.
@@ -164,7 +164,7 @@ public class ParticipantSelector : ComponentBase
                 {
                     friendsColumn.OpenComponent<MudChip<int>>(38);
                     friendsColumn.AddAttribute(39, "Size", Size.Large);
-                    friendsColumn.AddAttribute(40, "Value", (object)chip.Ref);
+                    friendsColumn.AddAttribute(40, "Value", chip.Ref);
                     friendsColumn.AddAttribute(41, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OnChipSelected(chip)));
                     friendsColumn.AddAttribute(42, "ChildContent", (RenderFragment)(content =>
                     {
