@@ -38,7 +38,7 @@ public partial class GameEventCardGrid
     {
         // The page route takes the encoded text form of the event's Ref, not the raw identifier,
         // so the target page must decode it with the same StableTextRef scheme.
-        string webImageKey = StableTextRef.EncodeGameEvent(new AnyRef<GameEvent>() { Identifier = gameEvent.Ref });
-        navManager.NavigateTo("event/"+webImageKey);
+        string eventKey = StableTextRef.EncodeGameEvent(new AnyRef<GameEvent>() { Identifier = gameEvent.Ref });
+        navManager.NavigateTo("event/"+eventKey);
     }
 }
