@@ -161,15 +161,15 @@ namespace Pelratia.Client.Components.GameEvents
                 return null;
 
             // The guard above returns on either null, so both fallbacks here are never used.
-            var d = date is null ? DateTime.UtcNow : date.Value;
-            var t = time is null ? new TimeSpan(d.Hour, d.Minute, d.Second) : time.Value;
+            var pickedDate = date is null ? DateTime.UtcNow : date.Value;
+            var pickedTime = time is null ? new TimeSpan(pickedDate.Hour, pickedDate.Minute, pickedDate.Second) : time.Value;
 
             // The picked date and time are read as local wall-clock time and converted through
             // DateTimeOffset. 18:00 picked at UTC+2 is stored as 16:00 UTC.
             return TimestampUtc.FromDateTimeOffset(
                     DateTime.SpecifyKind(
                         new DateTime(
-                            d.Year, d.Month, d.Day, t.Hours, t.Minutes, t.Seconds
+                            pickedDate.Year, pickedDate.Month, pickedDate.Day, pickedTime.Hours, pickedTime.Minutes, pickedTime.Seconds
                         ),
                         DateTimeKind.Local
                     )
