@@ -217,18 +217,18 @@ namespace Pelratia.Client.Components.GameEvents
             public void SuggestTime()
             {
                 var now = DateTime.Now;
-                var rndHour = now.Hour;
-                var rndMin = now.Subtract(new DateTime(now.Year, now.Month, now.Day, rndHour, 0, 0));
+                var hour = now.Hour;
+                var sinceHour = now.Subtract(new DateTime(now.Year, now.Month, now.Day, hour, 0, 0));
 
                 // not ideal, but fine for now I suppose
 
-                if (rndMin.Minutes < 30)
+                if (sinceHour.Minutes < 30)
                 {
-                    Time = new TimeSpan(rndHour + 1, 0, 0);
+                    Time = new TimeSpan(hour + 1, 0, 0);
                 }
                 else
                 {
-                    Time = new TimeSpan(rndHour + 1, 30, 0);
+                    Time = new TimeSpan(hour + 1, 30, 0);
                 }
 
                 // At 23:xx the span passes midnight, so the suggestion falls on the next day.
