@@ -73,7 +73,7 @@ namespace Pelratia.Client.Components.GameEvents
             // A refused poll creation is reported and leaves the form ready for another try.
             try
             {
-                await TryCreateEvent();
+                await TrySaveEvent();
             }
             catch (RpcException e)
             {
@@ -82,7 +82,7 @@ namespace Pelratia.Client.Components.GameEvents
             }
         }
 
-        private async Task TryCreateEvent()
+        private async Task TrySaveEvent()
         {
             isLoading = true;
 
