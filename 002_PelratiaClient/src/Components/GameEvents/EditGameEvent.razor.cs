@@ -73,7 +73,7 @@ namespace Pelratia.Client.Components.GameEvents
             // A refused poll creation is reported and leaves the form ready for another try.
             try
             {
-                await TryCreateEvent();
+                await TrySaveEvent();
             }
             catch (RpcException e)
             {
@@ -82,7 +82,7 @@ namespace Pelratia.Client.Components.GameEvents
             }
         }
 
-        private async Task TryCreateEvent()
+        private async Task TrySaveEvent()
         {
             isLoading = true;
 
@@ -161,15 +161,15 @@ namespace Pelratia.Client.Components.GameEvents
                 return null;
 
             // The guard above returns on either null, so both fallbacks here are never used.
-            var d = date is null ? DateTime.UtcNow : date.Value;
-            var t = time is null ? new TimeSpan(d.Hour, d.Minute, d.Second) : time.Value;
+            var pickedDate = date is null ? DateTime.UtcNow : date.Value;
+            var pickedTime = time is null ? new TimeSpan(pickedDate.Hour, pickedDate.Minute, pickedDate.Second) : time.Value;
 
             // The picked date and time are read as local wall-clock time and converted through
             // DateTimeOffset. 18:00 picked at UTC+2 is stored as 16:00 UTC.
             return TimestampUtc.FromDateTimeOffset(
                     DateTime.SpecifyKind(
                         new DateTime(
-                            d.Year, d.Month, d.Day, t.Hours, t.Minutes, t.Seconds
+                            pickedDate.Year, pickedDate.Month, pickedDate.Day, pickedTime.Hours, pickedTime.Minutes, pickedTime.Seconds
                         ),
                         DateTimeKind.Local
                     )
@@ -217,18 +217,18 @@ namespace Pelratia.Client.Components.GameEvents
             public void SuggestTime()
             {
                 var now = DateTime.Now;
-                var rndHour = now.Hour;
-                var rndMin = now.Subtract(new DateTime(now.Year, now.Month, now.Day, rndHour, 0, 0));
+                var hour = now.Hour;
+                var sinceHour = now.Subtract(new DateTime(now.Year, now.Month, now.Day, hour, 0, 0));
 
                 // not ideal, but fine for now I suppose
 
-                if (rndMin.Minutes < 30)
+                if (sinceHour.Minutes < 30)
                 {
-                    Time = new TimeSpan(rndHour + 1, 0, 0);
+                    Time = new TimeSpan(hour + 1, 0, 0);
                 }
                 else
                 {
-                    Time = new TimeSpan(rndHour + 1, 30, 0);
+                    Time = new TimeSpan(hour + 1, 30, 0);
                 }
 
                 // At 23:xx the span passes midnight, so the suggestion falls on the next day.
