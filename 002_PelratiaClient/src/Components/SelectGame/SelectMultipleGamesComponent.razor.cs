@@ -93,8 +93,8 @@ public class SelectMultipleGamesComponent : ComponentBase
         {
             // The colour is read on each row render, so switching theme recolours selected rows on
             // the next render.
-            var c = themeSwitcher.IsDarkMode ? Shared.Themes.Current.PaletteDark.TableLines : Shared.Themes.Current.PaletteLight.TableLines;
-            return "background: " + c.Value + ";";
+            var selectedColor = themeSwitcher.IsDarkMode ? Shared.Themes.Current.PaletteDark.TableLines : Shared.Themes.Current.PaletteLight.TableLines;
+            return "background: " + selectedColor.Value + ";";
         }
         return string.Empty;
     }

@@ -67,8 +67,8 @@ public partial class SelectSingleGameComponent : ComponentBase
         if (mudTable?.SelectedItem != null && mudTable.SelectedItem.Equals(gameRow))
         {
             // Use the table-lines color of the active palette.
-            var c = themeSwitcher.IsDarkMode ? Themes.Current.PaletteDark.TableLines : Themes.Current.PaletteLight.TableLines;
-            return $"background: {c.Value};";
+            var selectedColor = themeSwitcher.IsDarkMode ? Themes.Current.PaletteDark.TableLines : Themes.Current.PaletteLight.TableLines;
+            return $"background: {selectedColor.Value};";
         }
         return string.Empty;
     }
