@@ -38,12 +38,12 @@ public class SelectGamesComponent : ComponentBase
     [Parameter]
     public EventCallback<IEnumerable<IGameEntity>> GamesSelected { get; set; }
 
-    private async Task OnSearchChanged(SearchModel sm)
+    private async Task OnSearchChanged(SearchModel searchModel)
     {
         // Loading drives the table's progress indicator while the search awaits.
         loading = true;
 
-        var result = await searchProvider.Search(sm);
+        var result = await searchProvider.Search(searchModel);
 
         // The Select is deferred, so it runs again, building new GameEntity objects, each time the
         // table enumerates games. Only the wrapping happens here, and the search is not repeated.
