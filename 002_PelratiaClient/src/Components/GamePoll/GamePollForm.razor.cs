@@ -98,7 +98,7 @@ public partial class GamePollForm : ComponentBase
         return await CreatePoll();
     }
 
-    private async Task OnValidSubmit(EditContext c)
+    private async Task OnValidSubmit(EditContext editContext)
     {
         if (form is { AllowUserSuggestions: false, Suggestions.Count: < 3 })
         {
