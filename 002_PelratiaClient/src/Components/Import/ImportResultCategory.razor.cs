@@ -99,9 +99,8 @@ public class ImportResultCategoryComponent : ComponentBase
             contentBuilder.AddAttribute(26, "class", "pl-2");
 
             contentBuilder.OpenComponent<ImportTableComponent>(27);
-            // The cast is needed because the table's ItemRows parameter is an ICollection and
-            // takes the list as it stands.
-            contentBuilder.AddAttribute(28, "ItemRows", (ICollection<ImportDiff>)matchingDiffs);
+            // The table's ItemRows parameter is an ICollection and takes the list as it stands.
+            contentBuilder.AddAttribute(28, "ItemRows", matchingDiffs);
             // Each selection is wrapped with this group's DiffType so the parent can tell which
             // group sent it.
             contentBuilder.AddAttribute(29, "SelectionChanged", EventCallback.Factory.Create<HashSet<ImportDiff>>(this, OnSelectionChanged));

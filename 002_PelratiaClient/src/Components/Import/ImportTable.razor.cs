@@ -88,7 +88,7 @@ public class ImportTableComponent : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<MudTable<ImportDiff>>(0);
-        builder.AddAttribute(1, "Items", (IEnumerable<ImportDiff>)ItemRows);
+        builder.AddAttribute(1, "Items", ItemRows);
         builder.AddAttribute(2, "Dense", true);
         builder.AddAttribute(3, "Square", true);
         builder.AddAttribute(4, "Elevation", 0);
