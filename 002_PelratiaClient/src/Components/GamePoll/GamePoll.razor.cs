@@ -191,9 +191,9 @@ public class GamePoll : ComponentBase
 
     private string PollIdentifier()
     {
-        // This casts the poll itself to a poll reference. It returns null before the poll has
+        // The poll itself serves as the poll reference. It returns null before the poll has
         // loaded.
-        return poll == null ? null : StableTextRef.StableTextIdentifier((IRef<Pelratia.Shared.Model.Poll>)poll);
+        return poll == null ? null : StableTextRef.StableTextIdentifier(poll);
     }
 
     private async Task CopyCodeToClipboard()
@@ -445,7 +445,7 @@ public class GamePoll : ComponentBase
             item.AddAttribute(9, "Players", true);
             item.AddAttribute(10, "Complexity", true);
             item.AddAttribute(11, "Playtime", true);
-            item.AddAttribute(12, "Actions", (IEnumerable<CardAction<IPollResult>>)(votes.Contains(result) ? removeAction : addAction));
+            item.AddAttribute(12, "Actions", votes.Contains(result) ? removeAction : addAction);
             item.CloseComponent();
         }));
         grid.CloseComponent();
