@@ -157,7 +157,7 @@ public partial class HomePage : ComponentBase
                     }
                 );
 
-        IEnumerable<Announcement> invitjedEventAnnouncement =
+        IEnumerable<Announcement> invitedEventAnnouncements =
             events.InvitedTo
                 .Select(
                     e => new Announcement
@@ -171,7 +171,7 @@ public partial class HomePage : ComponentBase
                 );
 
         // Invites go in ahead of upcoming events, so they are listed first.
-        eventAnnouncements.AddRange(invitjedEventAnnouncement);
+        eventAnnouncements.AddRange(invitedEventAnnouncements);
         eventAnnouncements.AddRange(upcomingEventAnnouncements);
 
         return eventAnnouncements;
