@@ -41,7 +41,7 @@ public class GamePollOverviewPage : ComponentBase
     /// Created polls come first, then participating ones; the two lists are joined as they are.
     /// Before loading it yields an empty sequence, so the table gets no null.
     /// </summary>
-    IEnumerable<ClientPoolRef> clientPoolRefs => index is null ? Enumerable.Empty<ClientPoolRef>() : index.Value.Created.Concat(index.Value.Participating);
+    IEnumerable<ClientPoolRef> clientPollRefs => index is null ? Enumerable.Empty<ClientPoolRef>() : index.Value.Created.Concat(index.Value.Participating);
 
     protected override async Task OnInitializedAsync()
     {
@@ -127,7 +127,7 @@ public class GamePollOverviewPage : ComponentBase
 
         builder.OpenComponent<MudTable<ClientPoolRef>>(34);
         // Re-read from index on every render, so rows appear once the fetch sets it.
-        builder.AddAttribute(35, "Items", clientPoolRefs);
+        builder.AddAttribute(35, "Items", clientPollRefs);
         builder.AddAttribute(36, "Loading", isLoading);
         builder.AddAttribute(37, "Height", "85vh");
         builder.AddAttribute(38, "Dense", true);
