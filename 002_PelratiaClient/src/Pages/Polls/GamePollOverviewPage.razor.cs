@@ -45,10 +45,9 @@ public class GamePollOverviewPage : ComponentBase
 
     protected override async Task OnInitializedAsync()
     {
-        var idx = await service.ActivePolls();
         // The index is set before loading is cleared, so the table never leaves its loading state
         // with an empty list.
-        index = idx;
+        index = await service.ActivePolls();
         isLoading = false;
     }
     void OnAddClicked()
