@@ -213,8 +213,7 @@ public class GameEventsOverviewPage : ComponentBase{
 
                 item.OpenComponent<GameEventCardGrid>(19);
                 item.AddAttribute(20, "IsLoading", isLoading);
-                // Cast to object so the list is passed as a plain attribute value.
-                item.AddAttribute(21, "Index", (object)Index.Owned);
+                item.AddAttribute(21, "Index", Index.Owned);
                 item.AddAttribute(22, "DeleteClicked", EventCallback.Factory.Create<GameEventIndex>(this, OnDeleteClick));
                 item.AddAttribute(23, "ArchiveClicked", EventCallback.Factory.Create<GameEventIndex>(this, OnArchiveClick));
                 item.AddAttribute(24, "EmptyPlaceholder", EmptyPlaceholder("¯\\_(ツ)_/¯", "You haven't created any events yet. Get to it right here ↗ "));
@@ -229,7 +228,7 @@ public class GameEventsOverviewPage : ComponentBase{
                 RenderSectionTitle(item, "Going to (งツ)ว");
                 item.OpenComponent<GameEventCardGrid>(28);
                 item.AddAttribute(29, "IsLoading", isLoading);
-                item.AddAttribute(30, "Index", (object)Index.Attending);
+                item.AddAttribute(30, "Index", Index.Attending);
                 item.AddAttribute(31, "EmptyPlaceholder", EmptyPlaceholder("¯\\_(ツ)_/¯", "You don't have any upcoming events"));
                 item.CloseComponent();
             }));
@@ -242,7 +241,7 @@ public class GameEventsOverviewPage : ComponentBase{
                 RenderSectionTitle(item, "Invited to (*＾＾)／");
                 item.OpenComponent<GameEventCardGrid>(35);
                 item.AddAttribute(36, "IsLoading", isLoading);
-                item.AddAttribute(37, "Index", (object)Index.InvitedTo);
+                item.AddAttribute(37, "Index", Index.InvitedTo);
                 item.AddAttribute(38, "AcceptInviteClicked", EventCallback.Factory.Create<GameEventIndex>(this, OnAcceptInviteClick));
                 item.AddAttribute(39, "EmptyPlaceholder", EmptyPlaceholder("ಠ_ಠ", "Hmm... Seems like your invite is still pending.", "When you're invited to an event it'll show up here."));
                 item.CloseComponent();
