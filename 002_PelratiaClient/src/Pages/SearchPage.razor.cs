@@ -47,7 +47,7 @@ public class SearchPage : ComponentBase
 
     protected override void OnInitialized() {
         if (GlobalState.CurrentUser != null) {
-            preselectedCollections.Add((IRef<Collection>)GlobalState.CurrentUser);
+            preselectedCollections.Add(GlobalState.CurrentUser);
         }
 
         this.isInitialized = true;
@@ -83,7 +83,7 @@ public class SearchPage : ComponentBase
         // preselection. A skeleton holds its place until then.
         if (isInitialized) {
             builder.OpenComponent<Components.SearchConfigurator.SearchConfigurator>(3);
-            builder.AddAttribute(4, "PreselectedCollections", (IEnumerable<IRef<Collection>>)preselectedCollections);
+            builder.AddAttribute(4, "PreselectedCollections", preselectedCollections);
             builder.AddAttribute(5, "ModelChanged", EventCallback.Factory.Create<SearchModel>(this, OnSearchChanged));
             builder.CloseComponent();
         } else {

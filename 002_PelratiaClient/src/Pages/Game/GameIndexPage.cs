@@ -99,7 +99,7 @@ public class GameIndexPage : ComponentBase
         builder.CloseComponent();
 
         builder.OpenComponent<CollectionRenderer>(12);
-        builder.AddAttribute(13, "Games", (IEnumerable<IGameEntity>)games);
+        builder.AddAttribute(13, "Games", games);
         builder.AddAttribute(14, "GameClicked", EventCallback.Factory.Create<IGameEntity>(this, OnGameClicked));
         builder.AddAttribute(15, "ViewMode", ViewMode.Grid);
         builder.AddAttribute(16, "IsLoaded", isLoaded);
