@@ -46,10 +46,10 @@ public class SecretKeyPage : ComponentBase
     SecretKey key;
     bool sentKey;
     protected override async Task OnInitializedAsync() {
-        SecretKeyReply c = await this.Client.GetSecretKeysAsync(new SecretKeyRequest());
+        SecretKeyReply reply = await this.Client.GetSecretKeysAsync(new SecretKeyRequest());
         // Only the first key of the reply is shown, and First throws when the reply holds no keys.
         // key stays null until the call returns, which keeps the skeleton visible.
-        key = c.Keys.First();
+        key = reply.Keys.First();
     }
 
     /// <summary>
