@@ -48,9 +48,9 @@ namespace Pelratia.Client.Pages
         {
             // The modulo wraps back to the start once every id has been used, so the banner
             // repeats covers only after the whole list has been shown.
-            var g = MIdEncoder.Encode(images[count++ % images.Length], "CLOUD", 5, false);
+            var encodedId = MIdEncoder.Encode(images[count++ % images.Length], "CLOUD", 5, false);
 
-            return "https://images.example/h/" + g + ".webp";
+            return "https://images.example/h/" + encodedId + ".webp";
         }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
