@@ -44,9 +44,9 @@ namespace Pelratia.Client.Dialogs.PollVotes
         /// by vote.User.Identifier.
         /// </summary>
         protected override async Task OnParametersSetAsync() {
-            var u = await UserRepo.GetBulk(Result.Users);
+            var voters = await UserRepo.GetBulk(Result.Users);
             // ToDictionary throws if two returned users share a Ref.
-            users = u.ToDictionary(e => e.Ref);
+            users = voters.ToDictionary(e => e.Ref);
         }
 
         private void OnCloseClick() {
