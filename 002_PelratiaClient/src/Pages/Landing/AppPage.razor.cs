@@ -30,12 +30,12 @@ public partial class AppPage : ComponentBase
     string Password = string.Empty;
     string Username = string.Empty;
 
-    private void OnHover(MouseEventArgs c)
+    private void OnHover(MouseEventArgs args)
     {
         LoginText = "One of us! \\\u2060(\u2060･\u2060◡\u2060･\u2060)\u2060/";
     }
 
-    private void OnHoverLeave(MouseEventArgs c)
+    private void OnHoverLeave(MouseEventArgs args)
     {
         LoginText = "One of us? (⁠･⁠–⁠･⁠)";
     }
