@@ -159,9 +159,9 @@ public class GameEventsOverviewPage : ComponentBase{
     private async Task UpdateArchivedStatus(GameEventIndex geIndex, bool isArchived){
         isLoading = true;
         try{
-            var ge = await Service.Get(new AnyRef<GameEvent> {Identifier = geIndex.Ref});
-            await Service.Archive(ge, isArchived);
-            notification.Success((isArchived ? "Archived " : "Restored ")+ge.Title);
+            var gameEvent = await Service.Get(new AnyRef<GameEvent> {Identifier = geIndex.Ref});
+            await Service.Archive(gameEvent, isArchived);
+            notification.Success((isArchived ? "Archived " : "Restored ")+gameEvent.Title);
         }catch(Grpc.Core.RpcException ex){
             notification.Error("Encountered an error when trying to "+(isArchived ? "archive " : "restore ")+geIndex.Title, ex);
         }
