@@ -32,8 +32,6 @@ namespace Pelratia.Client.Dialogs.AddGame;
             
             IDialogReference dialogReference = dialogService.Show<AddGameDialog>("Add Games", parameters, options);
             // This completes only when the dialog is closed.
-            DialogResult? result = await dialogReference.Result;
-
-            return result;
+            return await dialogReference.Result;
         }    
     }
