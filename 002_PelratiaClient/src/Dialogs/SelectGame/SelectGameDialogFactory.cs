@@ -108,14 +108,13 @@ namespace Pelratia.Client.Dialogs.SelectGame
         /// </summary>
         private async Task<DialogOptions> CreateDialogOptions()
         {
-            var dialogOptions = new DialogOptions()
+            return new DialogOptions()
             {
                 MaxWidth = MaxWidth.Small,
                 BackdropClick = true,
                 FullWidth = true,
                 FullScreen = await Utilities.IsSmallScreen(resizeService)
             };
-            return dialogOptions;
         }
 
         private DialogParameters CreateDialogParameters(
