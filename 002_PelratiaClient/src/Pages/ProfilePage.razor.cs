@@ -114,8 +114,8 @@ namespace Pelratia.Client.Pages
 
             // The optional "v" query value chooses the starting view: "grid", "masonry" or "list".
             // Any other value leaves the default list view.
-            var parsedUri = QueryHelpers.ParseQuery(navManager.ToAbsoluteUri(navManager.Uri).Query);
-            if (parsedUri.TryGetValue("v", out var v))
+            var query = QueryHelpers.ParseQuery(navManager.ToAbsoluteUri(navManager.Uri).Query);
+            if (query.TryGetValue("v", out var v))
             {
                 switch ((string?)v)
                 {
