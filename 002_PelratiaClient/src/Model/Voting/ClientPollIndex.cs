@@ -5,6 +5,6 @@ namespace Pelratia.Client.Model.Voting;
 /// </summary>
 public struct ClientPollIndex
 {
-    public ClientPoolRef[] Created { get; set; }
-    public ClientPoolRef[] Participating { get; set; }
+    public ClientPollRef[] Created { get; set; }
+    public ClientPollRef[] Participating { get; set; }
 }

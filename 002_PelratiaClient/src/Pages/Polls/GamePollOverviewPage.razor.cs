@@ -41,7 +41,7 @@ public class GamePollOverviewPage : ComponentBase
     /// Created polls come first, then participating ones; the two lists are joined as they are.
     /// Before loading it yields an empty sequence, so the table gets no null.
     /// </summary>
-    IEnumerable<ClientPoolRef> clientPollRefs => index is null ? Enumerable.Empty<ClientPoolRef>() : index.Value.Created.Concat(index.Value.Participating);
+    IEnumerable<ClientPollRef> clientPollRefs => index is null ? Enumerable.Empty<ClientPollRef>() : index.Value.Created.Concat(index.Value.Participating);
 
     protected override async Task OnInitializedAsync()
     {
@@ -55,7 +55,7 @@ public class GamePollOverviewPage : ComponentBase
         // A relative path resolves against the app's base address, not the current page.
         navManager.NavigateTo("event");
     }
-    void OnResultBtnClicked(ClientPoolRef item)
+    void OnResultBtnClicked(ClientPollRef item)
     {
         navManager.NavigateTo($"poll/{item.StableTextIdentifier()}");
     }
@@ -124,7 +124,7 @@ public class GamePollOverviewPage : ComponentBase
         }));
         builder.CloseComponent();
 
-        builder.OpenComponent<MudTable<ClientPoolRef>>(34);
+        builder.OpenComponent<MudTable<ClientPollRef>>(34);
         // Re-read from index on every render, so rows appear once the fetch sets it.
         builder.AddAttribute(35, "Items", clientPollRefs);
         builder.AddAttribute(36, "Loading", isLoading);
@@ -135,7 +135,7 @@ public class GamePollOverviewPage : ComponentBase
         // Keeps the table layout at every screen width.
         builder.AddAttribute(41, "Breakpoint", Breakpoint.None);
         builder.AddAttribute(42, "HeaderContent", (RenderFragment)BuildHeader);
-        builder.AddAttribute(60, "RowTemplate", (RenderFragment<ClientPoolRef>)BuildRow);
+        builder.AddAttribute(60, "RowTemplate", (RenderFragment<ClientPollRef>)BuildRow);
         builder.AddAttribute(85, "NoRecordsContent", (RenderFragment)BuildNoRecords);
         builder.CloseComponent();
     }
@@ -170,7 +170,7 @@ public class GamePollOverviewPage : ComponentBase
     /// <summary>
     /// Each row gets its own fragment, so the click handlers below act on that row's poll.
     /// </summary>
-    RenderFragment BuildRow(ClientPoolRef item) => builder =>
+    RenderFragment BuildRow(ClientPollRef item) => builder =>
     {
         builder.OpenComponent<MudTd>(61);
         builder.AddAttribute(62, "DataLabel", "ID");

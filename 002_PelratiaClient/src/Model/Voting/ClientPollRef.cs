@@ -6,7 +6,7 @@ namespace Pelratia.Client.Model.Voting;
 /// <summary>
 /// A poll of the index: its reference and its title.
 /// </summary>
-public class ClientPoolRef : IRef<Poll>
+public class ClientPollRef : IRef<Poll>
 {
     public int _ref { get; set; }
     public string Title { get; set; } = "";
