@@ -102,8 +102,8 @@ public class GamePollService : IGamePollService
         // Both index lists are copied into arrays of title plus reference.
         return new ClientPollIndex()
         {
-            Created = result.Created.Select(e => new ClientPollRef() {_ref = e.Ref, Title = e.Title}).ToArray(),
-            Participating = result.Participated.Select(e => new ClientPollRef() {_ref = e.Ref, Title = e.Title}).ToArray()
+            Created = result.Created.Select(e => new ClientPollRef() {Ref = e.Ref, Title = e.Title}).ToArray(),
+            Participating = result.Participated.Select(e => new ClientPollRef() {Ref = e.Ref, Title = e.Title}).ToArray()
         };
     }
 

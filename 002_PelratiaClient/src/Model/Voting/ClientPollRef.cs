@@ -8,8 +8,8 @@ namespace Pelratia.Client.Model.Voting;
 /// </summary>
 public class ClientPollRef : IRef<Poll>
 {
-    public int _ref { get; set; }
+    public int Ref { get; set; }
     public string Title { get; set; } = "";
 
-    public int Identifier => _ref;
+    public int Identifier => Ref;
 }
