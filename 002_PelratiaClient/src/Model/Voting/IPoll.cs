@@ -4,12 +4,18 @@ using Pelratia.Shared.Model;
 namespace Pelratia.Client.Model.Voting;
 
 /// <summary>
-/// This is the client view of a poll, carrying its settings and its results.
+/// Its Identifier is the poll's id; Title and Settings can be set as well as read.
 /// </summary>
-public partial interface IPoll
+public partial interface IPoll : IRef<Poll>
 {
+    public string Title { get; set; }
+    public PollSettings Settings { get; set; }
+    
+    IEnumerable<GameMeta> Games { get; }
+    IEnumerable<IPollResult> Results { get; }
+    
     /// <summary>
-    /// The winning result of this poll.
+    /// Votes the given user cast in this poll.
     /// </summary>
-    IPollResult Winner { get; }
+    IEnumerable<IPollVote> VotesByUser(IRef<User> user);
 }
