@@ -46,16 +46,16 @@ namespace Pelratia.Client.Model.Materialize
 
             // ToDictionary throws on a duplicate Ref, so each bulk call must return at most one
             // item per ref.
-            var us = users.ToDictionary(e => e.Ref);
-            var ps = places.ToDictionary(e => e.Ref);
-            var gs = games.ToDictionary(e => e.Ref);
-            var @is = instances.ToDictionary(e => e.Ref);
+            var usersByRef = users.ToDictionary(e => e.Ref);
+            var placesByRef = places.ToDictionary(e => e.Ref);
+            var gamesByRef = games.ToDictionary(e => e.Ref);
+            var instancesByRef = instances.ToDictionary(e => e.Ref);
 
             var result = new List<IGameEntity>();
             foreach (var @ref in refs)
             {
-                us.TryGetValue(@ref.Owner.UserRef, out var user);
-                ps.TryGetValue(@ref.Owner.PlaceRef, out var place);
+                usersByRef.TryGetValue(@ref.Owner.UserRef, out var user);
+                placesByRef.TryGetValue(@ref.Owner.PlaceRef, out var place);
 
                 // Owner not returned by its repository: the copy is skipped, not reported.
                 if (user == null && place == null)
@@ -63,7 +63,7 @@ namespace Pelratia.Client.Model.Materialize
                     continue;
                 }
 
-                if(gs.TryGetValue(@ref.MetaRef, out var game) && @is.TryGetValue(@ref.InstanceRef, out var instance))
+                if(gamesByRef.TryGetValue(@ref.MetaRef, out var game) && instancesByRef.TryGetValue(@ref.InstanceRef, out var instance))
                 {
                     result.Add(new GameEntity()
                     {
