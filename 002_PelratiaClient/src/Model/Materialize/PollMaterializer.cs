@@ -14,8 +14,8 @@ public class PollMaterializer: Materializer, IPollMaterializer
 
     public async Task<IPoll> Materialize(Poll poll)
     {
-        var results = poll.Results.Select(e => AnyRef<GameMeta>.Create(e.MetaRef));
-        var metas = (await gameRepo.GetBulk(results)).ToDictionary(e => e.Ref);
+        var metaRefs = poll.Results.Select(e => AnyRef<GameMeta>.Create(e.MetaRef));
+        var metas = (await gameRepo.GetBulk(metaRefs)).ToDictionary(e => e.Ref);
         // pick the vote weight system of the poll
         var voteWeights = poll.Settings.VotingStyle switch
         {
@@ -31,12 +31,12 @@ public class PollMaterializer: Materializer, IPollMaterializer
         // voters under Euro give 5 × 12 = 60. This needs MaxVotes ≥ 1 so weights[1] exists.
         var max = poll.Results.SelectMany(e => e.Votes).Where(e => e.Rank > 0)
             .DistinctBy(e => e.UserRef).Count() * weights[1]; // user can always vote for one flat starting at the lowest index
-        foreach (var clientResult in poll.Results)
+        foreach (var pollResult in poll.Results)
         {
             // Results whose game is not found are dropped.
-            if (metas.TryGetValue(clientResult.MetaRef, out var game))
+            if (metas.TryGetValue(pollResult.MetaRef, out var game))
             {
-                var voteEntries = clientResult.Votes.Select(e => (IPollVote)new ClientVote
+                var voteEntries = pollResult.Votes.Select(e => (IPollVote)new ClientVote
                 {
                     Game = game,
                     Rank = e.Rank,
