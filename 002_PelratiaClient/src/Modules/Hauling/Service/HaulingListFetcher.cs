@@ -25,8 +25,8 @@ namespace Pelratia.Client.Modules.Hauling.Service
         Ref = key.Identifier
       };
 
-      var list = await client.GetListAsync(request);
-      return list.List;
+      var reply = await client.GetListAsync(request);
+      return reply.List;
     }
 
     public async Task<IEnumerable<HaulingList>> FetchBulkAsync(IEnumerable<IRef<HaulingList>> keys)
