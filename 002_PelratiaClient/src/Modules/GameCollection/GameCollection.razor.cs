@@ -185,14 +185,14 @@ public partial class GameCollection : ComponentBase
                 var index = 0;
                 // Results are paired with newInstances by position, so manager.Add is assumed to
                 // return one item per input, in the same order.
-                foreach (var s in await manager.Add(newInstances.Select(e => e.Info).ToArray()))
+                foreach (var added in await manager.Add(newInstances.Select(e => e.Info).ToArray()))
                 {
                     var entity = newInstances[index++];
                     // A new row is sent as an update only if the user also set fields on it; the
                     // Ref from the add result ties that update to the created instance.
                     if (entity.IsDirty())
                     {
-                        entity.Instance.Ref = s.Ref;
+                        entity.Instance.Ref = added.Ref;
                         updatedInstances.Add(entity.Instance);
                     }
                 }
