@@ -44,9 +44,9 @@ public partial class GameCollection : ComponentBase
         return Description(selected);
     };
 
-    private void OnDelete(object obj)
+    private void OnDelete(object row)
     {
-        if (obj is not EntityModifications entity)
+        if (row is not EntityModifications entity)
             return;
 
         // Stored rows are queued for removal on Submit. A new row, not stored yet, is only dropped.
