@@ -13,10 +13,10 @@ public static class StateContainer
 
   const string ENCODING_KEY = "STATE";
 
-  public static string Save(object obj)
+  public static string Save(object state)
   {
     var current = ++count;
-    cache[current] = obj;
+    cache[current] = state;
 
     return MIdEncoder.Encode(current, ENCODING_KEY, 5);
   }
@@ -25,8 +25,8 @@ public static class StateContainer
   {
     var realKey = MIdEncoder.Decode(key, ENCODING_KEY);
 
-    if (cache.TryGetValue(realKey, out var obj))
-      return (T)obj;
+    if (cache.TryGetValue(realKey, out var state))
+      return (T)state;
 
     return null;
   }
@@ -35,10 +35,10 @@ public static class StateContainer
   {
     var realKey = MIdEncoder.Decode(key, ENCODING_KEY);
 
-    if (cache.TryGetValue(realKey, out var obj))
+    if (cache.TryGetValue(realKey, out var state))
     {
       cache.Remove((realKey));
-      return (T)obj;
+      return (T)state;
     }
 
     return null;
