@@ -38,7 +38,7 @@ public class SearchProvider : ISearchProvider
         }
 
         if(sm.Playtime is not null)
-            gameResults = gameResults.Where(e => InPlayeableRange(sm.Playtime, e.Playtime));
+            gameResults = gameResults.Where(e => InPlayableRange(sm.Playtime, e.Playtime));
         // An empty complexity selection means no complexity filter.
         if(sm.Complexity.Any())
             gameResults = gameResults.Where(e => sm.Complexity.Contains(e.Complexity));
@@ -101,7 +101,7 @@ public class SearchProvider : ISearchProvider
         // OrderByDescending is stable, so ties keep their grouping order.
         return item.PlayersRecommended.InRange(players) ? 1 : 0;
     }
-    private bool InPlayeableRange(Range validRange, Range gameRange)
+    private bool InPlayableRange(Range validRange, Range gameRange)
     {
         // The game's whole playtime range must fall inside the requested one. For a requested
         // 20–90, a 30–60 game passes, but a 30–120 game fails.
