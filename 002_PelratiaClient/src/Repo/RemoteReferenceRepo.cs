@@ -28,8 +28,7 @@ namespace Pelratia.Client.Repo
             {
                 Id = { id.Select(e => e.Identifier) }
             };
-            var games = (await client.GetAsync(request)).Games;
-            return games;
+            return (await client.GetAsync(request)).Games;
         }
 
         public async Task<IEnumerable<Resource>> GetResources(IRef<GameMeta> id)
@@ -38,8 +37,7 @@ namespace Pelratia.Client.Repo
             {
                 Id = id.Identifier
             };
-            var resources = (await client.GetResourcesAsync(request)).Resources;
-            return resources;
+            return (await client.GetResourcesAsync(request)).Resources;
         }
     }
 }
