@@ -174,7 +174,7 @@ namespace Pelratia.Client.Pages
 
                     item.OpenComponent<MudButton>(23);
                     item.AddAttribute(24, "Variant", Variant.Filled);
-                    item.AddAttribute(25, "StartIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 2C6.47 2 2 6.47 2 12s4.47 10 10 10 10-4.47 10-10S17.53 2 12 2zm5 13.59L15.59 17 12 13.41 8.41 17 7 15.59 10.59 12 7 8.41 8.41 7 12 10.59 15.59 7 17 8.41 13.41 12 17 15.59z\"/>");
+                    item.AddAttribute(25, "StartIcon", Icons.Material.Filled.Cancel);
                     item.AddAttribute(26, "Color", Color.Secondary);
                     item.AddAttribute(27, "Class", "mr-2");
                     item.AddAttribute(28, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, OnCancelClick));
@@ -183,7 +183,7 @@ namespace Pelratia.Client.Pages
 
                     item.OpenComponent<MudButton>(32);
                     item.AddAttribute(33, "Variant", Variant.Filled);
-                    item.AddAttribute(34, "EndIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M9 16.17L4.83 12l-1.42 1.41L9 19 21 7l-1.41-1.41z\"/>");
+                    item.AddAttribute(34, "EndIcon", Icons.Material.Filled.Check);
                     item.AddAttribute(35, "Disabled", _loading);
                     item.AddAttribute(36, "Color", Color.Primary);
                     item.AddAttribute(37, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, OnSaveClick));

@@ -48,8 +48,7 @@ public class ImportPage : ComponentBase
                 item.OpenComponent<MudButton>(10);
                 item.AddAttribute(11, "Variant", Variant.Text);
                 item.AddAttribute(12, "Color", Color.Secondary);
-                // StartIcon takes raw SVG path markup, not an icon name.
-                item.AddAttribute(13, "StartIcon", "<path d=\"M14 7l-5 5 5 5V7z\"/><path d=\"M24 0v24H0V0h24z\" fill=\"none\"/>");
+                item.AddAttribute(13, "StartIcon", Icons.Material.Filled.ArrowLeft);
                 item.AddAttribute(14, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, OnBackToCollectionClick));
                 item.AddAttribute(15, "ChildContent", (RenderFragment)(button => button.AddContent(16, "Back to collection")));
                 item.CloseComponent();

@@ -141,7 +141,7 @@ public class LegacyCollectionPage : ComponentBase
             yes.OpenComponent<MudButton>(26);
             yes.AddAttribute(27, "Variant", Variant.Text);
             yes.AddAttribute(28, "Color", Color.Error);
-            yes.AddAttribute(29, "StartIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M6 19c0 1.1.9 2 2 2h8c1.1 0 2-.9 2-2V7H6v12zM19 4h-3.5l-1-1h-5l-1 1H5v2h14V4z\"/>");
+            yes.AddAttribute(29, "StartIcon", Icons.Material.Filled.Delete);
             yes.AddAttribute(30, "ChildContent", (RenderFragment)(button => button.AddContent(31, "Delete")));
             yes.CloseComponent();
         }));
@@ -149,7 +149,7 @@ public class LegacyCollectionPage : ComponentBase
         {
             cancel.OpenComponent<MudButton>(33);
             cancel.AddAttribute(34, "Variant", Variant.Text);
-            cancel.AddAttribute(35, "StartIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 6.41L17.59 5 12 10.59 6.41 5 5 6.41 10.59 12 5 17.59 6.41 19 12 13.41 17.59 19 19 17.59 13.41 12z\"/>");
+            cancel.AddAttribute(35, "StartIcon", Icons.Material.Filled.Close);
             cancel.AddAttribute(36, "ChildContent", (RenderFragment)(button => button.AddContent(37, "Cancel")));
             cancel.CloseComponent();
         }));

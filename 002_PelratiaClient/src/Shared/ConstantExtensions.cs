@@ -5,6 +5,7 @@ using Pelratia.Shared.Extensions;
 using Pelratia.Shared.Model;
 using Pelratia.Shared.Utilities;
 using Microsoft.Extensions.Primitives;
+using MudBlazor;
 
 namespace Pelratia.Client.Shared;
 
@@ -37,9 +38,9 @@ public static class ConstantExtensions
     {
         return type switch
         {
-            LinkType.Homepage => "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M10 20v-6h4v6h5v-8h3L12 3 2 12h3v8z\"/>",
-            LinkType.Location => "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 2C8.13 2 5 5.13 5 9c0 5.25 7 13 7 13s7-7.75 7-13c0-3.87-3.13-7-7-7zm0 9.5c-1.38 0-2.5-1.12-2.5-2.5s1.12-2.5 2.5-2.5 2.5 1.12 2.5 2.5-1.12 2.5-2.5 2.5z\"/>",
-            LinkType.Menu => "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 2C8.43 2 5.23 3.54 3.01 6L12 22l8.99-16C18.78 3.55 15.57 2 12 2zM7 7c0-1.1.9-2 2-2s2 .9 2 2-.9 2-2 2-2-.9-2-2zm5 8c-1.1 0-2-.9-2-2s.9-2 2-2 2 .9 2 2-.9 2-2 2z\"/>",
+            LinkType.Homepage => Icons.Material.Filled.Home,
+            LinkType.Location => Icons.Material.Filled.LocationOn,
+            LinkType.Menu => Icons.Material.Filled.LocalPizza,
             _ => "",
         };
     }

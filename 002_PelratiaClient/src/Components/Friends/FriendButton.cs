@@ -66,7 +66,7 @@ public class FriendButton : ComponentBase
                 builder.AddAttribute(2, "ChildContent", (RenderFragment)(content =>
                 {
                     content.OpenComponent<MudIconButton>(3);
-                    content.AddAttribute(4, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M15 12c2.21 0 4-1.79 4-4s-1.79-4-4-4-4 1.79-4 4 1.79 4 4 4zm-9-2V7H4v3H1v2h3v3h2v-3h3v-2H6zm9 4c-2.67 0-8 1.34-8 4v2h16v-2c0-2.66-5.33-4-8-4z\"/>");
+                    content.AddAttribute(4, "Icon", Icons.Material.Filled.PersonAdd);
                     content.AddAttribute(5, "Size", Size);
                     content.AddAttribute(6, "Color", Color.Default);
                     content.AddAttribute(7, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, SendFriendRequest));
@@ -80,7 +80,7 @@ public class FriendButton : ComponentBase
                 builder.AddAttribute(10, "ChildContent", (RenderFragment)(content =>
                 {
                     content.OpenComponent<MudIconButton>(11);
-                    content.AddAttribute(12, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 12c2.21 0 4-1.79 4-4s-1.79-4-4-4-4 1.79-4 4 1.79 4 4 4zm0 2c-2.67 0-8 1.34-8 4v2h16v-2c0-2.66-5.33-4-8-4z\"/>");
+                    content.AddAttribute(12, "Icon", Icons.Material.Filled.Person);
                     content.AddAttribute(13, "Size", Size);
                     content.AddAttribute(14, "Color", Color.Primary);
                     content.AddAttribute(15, "Disabled", true);
@@ -94,7 +94,7 @@ public class FriendButton : ComponentBase
                 builder.AddAttribute(18, "ChildContent", (RenderFragment)(content =>
                 {
                     content.OpenComponent<MudIconButton>(19);
-                    content.AddAttribute(20, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M9 16.17L4.83 12l-1.42 1.41L9 19 21 7l-1.41-1.41z\"/>");
+                    content.AddAttribute(20, "Icon", Icons.Material.Filled.Check);
                     content.AddAttribute(21, "Size", Size);
                     content.AddAttribute(22, "Color", Color.Primary);
                     content.AddAttribute(23, "Disabled", true);
@@ -108,7 +108,7 @@ public class FriendButton : ComponentBase
                 builder.AddAttribute(26, "ChildContent", (RenderFragment)(content =>
                 {
                     content.OpenComponent<MudIconButton>(27);
-                    content.AddAttribute(28, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M3 17.25V21h3.75L17.81 9.94l-3.75-3.75L3 17.25zM20.71 7.04c.39-.39.39-1.02 0-1.41l-2.34-2.34c-.39-.39-1.02-.39-1.41 0l-1.83 1.83 3.75 3.75 1.83-1.83z\"/>");
+                    content.AddAttribute(28, "Icon", Icons.Material.Filled.Edit);
                     content.AddAttribute(29, "Size", Size);
                     content.AddAttribute(30, "Color", Color.Primary);
                     content.AddAttribute(31, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Edit));

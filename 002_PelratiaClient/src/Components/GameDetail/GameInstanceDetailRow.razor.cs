@@ -13,9 +13,9 @@ namespace Pelratia.Client.Components.GameDetail
     [Authorize]
     public class GameInstanceDetailRow : ComponentBase
     {
-        private const string OwnerImageIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M21 19V5c0-1.1-.9-2-2-2H5c-1.1 0-2 .9-2 2v14c0 1.1.9 2 2 2h14c1.1 0 2-.9 2-2zM8.5 13.5l2.5 3.01L14.5 12l4.5 6H5l3.5-4.5z\"/>";
-        private const string EditIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M3 17.25V21h3.75L17.81 9.94l-3.75-3.75L3 17.25zM20.71 7.04c.39-.39.39-1.02 0-1.41l-2.34-2.34c-.39-.39-1.02-.39-1.41 0l-1.83 1.83 3.75 3.75 1.83-1.83z\"/>";
-        private const string MissingIcon = "<path d=\"M0 0h24v24H0V0z\" fill=\"none\"/><path d=\"M11 15h2v2h-2zm0-8h2v6h-2zm.99-5C6.47 2 2 6.48 2 12s4.47 10 9.99 10C17.52 22 22 17.52 22 12S17.52 2 11.99 2zM12 20c-4.42 0-8-3.58-8-8s3.58-8 8-8 8 3.58 8 8-3.58 8-8 8z\"/>";
+        private const string OwnerImageIcon = Icons.Material.Filled.Image;
+        private const string EditIcon = Icons.Material.Filled.Edit;
+        private const string MissingIcon = Icons.Material.Filled.ErrorOutline;
 
         [Inject] private Shared.Contexts.ThemeSwitcher themeSwitcher { get; set; }
         [Inject] private Services.INotificationService notification { get; set; }

@@ -111,7 +111,7 @@ public class GamePoll : ComponentBase
             {
                 Color = Color.Error,
                 Icon =
-                    "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 21.35l-1.45-1.32C5.4 15.36 2 12.28 2 8.5 2 5.42 4.42 3 7.5 3c1.74 0 3.41.81 4.5 2.09C13.09 3.81 14.76 3 16.5 3 19.58 3 22 5.42 22 8.5c0 3.78-3.4 6.86-8.55 11.54L12 21.35z\"/>",
+                    Icons.Material.Filled.Favorite,
                 Callback = AddVote,
             },
             showResultsAction
@@ -310,7 +310,7 @@ public class GamePoll : ComponentBase
         {
             scroll.OpenComponent<MudFab>(2);
             scroll.AddAttribute(3, "Color", Color.Tertiary);
-            scroll.AddAttribute(4, "StartIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M7 14l5-5 5 5z\"/>");
+            scroll.AddAttribute(4, "StartIcon", Icons.Material.Filled.ArrowDropUp);
             scroll.AddAttribute(5, "Class", "mb-2");
             scroll.CloseComponent();
         }));
@@ -361,7 +361,7 @@ public class GamePoll : ComponentBase
         {
             header.OpenComponent<MudButton>(13);
             header.AddAttribute(14, "Variant", Variant.Text);
-            header.AddAttribute(15, "StartIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M11.67 3.87L9.9 2.1 0 12l9.9 9.9 1.77-1.77L3.54 12z\"/>");
+            header.AddAttribute(15, "StartIcon", Icons.Material.Filled.ArrowBackIos);
             header.AddAttribute(16, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, OnGoBackClicked));
             header.AddAttribute(17, "ChildContent", (RenderFragment)(b => b.AddContent(18, "Go Back")));
             header.CloseComponent();
@@ -384,7 +384,7 @@ public class GamePoll : ComponentBase
         {
             header.OpenComponent<MudIconButton>(23);
             header.AddAttribute(24, "Class", "ms-2");
-            header.AddAttribute(25, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M9 16.17L4.83 12l-1.42 1.41L9 19 21 7l-1.41-1.41z\"/>");
+            header.AddAttribute(25, "Icon", Icons.Material.Filled.Check);
             header.AddAttribute(26, "Disabled", true);
             header.AddAttribute(27, "Color", Color.Default);
             header.AddAttribute(28, "Size", Size.Small);
@@ -394,7 +394,7 @@ public class GamePoll : ComponentBase
 
         header.OpenComponent<MudButton>(29);
         header.AddAttribute(30, "Variant", Variant.Text);
-        header.AddAttribute(31, "StartIcon", "<path d=\"M0 0h24v24H0V0z\" fill=\"none\"/><path d=\"M18 13h-.68l-2 2h1.91L19 17H5l1.78-2h2.05l-2-2H6l-3 3v4c0 1.1.89 2 1.99 2H19c1.1 0 2-.89 2-2v-4l-3-3zm-1-5.05l-4.95 4.95-3.54-3.54 4.95-4.95L17 7.95zm-4.24-5.66L6.39 8.66c-.39.39-.39 1.02 0 1.41l4.95 4.95c.39.39 1.02.39 1.41 0l6.36-6.36c.39-.39.39-1.02 0-1.41L14.16 2.3c-.38-.4-1.01-.4-1.4-.01z\"/>");
+        header.AddAttribute(31, "StartIcon", Icons.Material.Filled.HowToVote);
         header.AddAttribute(32, "Class", "ms-2");
         header.AddAttribute(33, "Color", Color.Success);
         header.AddAttribute(34, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, SubmitVotes));
@@ -482,7 +482,7 @@ public class GamePoll : ComponentBase
                 content.AddAttribute(102, "style", "text-align: center;");
                 content.OpenComponent<MudIconButton>(103);
                 content.AddAttribute(104, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, AddSuggestionsClicked));
-                content.AddAttribute(105, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 13h-6v6h-2v-6H5v-2h6V5h2v6h6v2z\"/>");
+                content.AddAttribute(105, "Icon", Icons.Material.Filled.Add);
                 content.AddAttribute(106, "Variant", Variant.Text);
                 content.AddAttribute(107, "Color", Color.Primary);
                 content.AddAttribute(108, "Size", Size.Large);

@@ -144,7 +144,7 @@ public class ImportTableComponent : ComponentBase
                 {
                     case ImportDiff.DiffTypeOneofCase.Removed:
                         tdBuilder.OpenComponent<MudChip<string>>(37);
-                        tdBuilder.AddAttribute(38, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 6.41L17.59 5 12 10.59 6.41 5 5 6.41 10.59 12 5 17.59 6.41 19 12 13.41 17.59 19 19 17.59 13.41 12z\"/>");
+                        tdBuilder.AddAttribute(38, "Icon", Icons.Material.Filled.Close);
                         tdBuilder.AddAttribute(39, "Size", Size.Small);
                         tdBuilder.AddAttribute(40, "Color", Color.Error);
                         tdBuilder.AddAttribute(41, "ChildContent", (RenderFragment)(chipBuilder => chipBuilder.AddContent(42, "Removed")));
@@ -152,7 +152,7 @@ public class ImportTableComponent : ComponentBase
                         break;
                     case ImportDiff.DiffTypeOneofCase.Added:
                         tdBuilder.OpenComponent<MudChip<string>>(43);
-                        tdBuilder.AddAttribute(44, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 13h-6v6h-2v-6H5v-2h6V5h2v6h6v2z\"/>");
+                        tdBuilder.AddAttribute(44, "Icon", Icons.Material.Filled.Add);
                         tdBuilder.AddAttribute(45, "Size", Size.Small);
                         tdBuilder.AddAttribute(46, "Color", Color.Success);
                         tdBuilder.AddAttribute(47, "ChildContent", (RenderFragment)(chipBuilder => chipBuilder.AddContent(48, "Added")));
@@ -160,7 +160,7 @@ public class ImportTableComponent : ComponentBase
                         break;
                     default:
                         tdBuilder.OpenComponent<MudChip<string>>(49);
-                        tdBuilder.AddAttribute(50, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M9 16.17L4.83 12l-1.42 1.41L9 19 21 7l-1.41-1.41z\"/>");
+                        tdBuilder.AddAttribute(50, "Icon", Icons.Material.Filled.Check);
                         tdBuilder.AddAttribute(51, "Size", Size.Small);
                         tdBuilder.AddAttribute(52, "Color", Color.Default);
                         tdBuilder.AddAttribute(53, "ChildContent", (RenderFragment)(chipBuilder => chipBuilder.AddContent(54, "In Collection")));

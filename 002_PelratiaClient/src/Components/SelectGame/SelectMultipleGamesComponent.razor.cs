@@ -260,7 +260,7 @@ public class SelectMultipleGamesComponent : ComponentBase
                 item.AddAttribute(125, "Color", Color.Primary);
                 item.AddAttribute(126, "Class", "mt-2");
                 item.AddAttribute(127, "FullWidth", true);
-                item.AddAttribute(128, "EndIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M9 16.17L4.83 12l-1.42 1.41L9 19 21 7l-1.41-1.41z\"/>");
+                item.AddAttribute(128, "EndIcon", Icons.Material.Filled.Check);
                 // Selecting needs at least one ticked game; the label below shows the live count,
                 // for example "Select 3 games".
                 item.AddAttribute(129, "Disabled", !selectedGames.Any());
@@ -289,7 +289,7 @@ public class SelectMultipleGamesComponent : ComponentBase
         builder.AddAttribute(12, "Margin", Margin.Dense);
         builder.AddAttribute(13, "Disabled", loading);
         builder.AddAttribute(14, "Adornment", Adornment.End);
-        builder.AddAttribute(15, "AdornmentIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M15.5 14h-.79l-.28-.27C15.41 12.59 16 11.11 16 9.5 16 5.91 13.09 3 9.5 3S3 5.91 3 9.5 5.91 16 9.5 16c1.61 0 3.09-.59 4.23-1.57l.27.28v.79l5 4.99L20.49 19l-4.99-5zm-6 0C7.01 14 5 11.99 5 9.5S7.01 5 9.5 5 14 7.01 14 9.5 11.99 14 9.5 14z\"/>");
+        builder.AddAttribute(15, "AdornmentIcon", Icons.Material.Filled.Search);
         builder.AddAttribute(16, "IconSize", Size.Medium);
         // Filtering runs only after 250 ms without typing; ValueChanged below stores every
         // keystroke in searchString, but filteredGames only changes when the debounce fires.
@@ -300,7 +300,7 @@ public class SelectMultipleGamesComponent : ComponentBase
         builder.CloseComponent();
 
         builder.OpenComponent<MudIconButton>(22);
-        builder.AddAttribute(23, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 6.41L17.59 5 12 10.59 6.41 5 5 6.41 10.59 12 5 17.59 6.41 19 12 13.41 17.59 19 19 17.59 13.41 12z\"/>");
+        builder.AddAttribute(23, "Icon", Icons.Material.Filled.Clear);
         builder.AddAttribute(24, "Color", Color.Error);
         builder.AddAttribute(25, "Class", "ml-2");
         builder.AddAttribute(26, "Size", Size.Medium);

@@ -25,8 +25,7 @@ public class GameEventEditPage : ComponentBase
 	/// <summary>
 	/// This is raw SVG path markup, which MudIcon accepts as its Icon value.
 	/// </summary>
-	private const string EditIcon =
-		"<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M3 17.25V21h3.75L17.81 9.94l-3.75-3.75L3 17.25zM20.71 7.04c.39-.39.39-1.02 0-1.41l-2.34-2.34c-.39-.39-1.02-.39-1.41 0l-1.83 1.83 3.75 3.75 1.83-1.83z\"/>";
+	private const string EditIcon = Icons.Material.Filled.Edit;
 
 	[Inject] private ThemeSwitcher themeSwitcher { get; set; } = null!;
 

@@ -40,9 +40,9 @@ public class PlacePage : ComponentBase
     /// <summary>
     /// Raw SVG path markup, passed where MudBlazor expects an icon string.
     /// </summary>
-    private const string SearchIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M15.5 14h-.79l-.28-.27C15.41 12.59 16 11.11 16 9.5 16 5.91 13.09 3 9.5 3S3 5.91 3 9.5 5.91 16 9.5 16c1.61 0 3.09-.59 4.23-1.57l.27.28v.79l5 4.99L20.49 19l-4.99-5zm-6 0C7.01 14 5 11.99 5 9.5S7.01 5 9.5 5 14 7.01 14 9.5 11.99 14 9.5 14z\"/>";
-    private const string MoreIcon = "<path d=\"M0 0h24v24H0V0z\" fill=\"none\"/><path d=\"M12 8c1.1 0 2-.9 2-2s-.9-2-2-2-2 .9-2 2 .9 2 2 2zm0 2c-1.1 0-2 .9-2 2s.9 2 2 2 2-.9 2-2-.9-2-2-2zm0 6c-1.1 0-2 .9-2 2s.9 2 2 2 2-.9 2-2-.9-2-2-2z\"/>";
-    private const string StatusIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 2C6.47 2 2 6.47 2 12s4.47 10 10 10 10-4.47 10-10S17.53 2 12 2z\"/>";
+    private const string SearchIcon = Icons.Material.Filled.Search;
+    private const string MoreIcon = Icons.Material.Outlined.MoreVert;
+    private const string StatusIcon = Icons.Material.Filled.Circle;
 
     [Parameter] public string Slug { get; set; } = string.Empty;
     [Inject] private ISearchProvider searchProvider { get; set; }

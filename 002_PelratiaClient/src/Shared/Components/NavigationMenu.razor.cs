@@ -19,9 +19,9 @@ namespace Pelratia.Client.Shared.Components
     [Authorize]
     public class NavigationMenu : ComponentBase
     {
-        private const string ExpandLessIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 8l-6 6 1.41 1.41L12 10.83l4.59 4.58L18 14z\"/>";
-        private const string ExpandMoreIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M16.59 8.59L12 13.17 7.41 8.59 6 10l6 6 6-6z\"/>";
-        private const string LogoutIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M17 7l-1.41 1.41L18.17 11H8v2h10.17l-2.58 2.58L17 17l5-5zM4 5h8V3H4c-1.1 0-2 .9-2 2v14c0 1.1.9 2 2 2h8v-2H4V5z\"/>";
+        private const string ExpandLessIcon = Icons.Material.Filled.ExpandLess;
+        private const string ExpandMoreIcon = Icons.Material.Filled.ExpandMore;
+        private const string LogoutIcon = Icons.Material.Filled.Logout;
 
         [Inject]
         private NavigationManager NavigationManager { get; set; } = null!;

@@ -21,8 +21,8 @@ namespace Pelratia.Client.Modules.Hauling.Components
         /// <summary>
         /// SVG path markup that MudBlazor renders as the button's end icon.
         /// </summary>
-        private const string SendIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M2.01 21L23 12 2.01 3 2 10l15 2-15 2z\"/>";
-        private const string AddIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 13h-6v6h-2v-6H5v-2h6V5h2v6h6v2z\"/>";
+        private const string SendIcon = Icons.Material.Filled.Send;
+        private const string AddIcon = Icons.Material.Filled.Add;
 
         [Inject] public IHaulingListService Service { get; set; } = null!;
         [Inject] ThemeSwitcher themeSwitcher { get; set; } = null!;

@@ -19,9 +19,9 @@ public class HaulingListComponent : ComponentBase
     /// <summary>
     /// SVG path markup passed to MudButton as EndIcon.
     /// </summary>
-    private const string CancelIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 2C6.47 2 2 6.47 2 12s4.47 10 10 10 10-4.47 10-10S17.53 2 12 2zm5 13.59L15.59 17 12 13.41 8.41 17 7 15.59 10.59 12 7 8.41 8.41 7 12 10.59 15.59 7 17 8.41 13.41 12 17 15.59z\"/>";
-    private const string MiscellaneousIcon = "<path d=\"M0 0h24v24H0V0z\" fill=\"none\"/><path d=\"M21.99 4c0-1.1-.89-2-1.99-2H4c-1.1 0-2 .9-2 2v12c0 1.1.9 2 2 2h14l4 4-.01-18zM17 11h-4v4h-2v-4H7V9h4V5h2v4h4v2z\"/>";
-    private const string AddIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 13h-6v6h-2v-6H5v-2h6V5h2v6h6v2z\"/>";
+    private const string CancelIcon = Icons.Material.Filled.Cancel;
+    private const string MiscellaneousIcon = Icons.Material.Filled.AddComment;
+    private const string AddIcon = Icons.Material.Filled.Add;
 
     [Inject] ThemeSwitcher themeSwitcher { get; set; } = default!;
     [Inject] INotificationService notification { get; set; } = default!;
